@@ -143,7 +143,8 @@ namespace SelmeTroConfigChanger
 
                 // The form is minimized and hidden from the taskbar, so closing here ends the run
                 // once registration is done.
-                this.Close();
+                // Under Mono a form closed inside Load fails in Application.Run: close once shown.
+                this.Shown += delegate { this.Close(); };
             }
             catch { }
 
