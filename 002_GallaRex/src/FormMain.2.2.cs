@@ -620,45 +620,6 @@ namespace GallaRex
             }
         }
 
-        private void SavePlayProgramUIFileInfo(int screenIndex, bool bPlaying)
-        {
-            string strBackupFileName = "";
-            UC_PlayProgram playProgramEditUC = _dspScreenInfList[screenIndex].PlayProgramEditUC;
-            PlayFileInfo curPlayFileInf = SysConfig.sysData.PlayProgramInfoOfScreen[screenIndex];
-            
-            // A screen flagged in _playProgramCanMd5Check is saved as having no file, so nothing
-            // is restored for it.
-            if (_playProgramCanMd5Check[screenIndex])
-            {
-                curPlayFileInf.IsHasFile = false;
-                return;
-            }
-
-            curPlayFileInf.IsHasFile = !playProgramEditUC.IsPlayProgramEmtpy();
-
-            if (curPlayFileInf.IsHasFile)
-            {
-                curPlayFileInf.IsPlaying = bPlaying;
-
-                curPlayFileInf.FilePathName = playProgramEditUC.PlayProgramName;
-                curPlayFileInf.IsChanged = playProgramEditUC.IsPlayProgramChanged;
-                curPlayFileInf.IsOnDisk = playProgramEditUC.IsPlayProgramOnDisk;
-                string strDateFolder;
-                string strTimeFileName;
-                strDateFolder = DateTime.Now.ToString("yyyy-MM-dd");
-                strTimeFileName = DateTime.Now.ToString("HH.mm.ss");
-                // The snapshot goes to TEMPORARY_PATH\yyyy-MM-dd\HH.mm.ss-Backup<screen><ext>; the
-                // dated folder is the form that DeleteFolder prunes.
-                strBackupFileName = SysConfigData.TEMPORARY_PATH + "\\" + strDateFolder + "\\" + strTimeFileName + "-Backup" + screenIndex.ToString() + FormMain.PLAYFILE_EXTENSION;
-
-                DisplayForm curDspFrm = _dspScreenInfList[screenIndex].DisplayScreen;
-                Rectangle rcClientDisp = new Rectangle(curDspFrm.Location, curDspFrm.Size);
-                UC_PlayProgram.SavePlayProgramAsFile(playProgramEditUC.PlayProgramData, rcClientDisp, strBackupFileName, false);
-
-                curPlayFileInf.FileBackUpPath = strBackupFileName;
-            }
-        }
-
         private void UpdatePlayStatusOfPlayProgramUIInfo(int screenIndex, bool bPlaying)
         {
             PlayFileInfo curPlayFileInf = SysConfig.sysData.PlayProgramInfoOfScreen[screenIndex];

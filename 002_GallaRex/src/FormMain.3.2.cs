@@ -198,39 +198,6 @@ namespace GallaRex
          /*------------------------Detect Sender Event-----------------------------------*/
         private void OnDetectSender(Object sender, DetectNovaSender.GetSenderResultType res)
         {
-            if (res == DetectNovaSender.GetSenderResultType.FindSenderSuccess)
-            {
-                this.ShowSenderResult(true);
-
-                // Once a controller is found, detection stops. The notices are hidden and no
-                // further failures are counted.
-                this._detectSender.TerminateDetect();
-                this.SaveInfoToTxtFile(SysConfigData.HANDSHAKE_FILE, DateTime.Now.ToString() + "-Has detect sender, Exit detecting!", false);
-            }
-            else
-            {
-                string saveInfo = DateTime.Now.ToString() + "-There is no sender!";
-                //=========判断协批锁
-                if (this.IsHasAuthorDog())
-                {
-                    saveInfo += "But there is authorized lock!";
-                    this._curfailedTime = 0;
-                    this.ShowSenderResult(true);
-                }
-                else
-                {
-                    saveInfo += "There is also no authorized lock!";
-                    this._curfailedTime++;
-                    //=========超过时间限制,则显示通知
-                    if (this._curfailedTime > this.DETECT_MAXFAILTIMES)
-                    {
-                        this.ShowSenderResult(false);
-                        this._curfailedTime = 0;
-                    } 
-                }
-
-                this.SaveInfoToTxtFile(SysConfigData.HANDSHAKE_FILE, saveInfo, false);
-            }
         }
 
         private void ShowSenderResult(bool res)

@@ -360,8 +360,6 @@ namespace GallaRex
 
         #region  (Plug Tool)
 
-        private delegate void UpdateProcessWindowFontDelegate(Process proc, Font font);
-
         /// <summary>
         /// This runs on a thread-pool thread through BeginInvoke. The 2000 ms wait gives the
         /// plug-in time to create its main window; before that, MainWindowHandle is zero. Every

@@ -65,6 +65,149 @@ namespace GallaRex
     //主窗体
     public partial class FormMain : Office2007Form
     {
+        #region NotifyIcon&菜单&工具条事件
+        /// <summary>
+        /// 播放
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void toolStripMenuItem_Play_Click(object sender, EventArgs e)
+        {
+            // Moving focus to a hidden button makes the control being edited lose focus, so its
+            // pending value is committed before the play program is read or saved.
+            this.ActiveControl = button_GetFocus;//让保存是保存正确
+            int scrIndex = _playProgramTab.SelectedIndex;
+            IPlayProgramEditor upp = this._dspScreenInfList[scrIndex].PlayProgramEditUC;
+            if (upp.IsPreviewing)//如果正在预览的话，则先停止预览
+            {
+                // Playing while previewing needs the user's consent. Answering No leaves the
+                // preview running and does not touch playback.
+                if (Nova.Windows.Forms.CustomMessageBox.ShowTopMostCustomMessageBox(this,
+                    GetLangInfoText("SureToStopPreview", "确定要停止当前预览?"),
+                    "", MessageBoxButtons.YesNo, MessageBoxIconType.Question) == DialogResult.No)
+                {
+                    return;
+                }
+                upp.StopPreview();
+            }
+            PlayProgramDispatcher ppd = this._dspScreenInfList[scrIndex].PlayProgramDispatcher;
+            if (ppd.DispatchType == DispatcherStatusType.Pause)//播放器暂停
+            {
+                ResumePlay(scrIndex);
+            }
+            else if (ppd.DispatchType == DispatcherStatusType.Inoperable)//播放器已经停止
+            {
+                // Stopped is the only state that starts a fresh dispatch. Paused resumes, and Play
+                // does nothing here.
+                StartPlayResult result = StartPlay(scrIndex);
+                // An empty program gets its own message. Every other non-success result is shown
+                // by its enum name.
+                if (result == StartPlayResult.Empty)
+                {
+                    CustomMessageBox.ShowTopMostCustomMessageBox(this, GetLangInfoText("PlayProgramEmpty", "播放方案为空，请添加页面和媒体!"));
+                    return;
+                }
+                if (result != StartPlayResult.OK)
+                {
+                    CustomMessageBox.ShowTopMostCustomMessageBox(this, GetLangInfoText("PlayProgramStartFailed", "播放启动失败!原因:") + result.ToString());
+                    return;
+                }
+            }
+            // This is reached after resuming or starting, and also when the screen was already
+            // playing.
+            this._emergencyInsertCtrlFrm.AllEmergencyControlUC.SetIsCanEmergencyPlay(scrIndex, true);//如果正在预览后点击播放时，需要对插播的点击可能进行播放判断
+        }
+
+        /// <summary>
+        /// 暂停
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void toolStripMenuItem_Pause_Click(object sender, EventArgs e)
+        {
+            int scrIndex = _playProgramTab.SelectedIndex;
+            this.PausePlay(scrIndex);
+        }
+
+        /// <summary>
+        /// 停止
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void toolStripMenuItem_Stop_Click(object sender, EventArgs e)
+        {
+            int scrIndex = _playProgramTab.SelectedIndex;
+            this.StopPlay(scrIndex);
+            this._emergencyInsertCtrlFrm.AllEmergencyControlUC.SetIsCanEmergencyPlay(scrIndex, false);//将紧急插播控制在停止播放时设为不可以进行播放
+        }
+
+        /// <summary>
+        /// 全部播放
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void toolStripMenuItem_PlayAll_Click(object sender, EventArgs e)
+        {
+            // Unlike single-screen play, previews are stopped without asking, and StartPlay
+            // results are ignored, so failing screens fail silently.
+            for (int scrIndex = 0; scrIndex < this._dspScreenInfList.Count; scrIndex++)
+            {
+                PlayProgramDispatcher ppd = this._dspScreenInfList[scrIndex].PlayProgramDispatcher;
+                if (ppd.DispatchType == DispatcherStatusType.Pause)//播放器暂停
+                {
+                    ResumePlay(scrIndex);
+                }
+                else if (ppd.DispatchType == DispatcherStatusType.Inoperable)//播放器已经停止
+                {
+                    IPlayProgramEditor upp = this._dspScreenInfList[scrIndex].PlayProgramEditUC;
+                    // Preview is checked only for stopped screens. A paused screen is resumed as
+                    // is.
+                    if (upp.IsPreviewing)//如果正在预览的话，则先停止预览
+                    {
+                        upp.StopPreview();
+                    }
+                    StartPlay(scrIndex);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 全部暂停
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void toolStripMenuItem_PauseAll_Click(object sender, EventArgs e)
+        {
+            for (int scrIndex = 0; scrIndex < this._dspScreenInfList.Count; scrIndex++)
+            {
+                PlayProgramDispatcher ppd = this._dspScreenInfList[scrIndex].PlayProgramDispatcher;
+                // Only playing screens are paused. Stopped or already paused screens are skipped.
+                if (ppd.DispatchType == DispatcherStatusType.Play)//播放器正在播放
+                {
+                    PausePlay(scrIndex);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 全部停止
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void toolStripMenuItem_StopAll_Click(object sender, EventArgs e)
+        {
+            for (int scrIndex = 0; scrIndex < this._dspScreenInfList.Count; scrIndex++)
+            {
+                PlayProgramDispatcher ppd = this._dspScreenInfList[scrIndex].PlayProgramDispatcher;
+                // Screens that are already stopped are skipped, so StopPlay is called only for
+                // playing or paused screens.
+                if (ppd.DispatchType != DispatcherStatusType.Inoperable)
+                {
+                    StopPlay(scrIndex);
+                }
+            }
+        }
+        #endregion
         #region 私有方法
 
         /// <summary>
@@ -107,6 +250,45 @@ namespace GallaRex
             }
         }
 
+
+        private void SavePlayProgramUIFileInfo(int screenIndex, bool bPlaying)
+        {
+            string strBackupFileName = "";
+            IPlayProgramEditor playProgramEditUC = _dspScreenInfList[screenIndex].PlayProgramEditUC;
+            PlayFileInfo curPlayFileInf = SysConfig.sysData.PlayProgramInfoOfScreen[screenIndex];
+            
+            // A screen flagged in _playProgramCanMd5Check is saved as having no file, so nothing
+            // is restored for it.
+            if (_playProgramCanMd5Check[screenIndex])
+            {
+                curPlayFileInf.IsHasFile = false;
+                return;
+            }
+
+            curPlayFileInf.IsHasFile = !playProgramEditUC.IsPlayProgramEmtpy();
+
+            if (curPlayFileInf.IsHasFile)
+            {
+                curPlayFileInf.IsPlaying = bPlaying;
+
+                curPlayFileInf.FilePathName = playProgramEditUC.PlayProgramName;
+                curPlayFileInf.IsChanged = playProgramEditUC.IsPlayProgramChanged;
+                curPlayFileInf.IsOnDisk = playProgramEditUC.IsPlayProgramOnDisk;
+                string strDateFolder;
+                string strTimeFileName;
+                strDateFolder = DateTime.Now.ToString("yyyy-MM-dd");
+                strTimeFileName = DateTime.Now.ToString("HH.mm.ss");
+                // The snapshot goes to TEMPORARY_PATH\yyyy-MM-dd\HH.mm.ss-Backup<screen><ext>; the
+                // dated folder is the form that DeleteFolder prunes.
+                strBackupFileName = SysConfigData.TEMPORARY_PATH + "\\" + strDateFolder + "\\" + strTimeFileName + "-Backup" + screenIndex.ToString() + FormMain.PLAYFILE_EXTENSION;
+
+                DisplayForm curDspFrm = _dspScreenInfList[screenIndex].DisplayScreen;
+                Rectangle rcClientDisp = new Rectangle(curDspFrm.Location, curDspFrm.Size);
+                UC_PlayProgram.SavePlayProgramAsFile(playProgramEditUC.PlayProgramData, rcClientDisp, strBackupFileName, false);
+
+                curPlayFileInf.FileBackUpPath = strBackupFileName;
+            }
+        }
 
         /// <summary>
         /// 修改播放方案的状态
@@ -950,7 +1132,6 @@ namespace GallaRex
             }
         }
 
-        delegate void LoadPageInfoDelegate(int screenIndex, bool bGlobalPage, PagePlayEventArgs e);
         void LoadPageInfo(int screenIndex, bool bGlobalPage, PagePlayEventArgs e)
         {
             if (this.InvokeRequired)

@@ -64,53 +64,6 @@ namespace GallaRex
 {
     public partial class FormMain : Office2007Form
     {
-        /// <summary>
-        /// This saves the play program to a temporary file first, then copies it on a background
-        /// thread while a modal progress window blocks the UI. The progress window's DialogResult
-        /// tells whether the backup succeeded.
-        /// </summary>
-        private void BackUpProgramToDisk(UC_PlayProgram curPlayProgramUI, string backupFolder, string renamePrex)
-        {
-            string preFilePath = "";
-            if (curPlayProgramUI.IsPlayProgramOnDisk)
-            {
-                // A program already on disk keeps its file name in the temporary folder. An
-                // unsaved program uses a fixed temporary name, so a second backup overwrites the
-                // first.
-                preFilePath = SysConfigData.TEMPORARY_PATH + "\\" + Path.GetFileName(curPlayProgramUI.PlayProgramName);
-            }
-            else
-            {
-                preFilePath = SysConfigData.TEMPORARY_PATH + "\\backupTemp" + ConfigMataData.PLAYFILE_EXTENSION;
-            }
-
-            // The bounds saved with the program come from the screen of the selected tab, so the
-            // tab index and _dspScreenInfList must stay aligned.
-            Form tmpFrm = _dspScreenInfList[_playProgramTab.SelectedIndex].DisplayScreen;
-            Rectangle tmpRct = new Rectangle(tmpFrm.Location, tmpFrm.Size);
-
-            if (UC_PlayProgram.SavePlayProgramAsFile(curPlayProgramUI.PlayProgramData, tmpRct, preFilePath, false) == false)     //保存播放方案失败
-            {
-                CustomMessageBox.ShowTopMostCustomMessageBox(this, (String)GetLangInfoText("SavePlayProgramFailed", "保存播放方案失败!"));
-                return;
-            }
-            Form_ShowProcess showProcessWindow = new Form_ShowProcess();
-            BackupPlayProgramFileDelegate backupDelegate = new BackupPlayProgramFileDelegate(this.BackupPlayProgramFile);
-            // The delegate starts before the dialog is shown. The worker must close
-            // showProcessWindow with a result, or ShowDialog never returns.
-            backupDelegate.BeginInvoke(preFilePath, backupFolder, renamePrex, showProcessWindow, null, null);
-            UpdateFontInLangEnvir(showProcessWindow);
-            showProcessWindow.ProcessInfo = GetLangInfoText("Dealing", "正在处理，请稍候......");
-            if (showProcessWindow.ShowDialog() == DialogResult.OK)
-            {
-                CustomMessageBox.ShowTopMostCustomMessageBox(this, (String)GetLangInfoText("BackSucceed", "操作成功!"));
-            }
-            else
-            {
-                CustomMessageBox.ShowTopMostCustomMessageBox(this, (String)GetLangInfoText("BackFailed", "操作失败!"));
-            }
-            showProcessWindow.Dispose();
-        }
         private void toolStripMenuItem_About_Click(object sender, EventArgs e)
         {
             Hashtable aboutFormLangTable;

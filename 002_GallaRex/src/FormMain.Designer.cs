@@ -10,7 +10,6 @@ namespace GallaRex
 		private const int WM_POWERBROADCAST = 536;
 		private const int BROADCAST_QUERY_DENY = 1112363332;
 
-		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.MenuStrip menuStrip_Main;
 		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem_PagePlayProgram;
 		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem_New;
@@ -186,14 +185,5 @@ namespace GallaRex
 		private Nova.LCT.TemAndHumReader _humitureReader;
 		private int _reconnectTimes;
 		public static Nova.system.OprationSystemType OperateSystemType;
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && (components != null))
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
-		}
 	}
 }

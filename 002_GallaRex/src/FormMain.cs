@@ -55,17 +55,6 @@ namespace GallaRex
     {
         #region 构造
 
-        enum StartModeType
-        {
-            Normal,
-            Restart,
-            ReStartByDog,
-            RestartInOper,
-            RestartByDogInOper,
-            StartByOper,
-            RestartAtTime,
-        }
-
         /// <summary>
         /// 从文件载入语言包
         /// </summary>

@@ -459,17 +459,6 @@ namespace GallaRex
 
         private void DisplayScreen_MouseClickEvent(object sender, MouseEventArgs e)
         {
-            DisplayForm screen = (DisplayForm)sender;
-            int selectIndex = 0;
-            for (int i = 0; i < _dspScreenInfList.Count; i++)
-            {
-                if (_dspScreenInfList[i].DisplayScreen == screen)
-                {
-                    selectIndex = i;
-                    break;
-                }
-            }
-            _playProgramTab.SelectedIndex = selectIndex;
         }
 
         private void DisplayScreen_KeyDown(object sender, KeyEventArgs e)
