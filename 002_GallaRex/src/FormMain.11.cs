@@ -1102,6 +1102,173 @@ namespace GallaRex
 
         #region 功能代码块
         /// <summary>
+        /// 主窗体加载：配置、语言、产品信息、显示屏与辅助窗口、通讯与检测对象、菜单和定时器
+        /// </summary>
+        /// <param name="sender">事件发送者</param>
+        /// <param name="e">事件参数</param>
+        private void FormMain_Load(object sender, EventArgs e)
+        {
+            _softwareStartTime = DateTime.Now;
+            _beginTick = Environment.TickCount;
+
+            //配置
+            if (!SysConfig.LoadInfo())
+            {
+                SysConfig.LoadDefault();
+            }
+
+            //语言：启动参数优先，其次安装时设置的语言
+            string setupLang;
+            if (_startSetLang != "")
+            {
+                SysConfig.sysData.Lang = _startSetLang;
+            }
+            else if (GetSetupLang(out setupLang) && !string.IsNullOrEmpty(setupLang))
+            {
+                SysConfig.sysData.Lang = setupLang;
+            }
+            LangFilePath = SysConfigData.LANG_PATH + "\\GallaRex." + SysConfig.sysData.Lang + ".resources";
+            InitLanguageMenu(toolStripMenuItem_Language, SysConfig.sysData.Lang);
+            if (_formFont == null)
+            {
+                LoadLangResource();
+            }
+
+            //OEM与产品信息
+            _bOemLockLegal = DetectOemLegal();
+            LoadProductInfo();
+            this.Text = FormTitle;
+            PlayLogPath = SysConfigData.PLAYLOG_FOLDER;
+
+            //辅助窗口
+            _menuToolStripClicker = new Nova.Control.Assist.MenuToolStripClicker();
+            _notifyCtrlFrm = new Form_NotificationControl();
+            _notifyCtrlFrm.LocationChanged += notifyCtrlFrm_LocationChanged;
+            _emergencyInsertCtrlFrm = new Form_EmergencyInsertPlayControl();
+            _emergencyInsertCtrlFrm.LocationChanged += emergencyInsertCtrlFrm_LocationChanged;
+            _remoteScrManageFrm = new SelmeTro.UI.Form_RemoteScreenManage();
+            _remoteScrManageFrm.LocationChanged += OnRemoteScrManageFrm_LocationChanged;
+
+            //显示屏与播放方案选项卡(首次启动时一个默认显示屏)
+            if (SysConfig.sysData.ScreenList.Count == 0)
+            {
+                ScreenInfo defaultScreen = new ScreenInfo();
+                defaultScreen.Name = GetDefaultScreenName(SysConfig.sysData.Lang) + "1";
+                SysConfig.sysData.ScreenList.Add(defaultScreen);
+            }
+            SetScreenCount(SysConfig.sysData.ScreenList.Count);
+            InitScreen();
+
+            //进程通讯、网络接收、日志平台
+            _innerMessageForm = new Nova.ProcessInteraction.InnerMessageReceiveForm();
+            _innerMessageForm.ReceivedMessage += InnerMessageForm_ReceivedMessage;
+            _tcpReceiver = new SelmeTro.Net.TCPIPReceiver();
+            _tcpReceiver.StartPlayEvent += OnTcpReceiver_StartPlayEvent;
+            _tcpReceiver.PausePlayEvent += OnTcpReceiver_PausePlayEvent;
+            _tcpReceiver.StopPlayEvent += OnTcpReceiver_StopPlayEvent;
+            _tcpReceiver.StartPlayProgarmEvent += OnTcpReceiver_StartPlayProgarmEvent;
+            _tcpReceiver.SetTimeEvent += OnTcpReceiver_SetTimeEvent;
+            _tcpReceiver.DoScreenShotEvent += OnTcpReceiver_DoScreenShotEvent;
+            _tcpReceiver.DoScreenInfoEvent += OnTcpReceiver_DoScreenInfoEvent;
+            _tcpReceiver.EmerInsertEvent += OnTcpReceiver_EmerInsertEvent;
+            _tcpReceiver.SendNotifyEvent += OnTcpReceiver_SendNotifyEvent;
+            toolStripStatusLabel_NetStatus.Visible = SysConfig.sysData.IsEnableTCPReceive | SysConfig.sysData.IsEnableFTPReceive;
+            if (SysConfig.sysData.IsEnableTCPReceive)
+            {
+                toolStripStatusLabel_NetStatus.Image = _tcpReceiver.InitReceive(SysConfig.sysData.TCPListenIP, SysConfig.sysData.TCPListenPort, "", SysConfig.sysData.Password) == 0
+                    ? Properties.Resources.NetOK : Properties.Resources.NetAlert;
+            }
+            _logPlatCommunicator = new Nova.PlayLog.LogPlatCommunicator();
+
+            //温湿度、播放器监视、软件狗、发送卡检测
+            _humitureReader = new Nova.LCT.TemAndHumReader();
+            if (SysConfig.sysData.HumitureSensor != null)
+            {
+                _humitureReader.Sensor = SysConfig.sysData.HumitureSensor;
+                _humitureReader.BeginRead();
+            }
+            _playerMonitor = new Nova.Players.MediaItemPlayerMonitor();
+            _playerMonitor.NoResponseEvent += OnPlayerMonitor_NoResponseEvent;
+            _monitorBySoftDog = new Nova.Assistant.MonitoredSoftware();
+            _monitorBySoftDog.DogNoExist += OnCurSoftware_DogNoExist;
+            if (_bDetectSender)
+            {
+                _detectSender = new Nova.Sender.DetectNovaSender();
+                _detectSender.SenderDetectEvent += OnDetectSender;
+                _detectSender.StartDetect(DETECT_PERIOD);
+            }
+
+            //键盘钩子与解锁
+            _hook.KeyDown += Hook_KeyDown;
+            _hook.KeyUp += Hook_KeyUp;
+            _hook.KeyPress += Hook_KeyPress;
+            _hook.MouseDown += Hook_MouseDown;
+            _keyPasswordWindow.UnLockEvent += OnUnLockEvent;
+
+            //本机MAC地址与驱动器
+            _curMacAddrList = new List<string>();
+            foreach (System.Net.NetworkInformation.NetworkInterface ni in System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces())
+            {
+                string mac = ni.GetPhysicalAddress().ToString();
+                if (mac != "" && !_curMacAddrList.Contains(mac))
+                {
+                    _curMacAddrList.Add(mac);
+                }
+            }
+            _lastLogicalDevices = Environment.GetLogicalDrives();
+
+            //工具、插件、皮肤与最近方案菜单
+            DeSerializeToolList(SysConfigData.TOOL_LISTFILE, ref _toolList);
+            AddToolToMenu();
+            DeSerializePlugToolList(SysConfigData.PLUGTOOL_DESPFILE, ref _plugToolList);
+            InitPlugMenuItem();
+            DeSerializeSkinList(SysConfigData.SKIN_PATH + "\\Skin.xml", out _skinFileInfList);
+            InitSkinMenuItem();
+            RefreshRecentProgramMenu();
+            SetupSystemMenu();
+
+            //定时器
+            timer_DeleteOverdueLog.Enabled = true;
+            timer_UpdateMiniPlayInfo.Enabled = true;
+            timer_GCCollect.Enabled = true;
+            timer_AdjustTime.Enabled = SysConfig.sysData.IsCycleAdjustTime;
+
+            //与服务器握手
+            _virtualSenderHandshaker.MainForm = this;
+            if (!_virtualSenderHandshaker.ConnectServer(2))
+            {
+                timer_ReconnectServer.Enabled = true;
+            }
+
+            //自动播放或重启后恢复
+            if (SysConfig.sysData.IsLoadUIInfo || SysConfig.sysData.IsAutoPlay)
+            {
+                for (int i = 0; i < _dspScreenInfList.Count; i++)
+                {
+                    PlayFileInfo fileInf = SysConfig.sysData.PlayProgramInfoOfScreen[i];
+                    string playFile = SysConfig.sysData.IsLoadUIInfo && fileInf.IsHasFile ? fileInf.FileBackUpPath
+                        : (i < SysConfig.sysData.AutoPlaylistForScreen.Count ? SysConfig.sysData.AutoPlaylistForScreen[i] : "");
+                    if (File.Exists(playFile) && _dspScreenInfList[i].PlayProgramEditUC.LoadPlayProgram(playFile)
+                        && (!SysConfig.sysData.IsLoadUIInfo || fileInf.IsPlaying))
+                    {
+                        StartPlay(i);
+                    }
+                }
+                timer_WindowFront.Enabled = true;
+            }
+            if (SysConfig.sysData.IsComputerLock)
+            {
+                EnterLock();
+            }
+            if (_bStartAndOpenFile)
+            {
+                RecentPlayProgramMenuItem_Click(new ToolStripMenuItem(_startOpenFilePath), EventArgs.Empty);
+            }
+            SetCurrentUIFileInfo();
+            _formLoadOver = true;
+        }
+
+        /// <summary>
         /// 窗口显示后激活并置于前端
         /// </summary>
         /// <param name="sender">事件发送者</param>

@@ -50,6 +50,10 @@ namespace GallaRex
             this.toolStripMenuItem_PlayAll = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem_PauseAll = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem_StopAll = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem_Preview = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem_Refresh = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator35 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripMenuItem_RecordControl = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator26 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripMenuItem_DisplayPPT = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem_VCD = new System.Windows.Forms.ToolStripMenuItem();
@@ -83,6 +87,7 @@ namespace GallaRex
             this.toolStripMenuItem_SchedualLog = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator24 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripMenuItem_LocalMAC = new System.Windows.Forms.ToolStripMenuItem();
+            this.ToolStripMenuItem_SchedulingView = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem_Tools = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem_DrawPic = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem_Word = new System.Windows.Forms.ToolStripMenuItem();
@@ -127,6 +132,16 @@ namespace GallaRex
             this.toolStripButton_Mini = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripButton_ShowScreen = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSplitButton_New = new System.Windows.Forms.ToolStripSplitButton();
+            this.toolStripMenuItem_Regular = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem_Sign = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripButton_Preview = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton_Refresh = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton_EditSign = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton_Schedul = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator33 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripButton_RecordControl = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator37 = new System.Windows.Forms.ToolStripSeparator();
             this.saveFileDialog_Save = new System.Windows.Forms.SaveFileDialog();
             this.openFileDialog_Open = new System.Windows.Forms.OpenFileDialog();
             this.doubleBufferPanel_Main = new Nova.Control.DoubleBufferControl.DoubleBufferPanel();
@@ -161,6 +176,8 @@ namespace GallaRex
             this.eventLog1 = new System.Diagnostics.EventLog();
             this.timer_GCCollect = new System.Windows.Forms.Timer(this.components);
             this.timer_ReconnectServer = new System.Windows.Forms.Timer(this.components);
+            this.timer_UpdateSignPlayInfo = new System.Windows.Forms.Timer(this.components);
+            this.timer_WindowFront = new System.Windows.Forms.Timer(this.components);
             this.menuStrip_Main.SuspendLayout();
             this.statusStrip_Main.SuspendLayout();
             this.toolStrip_Main.SuspendLayout();
@@ -279,6 +296,8 @@ namespace GallaRex
             this.toolStripMenuItem_Play,
             this.toolStripMenuItem_Pause,
             this.toolStripMenuItem_Stop,
+            this.toolStripMenuItem_Preview,
+            this.toolStripMenuItem_Refresh,
             this.toolStripSeparator5,
             this.toolStripMenuItem_PlayAll,
             this.toolStripMenuItem_PauseAll,
@@ -291,7 +310,9 @@ namespace GallaRex
             this.toolStripSeparator20,
             this.toolStripMenuItem_EmergencyInsertPlay,
             this.toolStripSeparator21,
-            this.toolStripMenuItem_RemoteScreenManage});
+            this.toolStripMenuItem_RemoteScreenManage,
+            this.toolStripSeparator35,
+            this.toolStripMenuItem_RecordControl});
             this.toolStripMenuItem_Control.Name = "toolStripMenuItem_Control";
             this.toolStripMenuItem_Control.Size = new System.Drawing.Size(60, 21);
             this.toolStripMenuItem_Control.Text = "控制(&C)";
@@ -323,6 +344,21 @@ namespace GallaRex
             // 
             this.toolStripSeparator5.Name = "toolStripSeparator5";
             this.toolStripSeparator5.Size = new System.Drawing.Size(177, 6);
+            // 
+            // toolStripMenuItem_Preview
+            // 
+            this.toolStripMenuItem_Preview.Image = global::GallaRex.Properties.Resources.preview;
+            this.toolStripMenuItem_Preview.Name = "toolStripMenuItem_Preview";
+            this.toolStripMenuItem_Preview.Size = new System.Drawing.Size(150, 22);
+            this.toolStripMenuItem_Preview.Text = "预览";
+            // 
+            // toolStripMenuItem_Refresh
+            // 
+            this.toolStripMenuItem_Refresh.Image = global::GallaRex.Properties.Resources.Refresh;
+            this.toolStripMenuItem_Refresh.Name = "toolStripMenuItem_Refresh";
+            this.toolStripMenuItem_Refresh.Size = new System.Drawing.Size(150, 22);
+            this.toolStripMenuItem_Refresh.Text = "刷新";
+            this.toolStripMenuItem_Refresh.Click += new System.EventHandler(this.toolStripButton_Refresh_Click);
             // 
             // toolStripMenuItem_PlayAll
             // 
@@ -545,10 +581,31 @@ namespace GallaRex
             this.toolStripMenuItem_PlayLog,
             this.toolStripMenuItem_SchedualLog,
             this.toolStripSeparator24,
-            this.toolStripMenuItem_LocalMAC});
+            this.toolStripMenuItem_LocalMAC,
+            this.ToolStripMenuItem_SchedulingView});
             this.toolStripMenuItem_View.Name = "toolStripMenuItem_View";
             this.toolStripMenuItem_View.Size = new System.Drawing.Size(60, 21);
             this.toolStripMenuItem_View.Text = "查看(&V)";
+            // 
+            // ToolStripMenuItem_SchedulingView
+            // 
+            this.ToolStripMenuItem_SchedulingView.Image = global::GallaRex.Properties.Resources.SignSchedual;
+            this.ToolStripMenuItem_SchedulingView.Name = "ToolStripMenuItem_SchedulingView";
+            this.ToolStripMenuItem_SchedulingView.Size = new System.Drawing.Size(150, 22);
+            this.ToolStripMenuItem_SchedulingView.Text = "排期视图";
+            // 
+            // toolStripSeparator35
+            // 
+            this.toolStripSeparator35.Name = "toolStripSeparator35";
+            this.toolStripSeparator35.Size = new System.Drawing.Size(147, 6);
+            // 
+            // toolStripMenuItem_RecordControl
+            // 
+            this.toolStripMenuItem_RecordControl.Image = global::GallaRex.Properties.Resources.Record;
+            this.toolStripMenuItem_RecordControl.Name = "toolStripMenuItem_RecordControl";
+            this.toolStripMenuItem_RecordControl.Size = new System.Drawing.Size(150, 22);
+            this.toolStripMenuItem_RecordControl.Text = "录制控制";
+            this.toolStripMenuItem_RecordControl.Click += new System.EventHandler(this.toolStripMenuItem_RecordControl_Click);
             // 
             // toolStripMenuItem_PlayLog
             // 
@@ -812,6 +869,7 @@ namespace GallaRex
             // 
             this.toolStrip_Main.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripButton_New,
+            this.toolStripSplitButton_New,
             this.toolStripButton_Open,
             this.toolStripButton_Save,
             this.toolStripButton_SaveAs,
@@ -819,7 +877,14 @@ namespace GallaRex
             this.toolStripButton_Play,
             this.toolStripButton_Pause,
             this.toolStripButton_Stop,
+            this.toolStripButton_Preview,
+            this.toolStripButton_Refresh,
             this.toolStripSeparator13,
+            this.toolStripButton_EditSign,
+            this.toolStripButton_Schedul,
+            this.toolStripSeparator33,
+            this.toolStripButton_RecordControl,
+            this.toolStripSeparator37,
             this.toolStripButton_Mini,
             this.toolStripSeparator4,
             this.toolStripButton_ShowScreen});
@@ -838,6 +903,35 @@ namespace GallaRex
             this.toolStripButton_New.Size = new System.Drawing.Size(23, 22);
             this.toolStripButton_New.Text = "新建";
             this.toolStripButton_New.Click += new System.EventHandler(this.toolStripButton_New_Click);
+            // 
+            // toolStripSplitButton_New
+            // 
+            this.toolStripSplitButton_New.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.toolStripSplitButton_New.Image = global::GallaRex.Properties.Resources.New;
+            this.toolStripSplitButton_New.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolStripSplitButton_New.Name = "toolStripSplitButton_New";
+            this.toolStripSplitButton_New.Size = new System.Drawing.Size(32, 22);
+            this.toolStripSplitButton_New.Text = "新建";
+            this.toolStripSplitButton_New.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripMenuItem_Regular,
+            this.toolStripMenuItem_Sign});
+            this.toolStripSplitButton_New.ButtonClick += new System.EventHandler(this.toolStripButton_New_Click);
+            // 
+            // toolStripMenuItem_Regular
+            // 
+            this.toolStripMenuItem_Regular.Image = global::GallaRex.Properties.Resources.New;
+            this.toolStripMenuItem_Regular.Name = "toolStripMenuItem_Regular";
+            this.toolStripMenuItem_Regular.Size = new System.Drawing.Size(150, 22);
+            this.toolStripMenuItem_Regular.Text = "时段优先方案";
+            this.toolStripMenuItem_Regular.Click += new System.EventHandler(this.toolStripButton_New_Click);
+            // 
+            // toolStripMenuItem_Sign
+            // 
+            this.toolStripMenuItem_Sign.Image = global::GallaRex.Properties.Resources.NewSign;
+            this.toolStripMenuItem_Sign.Name = "toolStripMenuItem_Sign";
+            this.toolStripMenuItem_Sign.Size = new System.Drawing.Size(150, 22);
+            this.toolStripMenuItem_Sign.Text = "页面优先方案";
+            this.toolStripMenuItem_Sign.Click += new System.EventHandler(this.toolStripButton_New_Click);
             // 
             // toolStripButton_Open
             // 
@@ -900,6 +994,63 @@ namespace GallaRex
             this.toolStripButton_Stop.Size = new System.Drawing.Size(23, 22);
             this.toolStripButton_Stop.Text = "Stop";
             this.toolStripButton_Stop.Click += new System.EventHandler(this.toolStripMenuItem_Stop_Click);
+            // 
+            // toolStripButton_Preview
+            // 
+            this.toolStripButton_Preview.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.toolStripButton_Preview.Image = global::GallaRex.Properties.Resources.preview;
+            this.toolStripButton_Preview.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolStripButton_Preview.Name = "toolStripButton_Preview";
+            this.toolStripButton_Preview.Size = new System.Drawing.Size(23, 22);
+            this.toolStripButton_Preview.Text = "预览";
+            // 
+            // toolStripButton_Refresh
+            // 
+            this.toolStripButton_Refresh.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.toolStripButton_Refresh.Image = global::GallaRex.Properties.Resources.Refresh;
+            this.toolStripButton_Refresh.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolStripButton_Refresh.Name = "toolStripButton_Refresh";
+            this.toolStripButton_Refresh.Size = new System.Drawing.Size(23, 22);
+            this.toolStripButton_Refresh.Text = "刷新";
+            this.toolStripButton_Refresh.Click += new System.EventHandler(this.toolStripButton_Refresh_Click);
+            // 
+            // toolStripButton_EditSign
+            // 
+            this.toolStripButton_EditSign.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.toolStripButton_EditSign.Image = global::GallaRex.Properties.Resources.EditSign;
+            this.toolStripButton_EditSign.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolStripButton_EditSign.Name = "toolStripButton_EditSign";
+            this.toolStripButton_EditSign.Size = new System.Drawing.Size(23, 22);
+            this.toolStripButton_EditSign.Text = "编辑";
+            // 
+            // toolStripButton_Schedul
+            // 
+            this.toolStripButton_Schedul.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.toolStripButton_Schedul.Image = global::GallaRex.Properties.Resources.SignSchedual;
+            this.toolStripButton_Schedul.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolStripButton_Schedul.Name = "toolStripButton_Schedul";
+            this.toolStripButton_Schedul.Size = new System.Drawing.Size(23, 22);
+            this.toolStripButton_Schedul.Text = "排期";
+            // 
+            // toolStripSeparator33
+            // 
+            this.toolStripSeparator33.Name = "toolStripSeparator33";
+            this.toolStripSeparator33.Size = new System.Drawing.Size(6, 25);
+            // 
+            // toolStripButton_RecordControl
+            // 
+            this.toolStripButton_RecordControl.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.toolStripButton_RecordControl.Image = global::GallaRex.Properties.Resources.Record;
+            this.toolStripButton_RecordControl.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolStripButton_RecordControl.Name = "toolStripButton_RecordControl";
+            this.toolStripButton_RecordControl.Size = new System.Drawing.Size(23, 22);
+            this.toolStripButton_RecordControl.Text = "录制";
+            this.toolStripButton_RecordControl.Click += new System.EventHandler(this.toolStripMenuItem_RecordControl_Click);
+            // 
+            // toolStripSeparator37
+            // 
+            this.toolStripSeparator37.Name = "toolStripSeparator37";
+            this.toolStripSeparator37.Size = new System.Drawing.Size(6, 25);
             // 
             // toolStripSeparator13
             // 
@@ -1149,6 +1300,16 @@ namespace GallaRex
             // 
             this.timer_ReconnectServer.Interval = 5000;
             this.timer_ReconnectServer.Tick += new System.EventHandler(this.timer_ReconnectServer_Tick);
+            // 
+            // timer_UpdateSignPlayInfo
+            // 
+            this.timer_UpdateSignPlayInfo.Interval = 1000;
+            this.timer_UpdateSignPlayInfo.Tick += new System.EventHandler(this.timer_UpdateSignMediaPlayInfo_Tick);
+            // 
+            // timer_WindowFront
+            // 
+            this.timer_WindowFront.Interval = 500;
+            this.timer_WindowFront.Tick += new System.EventHandler(this.timer_WindowFront_Tick);
             // 
             // FormMain
             // 

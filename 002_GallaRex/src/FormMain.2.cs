@@ -625,6 +625,69 @@ namespace GallaRex
         }       
 
         /// <summary>
+        /// 新建：工具条“新建”按常规方案，下拉项按所选类型
+        /// </summary>
+        private void toolStripButton_New_Click(object sender, EventArgs e)
+        {
+            NewPlayProgram(sender == toolStripMenuItem_Sign ? PlayProgramEidtorType.Sign : PlayProgramEidtorType.Regular);
+        }
+
+        /// <summary>
+        /// 打开：选择文件后按最近方案菜单项的方式加载
+        /// </summary>
+        private void toolStripButton_Open_Click(object sender, EventArgs e)
+        {
+            openFileDialog_Open.FileName = "";
+            openFileDialog_Open.Filter = GetLangInfoText("PlayProgramTitle", "播放方案(.plym)") + "|*" + PLAYFILE_EXTENSION + ";*" + SIGNPLAYFILE_EXTENSION;
+            if (openFileDialog_Open.ShowDialog() == DialogResult.OK)
+            {
+                RecordPlayProgram(openFileDialog_Open.FileName);
+                RefreshRecentProgramMenu();
+                RecentPlayProgramMenuItem_Click(new ToolStripMenuItem(openFileDialog_Open.FileName), e);
+            }
+        }
+
+        /// <summary>
+        /// 保存：未存盘的方案另存
+        /// </summary>
+        private void toolStripButton_Save_Click(object sender, EventArgs e)
+        {
+            this.ActiveControl = button_GetFocus;
+            IPlayProgramEditor editor = _dspScreenInfList[_playProgramTab.SelectedIndex].PlayProgramEditUC;
+            if (!editor.IsPlayProgramOnDisk)
+            {
+                toolStripButton_SaveAs_Click(sender, e);
+            }
+            else if (!editor.SavePlayProgram(editor.PlayProgramName, _bMd5CodeInPlayProgram))
+            {
+                CustomMessageBox.ShowTopMostCustomMessageBox(this, GetLangInfoText("SaveFailed", "保存失败!"));
+            }
+        }
+
+        /// <summary>
+        /// 另存为
+        /// </summary>
+        private void toolStripButton_SaveAs_Click(object sender, EventArgs e)
+        {
+            this.ActiveControl = button_GetFocus;
+            IPlayProgramEditor editor = _dspScreenInfList[_playProgramTab.SelectedIndex].PlayProgramEditUC;
+            saveFileDialog_Save.FileName = "";
+            saveFileDialog_Save.Filter = GetLangInfoText("PlayProgramTitle", "播放方案(.plym)") + "|*" + PLAYFILE_EXTENSION + ";";
+            if (saveFileDialog_Save.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
+            if (!editor.SavePlayProgram(saveFileDialog_Save.FileName, _bMd5CodeInPlayProgram))
+            {
+                CustomMessageBox.ShowTopMostCustomMessageBox(this, GetLangInfoText("SaveFailed", "保存失败!"));
+                return;
+            }
+            RecordPlayProgram(saveFileDialog_Save.FileName);
+            RefreshRecentProgramMenu();
+            SetCurrentUIFileInfo();
+        }
+
+        /// <summary>
         /// 根据是否改变以及是否继续切换方案，保存播放方案
         /// </summary>
         /// <param name="screenIndex">屏的索引值</param>

@@ -242,6 +242,46 @@ namespace GallaRex
         }
 
         /// <summary>
+        /// 屏幕是否正在播放(播放方案或紧急插播)
+        /// </summary>
+        /// <param name="screenIndex">屏幕索引</param>
+        /// <returns>true or false</returns>
+        private bool IsScreenPlay(int screenIndex)
+        {
+            return screenIndex >= 0 && screenIndex < _dspScreenInfList.Count
+                && (IsProgramFileInPlay(screenIndex) || IsEmergencyInsertInPlay(screenIndex));
+        }
+
+        /// <summary>
+        /// 获取指定屏当前播放的媒体名称(各窗口以分号分隔)
+        /// </summary>
+        /// <param name="screenIndex">屏幕索引</param>
+        /// <param name="mediaName">媒体名称，无播放时为空</param>
+        private void GetCurrentPlayMedia(int screenIndex, out string mediaName)
+        {
+            mediaName = "";
+            if (screenIndex < 0 || screenIndex >= _screenPlyInfList.Count)
+            {
+                return;
+            }
+            PagePlayInfo[] pages = new PagePlayInfo[] { _screenPlyInfList[screenIndex].BasicPage, _screenPlyInfList[screenIndex].GlobalPage };
+            foreach (PagePlayInfo page in pages)
+            {
+                if (page == null || page.IsPageEmpty)
+                {
+                    continue;
+                }
+                foreach (WindowPlayInfo wndPlyInf in page.PlayWindowList)
+                {
+                    if (!string.IsNullOrEmpty(wndPlyInf.CurrentMediaName))
+                    {
+                        mediaName += (mediaName == "" ? "" : ";") + wndPlyInf.CurrentMediaName;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// 是否有紧急插播文件在播放
         /// </summary>
         /// <param name="screenIndex">屏幕索引</param>

@@ -851,6 +851,29 @@ namespace GallaRex
             return true;
         }
 
+
+        //备份播放方案文件到指定文件夹，完成后以DialogResult关闭进度窗口
+        private bool BackupPlayProgramFile(string playProgram, string backupFolder, string prex, SelmeTro.UI.Form_ShowProcess processInfFrm)
+        {
+            string desName;
+            bool bRet = false;
+            try
+            {
+                System.IO.Directory.CreateDirectory(backupFolder);
+                bRet = BackupFile(playProgram, backupFolder, prex, out desName);
+            }
+            catch (Exception ex)
+            {
+                ShowErrorMessage(ex.Message);
+            }
+            // The progress window is shown modally after this thread starts, so wait for its handle.
+            while (!processInfFrm.IsHandleCreated)
+            {
+                System.Threading.Thread.Sleep(50);
+            }
+            processInfFrm.Invoke((MethodInvoker)delegate { processInfFrm.DialogResult = bRet ? DialogResult.OK : DialogResult.Cancel; });
+            return bRet;
+        }
         #endregion
 
 

@@ -9,6 +9,7 @@ namespace GallaRex
 		private const int LOGDETECT_INTERVAL = 600;
 		private const int WM_POWERBROADCAST = 536;
 		private const int BROADCAST_QUERY_DENY = 1112363332;
+		private const int OCR_NORMAL = 32512;
 
 		private System.Windows.Forms.MenuStrip menuStrip_Main;
 		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem_PagePlayProgram;
@@ -142,6 +143,23 @@ namespace GallaRex
 		private System.Windows.Forms.Timer timer_GCCollect;
 		private System.Windows.Forms.Timer timer_ReconnectServer;
 		private System.Windows.Forms.TabControl _playProgramTab;
+		private System.Windows.Forms.Timer timer_UpdateSignPlayInfo;
+		private System.Windows.Forms.Timer timer_WindowFront;
+		private System.Windows.Forms.ToolStripSplitButton toolStripSplitButton_New;
+		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem_Regular;
+		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem_Sign;
+		private System.Windows.Forms.ToolStripButton toolStripButton_Preview;
+		private System.Windows.Forms.ToolStripButton toolStripButton_Refresh;
+		private System.Windows.Forms.ToolStripButton toolStripButton_EditSign;
+		private System.Windows.Forms.ToolStripButton toolStripButton_Schedul;
+		private System.Windows.Forms.ToolStripSeparator toolStripSeparator33;
+		private System.Windows.Forms.ToolStripButton toolStripButton_RecordControl;
+		private System.Windows.Forms.ToolStripSeparator toolStripSeparator37;
+		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem_Preview;
+		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem_Refresh;
+		private System.Windows.Forms.ToolStripSeparator toolStripSeparator35;
+		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem_RecordControl;
+		private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItem_SchedulingView;
 
 		private bool _formLoadOver;
 		private bool _bMd5CodeInPlayProgram;
@@ -184,6 +202,12 @@ namespace GallaRex
 		private Nova.Players.MediaItemPlayerMonitor _playerMonitor;
 		private Nova.LCT.TemAndHumReader _humitureReader;
 		private int _reconnectTimes;
+		private Nova.Sender.DetectNovaSender _detectSender;
+		private Form_MonitorDisplay _monitorDisplay;
+		private Form_RecordVideo _recordControlFrm;
+		private bool _bOemLockLegal;
+		private bool[] _currentScheduleView;
+		private int _beginTick;
 		public static Nova.system.OprationSystemType OperateSystemType;
 	}
 }

@@ -148,7 +148,7 @@ namespace GallaRex
 
         //测试工具启动程序
         [NonSerialized]
-        public static string IXSARIA_EXE = SysConfigData.CONFIGDATA_PATH + "\\IxsaRia\\IxsaRia.exe";
+        public static string NOVATESTTOOL_EXE = SysConfigData.CONFIGDATA_PATH + "\\IxsaRia\\IxsaRia.exe";
 
         //启动方式
         public bool IsAutoPlay = false;
