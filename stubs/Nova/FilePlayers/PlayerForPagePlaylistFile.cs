@@ -1,0 +1,286 @@
+// Stand-in for Nova.FilePlayers: the page-playlist player of a display window (keeps its state and raises its events; renders nothing).
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+using System.Windows.Forms;
+using Nova.MediaItem;
+using Nova.Players;
+using Nova.Xml.Files;
+
+namespace Nova.FilePlayers
+{
+    public enum PageStatus
+    {
+        eNoPage,
+        eBeforePagePlay,
+        eEnabledOfPage,
+        ePagePrepareFinish,
+        ePlaying,
+        eAudioPlaying,
+        ePageFinish,
+        PageCountIsZero,
+        PageBackFileCorrect,
+        BackgroundFileInvalid,
+        BackMusicFileInvalid,
+        BeginPlayAndEnd,
+        EndPlayAndNext,
+        StopPlay
+    }
+
+    /// <summary>One step of playing one media item.</summary>
+    public class MediaPlayEventArgs : EventArgs
+    {
+        public IMedia plyItem;
+        public SingleMissionProcess plyProcess;
+        public DateTime PlayTime;
+        public DateTime ProcessTime;
+    }
+
+    public class MediaInWindowOfPagePlayEventArgs : EventArgs
+    {
+        public MediaInWindowOfPagePlayEventArgs(int pageIndex, string pageName, int windowIndex, string windowName, Rectangle windowRegion, MediaPlayEventArgs mediaArgs)
+        {
+            PageIndex = pageIndex;
+            PageName = pageName;
+            WindowIndex = windowIndex;
+            WindowName = windowName;
+            WindowRegion = windowRegion;
+            MediaPlayEventArgs = mediaArgs;
+        }
+
+        public int PageIndex { get; private set; }
+        public string PageName { get; private set; }
+        public int WindowIndex { get; private set; }
+        public string WindowName { get; private set; }
+        public Rectangle WindowRegion { get; private set; }
+        public MediaPlayEventArgs MediaPlayEventArgs { get; private set; }
+    }
+
+    public class NextMediaInWindowOfPageEventArgs : EventArgs
+    {
+        public NextMediaInWindowOfPageEventArgs(int windowIndex, string windowName, Rectangle windowRegion, IMedia nextMedia)
+        {
+            WindowIndex = windowIndex;
+            WindowName = windowName;
+            WindowRegion = windowRegion;
+            NextMedia = nextMedia;
+        }
+
+        public int WindowIndex { get; private set; }
+        public string WindowName { get; private set; }
+        public Rectangle WindowRegion { get; private set; }
+        public IMedia NextMedia { get; private set; }
+    }
+
+    public class PreparePlayMediaOfPageEventArgs : EventArgs
+    {
+        public PreparePlayMediaOfPageEventArgs(BasicMedia media)
+        {
+            Media = media;
+        }
+
+        public BasicMedia Media { get; private set; }
+    }
+
+    public class PreparePlayBackMusicEventArgs : EventArgs
+    {
+    }
+
+    public class PagePlayEventArgs : EventArgs
+    {
+        public PagePlayEventArgs(PageStatus status, PagePropertyInfo page, int playWindowCount)
+        {
+            PageStatus = status;
+            PagePropertyInf = page;
+            PlayWindowCount = playWindowCount;
+        }
+
+        public PageStatus PageStatus { get; private set; }
+        public PagePropertyInfo PagePropertyInf { get; private set; }
+        public int PlayWindowCount { get; private set; }
+    }
+
+    public class MouseEventInPlayScreenArgs : EventArgs
+    {
+        public MouseEventInPlayScreenArgs(Form screenForm, MouseEventArgs mouseArgs)
+        {
+            ScreenForm = screenForm;
+            baseMouseArgs = mouseArgs;
+        }
+
+        public Form ScreenForm { get; private set; }
+        public MouseEventArgs baseMouseArgs { get; private set; }
+    }
+
+    public delegate void MouseEventInPlayScreenEventHandler(object sender, MouseEventInPlayScreenArgs e);
+
+    /// <summary>Plays the pages of a playlist on one display window. Here it keeps the play state and reports it.</summary>
+    public class PlayerForPagePlaylistFile : IDisposable
+    {
+        private readonly Form _screen;
+        private PlayerState _state = PlayerState.NotPlay;
+
+        public PlayerForPagePlaylistFile(Form screen)
+        {
+            _screen = screen;
+            if (_screen != null)
+                _screen.MouseUp += Screen_MouseUp;
+        }
+
+        public event EventHandler<PreparePlayMediaOfPageEventArgs> GlobalPagePreparePlayMediaEvent;
+        public event EventHandler<PreparePlayMediaOfPageEventArgs> BasicPagePreparePlayMediaEvent;
+        public event EventHandler<MediaInWindowOfPagePlayEventArgs> GlobalMediaPlayEvent;
+        public event EventHandler<MediaInWindowOfPagePlayEventArgs> BasicMediaPlayEvent;
+        public event EventHandler<NextMediaInWindowOfPageEventArgs> GlobaPageNextMediaEvent;
+        public event EventHandler<NextMediaInWindowOfPageEventArgs> BasicPageNextMediaEvent;
+        public event EventHandler<PagePlayEventArgs> BasicPagePlayEvent;
+        public event EventHandler<PagePlayEventArgs> GlobalPagePlayEvent;
+        public event PlayStatusChangedEventHandle PlayerStatusChanged;
+        public event MouseEventInPlayScreenEventHandler MouseUpOnScreenEvent;
+
+        public bool IsVideoPreventStuck { get; set; }
+        public bool IsDrawEffectVerticalSync { get; set; }
+        public bool IsDShowRenderInNormalMode { get; set; }
+        public Form Screen { get { return _screen; } }
+        public PlayerState StateOfPlayer { get { return _state; } }
+
+        public void Play() { SetState(PlayerState.Play); }
+        public void Preview() { SetState(PlayerState.Previewing); }
+        public void Pause() { SetState(PlayerState.Pause); }
+        public void Stop() { SetState(PlayerState.Stop); }
+
+        /// <summary>Reports a page that starts on the screen (global or basic page).</summary>
+        public void ReportPage(bool globalPage, PagePlayEventArgs e)
+        {
+            EventHandler<PagePlayEventArgs> handler = globalPage ? GlobalPagePlayEvent : BasicPagePlayEvent;
+            if (handler != null)
+                handler(this, e);
+        }
+
+        /// <summary>Reports a media item about to play, one that plays, and the one that follows it.</summary>
+        public void ReportMedia(bool globalPage, MediaInWindowOfPagePlayEventArgs e, IMedia next)
+        {
+            BasicMedia media = e.MediaPlayEventArgs.plyItem as BasicMedia;
+            EventHandler<PreparePlayMediaOfPageEventArgs> prepare = globalPage ? GlobalPagePreparePlayMediaEvent : BasicPagePreparePlayMediaEvent;
+            if (prepare != null && media != null && e.MediaPlayEventArgs.plyProcess == SingleMissionProcess.Prepare)
+                prepare(this, new PreparePlayMediaOfPageEventArgs(media));
+            EventHandler<MediaInWindowOfPagePlayEventArgs> play = globalPage ? GlobalMediaPlayEvent : BasicMediaPlayEvent;
+            if (play != null)
+                play(this, e);
+            EventHandler<NextMediaInWindowOfPageEventArgs> nextEvt = globalPage ? GlobaPageNextMediaEvent : BasicPageNextMediaEvent;
+            if (nextEvt != null)
+                nextEvt(this, new NextMediaInWindowOfPageEventArgs(e.WindowIndex, e.WindowName, e.WindowRegion, next));
+        }
+
+        public void InvalidatePlayScreen()
+        {
+            if (_screen != null && !_screen.IsDisposed)
+                _screen.Invalidate();
+        }
+
+        public void Dispose()
+        {
+            if (_screen != null)
+                _screen.MouseUp -= Screen_MouseUp;
+            _state = PlayerState.Dispose;
+        }
+
+        private void SetState(PlayerState state)
+        {
+            if (_state == state)
+                return;
+            _state = state;
+            PlayStatusChangedEventHandle handler = PlayerStatusChanged;
+            if (handler != null)
+                handler(this, state);
+        }
+
+        private void Screen_MouseUp(object sender, MouseEventArgs e)
+        {
+            MouseEventInPlayScreenEventHandler handler = MouseUpOnScreenEvent;
+            if (handler != null)
+                handler(this, new MouseEventInPlayScreenArgs(_screen, e));
+        }
+    }
+
+    /// <summary>MD5 check of a media file against the code it should have.</summary>
+    public static class MediaMd5Caculator
+    {
+        public static bool IsMd5CodeMatch(IMedia media, bool isBigFile)
+        {
+            return IsMd5CodeMatch(media, isBigFile, "");
+        }
+
+        /// <summary>True when the media's file exists and, if <paramref name="md5Code"/> is given, its MD5 equals it.
+        /// Non-file media always match. <paramref name="isBigFile"/> hashes only the first MiB.</summary>
+        public static bool IsMd5CodeMatch(IMedia media, bool isBigFile, string md5Code)
+        {
+            FileMedia fm = media as FileMedia;
+            if (fm == null)
+                return true;
+            if (string.IsNullOrEmpty(fm.Path) || !File.Exists(fm.Path))
+                return false;
+            if (string.IsNullOrEmpty(md5Code))
+                return true;
+            return string.Equals(FileMd5(fm.Path, isBigFile), md5Code, StringComparison.OrdinalIgnoreCase);
+        }
+
+        internal static string FileMd5(string path, bool headOnly)
+        {
+            using (MD5 md5 = MD5.Create())
+            using (FileStream fs = File.OpenRead(path))
+            {
+                byte[] data = new byte[headOnly ? Math.Min(fs.Length, 1 << 20) : fs.Length];
+                int read = 0;
+                while (read < data.Length)
+                {
+                    int n = fs.Read(data, read, data.Length - read);
+                    if (n <= 0)
+                        break;
+                    read += n;
+                }
+                return ToHex(md5.ComputeHash(data, 0, read));
+            }
+        }
+
+        internal static string ToHex(byte[] hash)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (byte b in hash)
+                sb.Append(b.ToString("x2"));
+            return sb.ToString();
+        }
+    }
+
+    /// <summary>MD5 of a page's background image and music files taken together.</summary>
+    public static class PageMd5Caculator
+    {
+        /// <summary>Hashes the existing files in order (relative paths taken from <paramref name="baseDir"/>);
+        /// false when a named file is missing.</summary>
+        public static bool GetPageMd5String(string backImagePath, List<string> backMusicList, bool isBigFile, string baseDir, ref string md5)
+        {
+            List<string> files = new List<string>();
+            if (!string.IsNullOrEmpty(backImagePath))
+                files.Add(backImagePath);
+            if (backMusicList != null)
+                files.AddRange(backMusicList);
+            StringBuilder all = new StringBuilder();
+            foreach (string f in files)
+            {
+                string path = string.IsNullOrEmpty(baseDir) || Path.IsPathRooted(f) ? f : Path.Combine(baseDir, f);
+                if (!File.Exists(path))
+                {
+                    md5 = null;
+                    return false;
+                }
+                all.Append(MediaMd5Caculator.FileMd5(path, isBigFile));
+            }
+            using (MD5 hasher = MD5.Create())
+                md5 = MediaMd5Caculator.ToHex(hasher.ComputeHash(Encoding.ASCII.GetBytes(all.ToString())));
+            return true;
+        }
+    }
+}
