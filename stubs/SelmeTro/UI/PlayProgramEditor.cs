@@ -1,0 +1,343 @@
+// Stand-in for the SelmeTro.UI program editor (IPlayProgramEditor, UC_PlayProgram): lists a program's timed playlists, loads/saves them as a plain XML file and drives the screen's player and dispatcher (no media editing or rendering).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml;
+using Nova.Dispatch;
+using Nova.FilePlayers;
+using Nova.Resource.Language;
+
+namespace SelmeTro.UI
+{
+    public enum PlayProgramEidtorType
+    {
+        General,
+        Regular = General,
+        Normal = General,
+        NormalType = General,
+        LedProgramEdit = General,
+        PlayProgram_Universe = General,
+        ChannelPlaylist = General,
+        PlayList,
+        Sign = PlayList,
+        GeneralSign = PlayList,
+        SignType = PlayList,
+        SignProgramEdit = PlayList,
+        PlayProgram_Sign = PlayList,
+        PagePlaylist = PlayList,
+        None
+    }
+
+    public interface IPlayProgramEditor
+    {
+        PlayProgramEidtorType PlayEditorType { get; }
+        string PlayProgramName { get; }
+        bool IsPlayProgramChanged { get; }
+        bool IsPlayProgramOnDisk { get; }
+        bool IsPreviewing { get; }
+        bool IsPlaying { get; }
+        bool IsShowPlayMenuInScreenFrm { get; set; }
+        bool IsPlayProgramEmtpy();
+        bool IsPlayProgramHasMedia();
+        bool LoadPlayProgram(string path);
+        bool LoadPlayProgram(string path, bool isPermanence, string mediaDir);
+        bool SavePlayProgram(string path, bool md5Code);
+        bool StartPlay();
+        void PausePlay();
+        void StopPlay();
+        void StopPreview();
+    }
+
+    /// <summary>What the regular and the sign editor share: the program (timed playlists of media files) and its file.</summary>
+    public abstract class PlayProgramEditorBase : UserControl, IPlayProgramEditor
+    {
+        public static string LastError = "";
+
+        protected readonly DisplayForm Screen;
+        protected readonly PlayerForPagePlaylistFile Player;
+        private readonly ListBox _list = new ListBox();
+        private List<TimedPlaylistData> _program = new List<TimedPlaylistData>();
+        private readonly Dictionary<TimedPlaylistData, List<string>> _media = new Dictionary<TimedPlaylistData, List<string>>();
+        private string _fileName = "";
+
+        protected PlayProgramEditorBase(DisplayForm screen, PlayerForPagePlaylistFile player)
+        {
+            Screen = screen;
+            Player = player;
+            _list.Name = "listBox_Playlists";
+            _list.Dock = DockStyle.Fill;
+            Controls.Add(_list);
+        }
+
+        public abstract PlayProgramEidtorType PlayEditorType { get; }
+        public List<TimedPlaylistData> PlayProgramData { get { return _program; } }
+        public PlayerForPagePlaylistFile TimeSegmentPlyer { get { return Player; } }
+        public object ToolStripClicker { get; set; }
+        public bool IsShowPlayMenuInScreenFrm { get; set; }
+        public bool IsPlayProgramChanged { get; protected set; }
+        public bool IsPlayProgramOnDisk { get { return _fileName.Length > 0 && File.Exists(_fileName); } }
+        public string PlayProgramName { get { return _fileName; } }
+        public bool IsPreviewing { get { return Player.StateOfPlayer == Nova.Players.PlayerState.Previewing; } }
+        public abstract bool IsPlaying { get; }
+
+        public bool IsPlayProgramEmtpy()
+        {
+            return _program.Count == 0;
+        }
+
+        public bool IsPlayProgramHasMedia()
+        {
+            foreach (List<string> files in _media.Values)
+                if (files.Count > 0)
+                    return true;
+            return false;
+        }
+
+        /// <summary>A new program: one playlist for the whole day, no media.</summary>
+        public void CreateSimplyNewPlayProgram()
+        {
+            _program = new List<TimedPlaylistData>();
+            _media.Clear();
+            AddPlaylist(new TimedPlaylistData { Name = "Playlist1" }, new List<string>());
+            _fileName = "";
+            IsPlayProgramChanged = false;
+            ShowProgram();
+        }
+
+        public bool LoadPlayProgram(string path)
+        {
+            return LoadPlayProgram(path, false, null);
+        }
+
+        /// <summary>Reads the program file; media paths that aren't rooted are taken from <paramref name="mediaDir"/> (else the file's folder).</summary>
+        public bool LoadPlayProgram(string path, bool isPermanence, string mediaDir)
+        {
+            XmlDocument doc = new XmlDocument();
+            try
+            {
+                doc.Load(path);
+            }
+            catch (Exception ex)
+            {
+                LastError = ex.Message;
+                return false;
+            }
+            if (doc.DocumentElement == null || doc.DocumentElement.Name != "PlayProgram")
+            {
+                LastError = "Not a play program: " + path;
+                return false;
+            }
+            string baseDir = string.IsNullOrEmpty(mediaDir) ? Path.GetDirectoryName(Path.GetFullPath(path)) : mediaDir;
+            _program = new List<TimedPlaylistData>();
+            _media.Clear();
+            foreach (XmlElement pl in doc.DocumentElement.SelectNodes("Playlist"))
+            {
+                TimedPlaylistData data = new TimedPlaylistData { Name = pl.GetAttribute("Name") };
+                if (pl.HasAttribute("Start") && pl.HasAttribute("Stop"))
+                    data.TimeInf = new TimeSegmentInfoOfPlaylist
+                    {
+                        StartTime = TimeSpan.Parse(pl.GetAttribute("Start"), CultureInfo.InvariantCulture),
+                        StopTime = TimeSpan.Parse(pl.GetAttribute("Stop"), CultureInfo.InvariantCulture)
+                    };
+                List<string> files = new List<string>();
+                foreach (XmlElement m in pl.SelectNodes("Media"))
+                {
+                    string file = m.GetAttribute("Path");
+                    files.Add(Path.IsPathRooted(file) ? file : Path.Combine(baseDir, file));
+                }
+                AddPlaylist(data, files);
+            }
+            _fileName = path;
+            IsPlayProgramChanged = false;
+            ShowProgram();
+            return true;
+        }
+
+        /// <summary>Writes the program file; with <paramref name="md5Code"/> each existing media file gets its MD5.</summary>
+        public bool SavePlayProgram(string path, bool md5Code)
+        {
+            XmlDocument doc = new XmlDocument();
+            XmlElement root = doc.CreateElement("PlayProgram");
+            root.SetAttribute("Type", PlayEditorType.ToString());
+            doc.AppendChild(root);
+            foreach (TimedPlaylistData data in _program)
+            {
+                XmlElement pl = doc.CreateElement("Playlist");
+                pl.SetAttribute("Name", data.Name ?? "");
+                TimeSegmentInfoOfPlaylist seg = data.TimeInf as TimeSegmentInfoOfPlaylist;
+                if (seg != null)
+                {
+                    pl.SetAttribute("Start", seg.StartTime.ToString());
+                    pl.SetAttribute("Stop", seg.StopTime.ToString());
+                }
+                foreach (string file in _media[data])
+                {
+                    XmlElement m = doc.CreateElement("Media");
+                    m.SetAttribute("Path", file);
+                    if (md5Code && File.Exists(file))
+                        m.SetAttribute("Md5", MediaMd5Code(file));
+                    pl.AppendChild(m);
+                }
+                root.AppendChild(pl);
+            }
+            try
+            {
+                doc.Save(path);
+            }
+            catch (Exception ex)
+            {
+                LastError = ex.Message;
+                return false;
+            }
+            _fileName = path;
+            IsPlayProgramChanged = false;
+            return true;
+        }
+
+        public void StartPreview()
+        {
+            if (IsPlayProgramHasMedia())
+                Player.Preview();
+        }
+
+        public void StopPreview()
+        {
+            if (IsPreviewing)
+                Player.Stop();
+        }
+
+        public abstract bool StartPlay();
+        public abstract void PausePlay();
+        public abstract void StopPlay();
+
+        public void UpdateLanguage(string lang, string langFile)
+        {
+            MultiLanguageUtils.UpdateLanguage(langFile, this);
+        }
+
+        public virtual void DisposeResource()
+        {
+            StopPlay();
+            Player.Dispose();
+        }
+
+        private void AddPlaylist(TimedPlaylistData data, List<string> files)
+        {
+            _program.Add(data);
+            _media[data] = files;
+        }
+
+        private void ShowProgram()
+        {
+            _list.Items.Clear();
+            foreach (TimedPlaylistData data in _program)
+            {
+                TimeSegmentInfoOfPlaylist seg = data.TimeInf as TimeSegmentInfoOfPlaylist;
+                _list.Items.Add(data.Name + (seg == null ? "" : "  " + seg.StartTime + "-" + seg.StopTime) + "  (" + _media[data].Count + ")");
+            }
+        }
+
+        private static string MediaMd5Code(string file)
+        {
+            using (System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create())
+            using (FileStream fs = File.OpenRead(file))
+                return BitConverter.ToString(md5.ComputeHash(fs)).Replace("-", "").ToLowerInvariant();
+        }
+    }
+
+    /// <summary>The regular program editor of one screen: plays through a dispatcher, with a second player for inserts.</summary>
+    public class UC_PlayProgram : PlayProgramEditorBase
+    {
+        public static string DEFAULT_RSS_ADDR = "";
+        public static string DEFAULT_STREAMING_ADDR = "";
+        public static int MD5_CACUSIZE = 1024;
+
+        private readonly PlayerForPagePlaylistFile _insertPlayer;
+        private readonly PlayProgramDispatcher _dispatcher;
+
+        public UC_PlayProgram(int screenIndex, DisplayForm screen)
+            : base(screen, new PlayerForPagePlaylistFile(screen))
+        {
+            _insertPlayer = new PlayerForPagePlaylistFile(screen);
+            _dispatcher = new PlayProgramDispatcher(screenIndex, Player);
+        }
+
+        public override PlayProgramEidtorType PlayEditorType { get { return PlayProgramEidtorType.General; } }
+        public PlayerForPagePlaylistFile InsertSegmentPlayer { get { return _insertPlayer; } }
+        public PlayProgramDispatcher PlayProgramDpter { get { return _dispatcher; } }
+        public override bool IsPlaying { get { return _dispatcher.DispatchType != DispatcherStatusType.Stopped; } }
+
+        public override bool StartPlay()
+        {
+            if (!IsPlayProgramHasMedia())
+                return false;
+            StopPreview();
+            _dispatcher.LoadPlayProgram(PlayProgramData);
+            return _dispatcher.Start();
+        }
+
+        public override void PausePlay()
+        {
+            _dispatcher.Pause();
+        }
+
+        public override void StopPlay()
+        {
+            _dispatcher.Stop();
+        }
+
+        /// <summary>The period of playlist <paramref name="segmentIndex"/> as "start-stop" ("" for an all-day playlist); 0, or -1 for no such playlist.</summary>
+        public int GetTimeSegmentTime(int segmentIndex, out string segmentTime)
+        {
+            segmentTime = "";
+            if (segmentIndex < 0 || segmentIndex >= PlayProgramData.Count || PlayProgramData[segmentIndex] == null)
+                return -1;
+            TimeSegmentInfoOfPlaylist seg = PlayProgramData[segmentIndex].TimeInf as TimeSegmentInfoOfPlaylist;
+            if (seg != null)
+                segmentTime = seg.StartTime + "-" + seg.StopTime;
+            return 0;
+        }
+
+        /// <summary>Previews playlist <paramref name="segmentIndex"/> alone; <paramref name="playResult"/> tells why it could not.</summary>
+        public bool StartSpeciPreview(int segmentIndex, object startMedia, bool isFromPause, out string playResult)
+        {
+            if (GetTimeSegmentTime(segmentIndex, out playResult) != 0)
+            {
+                playResult = "No playlist " + segmentIndex;
+                return false;
+            }
+            playResult = "";
+            if (!IsPlayProgramHasMedia())
+            {
+                playResult = "No media";
+                return false;
+            }
+            Player.Preview();
+            return true;
+        }
+
+        public override void DisposeResource()
+        {
+            base.DisposeResource();
+            _insertPlayer.Dispose();
+        }
+    }
+
+    public class UC_SelectFiles : UserControl
+    {
+        /// <summary>Folder where files received over the network are put.</summary>
+        public static string NetRecvPath { get; set; }
+    }
+
+    public class UC_AngClockMedia : UserControl
+    {
+        public static bool IsEnableLunar { get; set; }
+    }
+
+    public class UC_DigitalClock : UserControl
+    {
+        public static bool IsEnableLunar { get; set; }
+    }
+}
