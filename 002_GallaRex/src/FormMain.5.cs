@@ -16,7 +16,6 @@ using DevComponents.DotNetBar;
 
 using Nova.Assistant;
 using Nova.Codec.KeyCodec;
-using Nova.Computer;
 using Nova.Control;
 using Nova.Control.Assist;
 using Nova.Diagnostics;

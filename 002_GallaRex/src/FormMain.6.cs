@@ -21,7 +21,6 @@ using Nova.Windows.Forms;
 using Nova.XmlProcessor;
 using Nova.Net;
 using Nova.Assistant;
-using Nova.Computer;
 using Nova.Playlist;
 using SelmeTro;
 using Nova.Xml;

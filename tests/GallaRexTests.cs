@@ -1,0 +1,108 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>GallaRex (002): FormMain driven in-process, its settings in a temporary ApplicationData.</summary>
+    public class GallaRexTests
+    {
+        private static readonly string ConfigHome = Path.Combine(Path.GetTempPath(), "gallarex-" + Guid.NewGuid().ToString("N"));
+        private static readonly object Serial = new object();
+
+        static GallaRexTests()
+        {
+            // Set before GallaRex's settings class computes its paths from ApplicationData.
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ConfigHome);
+        }
+
+        private static string SysInfo { get { return Path.Combine(ConfigHome, "GallaRex", "sysInfo.bin"); } }
+
+        /// <summary>Opens FormMain on an STA thread, runs check once it is shown, then closes it; modal boxes are closed as they appear.</summary>
+        private static void RunMain(Action<Form> check)
+        {
+            Exception failure = null;
+            Thread t = new Thread(() =>
+            {
+                Form main = new GallaRex.FormMain(new string[0]);
+                System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 };
+                closer.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                        if (f.Modal && f != main)
+                        {
+                            // A question is answered No (e.g. save the new empty program?), a notice is closed.
+                            Button no = f.Controls.OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.No);
+                            if (no != null) no.PerformClick(); else f.Close();
+                        }
+                };
+                closer.Start();
+                main.Shown += delegate
+                {
+                    main.BeginInvoke((MethodInvoker)delegate
+                    {
+                        try { check(main); } catch (Exception ex) { failure = ex; }
+                        main.Close();
+                    });
+                };
+                Application.Run(main);
+                closer.Dispose();
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            lock (Serial)
+            {
+                t.Start();
+                Assert.True(t.Join(120000), "the main window did not close");
+            }
+            if (failure != null) throw failure;
+        }
+
+        private static T Field<T>(Form main, string name)
+        {
+            return (T)typeof(GallaRex.FormMain).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(main);
+        }
+
+        private static Form[] DisplayWindows()
+        {
+            return Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "DisplayForm" && f.Visible).ToArray();
+        }
+
+        [Fact]
+        public void StartOpensMainWindowWithMenusToolbarTabAndOneDisplayWindowPerScreen()
+        {
+            if (File.Exists(SysInfo)) File.Delete(SysInfo);
+            RunMain(main =>
+            {
+                Assert.True(main.Visible);
+                Assert.True(Field<MenuStrip>(main, "menuStrip_Main").Items.Count > 0);
+                Assert.True(Field<ToolStrip>(main, "toolStrip_Main").Items.Count > 0);
+                Assert.True(Field<StatusStrip>(main, "statusStrip_Main").Visible);
+                Assert.Equal(1, Field<TabControl>(main, "_playProgramTab").TabCount);
+                Assert.Single(DisplayWindows());
+            });
+        }
+
+        [Fact]
+        public void ClosingSavesSettingsAndNextStartRestoresScreens()
+        {
+            if (File.Exists(SysInfo)) File.Delete(SysInfo);
+            RunMain(main =>
+            {
+                // A second screen in the settings, kept by closing.
+                GallaRex.ScreenInfo second = new GallaRex.ScreenInfo();
+                second.Name = "Second";
+                GallaRex.SysConfig.sysData.ScreenList.Add(second);
+            });
+            Assert.True(File.Exists(SysInfo));
+            RunMain(main =>
+            {
+                Assert.Equal(2, Field<TabControl>(main, "_playProgramTab").TabCount);
+                Assert.Equal(2, DisplayWindows().Length);
+                Assert.Equal("Second", Field<TabControl>(main, "_playProgramTab").TabPages[1].Text);
+            });
+        }
+    }
+}
