@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using WinControl = System.Windows.Forms.Control;
 
 namespace Nova.Diagnostics
 {
@@ -38,7 +39,7 @@ namespace Nova.Diagnostics
             button_Abort.Text = "Close program";
             button_Abort.DialogResult = DialogResult.Abort;
             button_Abort.SetBounds(312, 222, 96, 26);
-            Controls.AddRange(new Control[] { label_Title, textBox_Message, button_Continue, button_Abort });
+            Controls.AddRange(new WinControl[] { label_Title, textBox_Message, button_Continue, button_Abort });
             AcceptButton = button_Continue;
             bAlert = true;
         }
@@ -63,7 +64,7 @@ namespace Nova.Diagnostics
                 return;
             if (langTable.ContainsKey(Name.ToLower()))
                 Text = langTable[Name.ToLower()].ToString();
-            foreach (Control c in Controls)
+            foreach (WinControl c in Controls)
             {
                 if (langTable.ContainsKey(c.Name.ToLower()))
                     c.Text = langTable[c.Name.ToLower()].ToString();

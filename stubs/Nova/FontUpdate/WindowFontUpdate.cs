@@ -9,6 +9,8 @@ using System.Windows.Forms;
 
 namespace Nova.FontUpdate
 {
+    using Control = global::System.Windows.Forms.Control;   // Nova.Control is a namespace too
+
     public delegate void UpdateFontEventHandler(object sender, UpdateFontEventArgs e);
 
     public class UpdateFontEventArgs : EventArgs
