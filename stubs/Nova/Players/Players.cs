@@ -139,7 +139,7 @@ namespace Nova.Players
 
         public static IntPtr BeginPaint(int hWnd, ref PAINTSTRUCT ps)
         {
-            Control ctrl = Control.FromHandle(new IntPtr(hWnd));
+            System.Windows.Forms.Control ctrl = System.Windows.Forms.Control.FromHandle(new IntPtr(hWnd));
             if (ctrl == null)
                 return IntPtr.Zero;
             ps.left = 0;
@@ -151,7 +151,7 @@ namespace Nova.Players
 
         public static bool EndPaint(int hWnd, ref PAINTSTRUCT ps)
         {
-            return Control.FromHandle(new IntPtr(hWnd)) != null;
+            return System.Windows.Forms.Control.FromHandle(new IntPtr(hWnd)) != null;
         }
     }
 }
