@@ -4,6 +4,8 @@ using System.Windows.Forms;
 
 namespace Nova.Drawing
 {
+    using Control = global::System.Windows.Forms.Control; // namespace Nova.Control would hide the type
+
     public static class FontAdjuster
     {
         public static void UpdateCtrlFont(Control ctrl, Font font)

@@ -9,6 +9,9 @@ using System.Windows.Forms;
 
 namespace Nova.FontUpdate
 {
+    using Control = global::System.Windows.Forms.Control; // namespace Nova.Control would hide the type
+    using Message = global::System.Windows.Forms.Message;
+
     public delegate void UpdateFontEventHandler(object sender, UpdateFontEventArgs e);
 
     public class UpdateFontEventArgs : EventArgs

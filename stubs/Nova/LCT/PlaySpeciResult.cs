@@ -1,4 +1,6 @@
 // Stand-in for Nova.LCT's play-result types: the answer sent back to the recorder when a chosen playlist has played.
+using System;
+
 namespace Nova.LCT
 {
     public enum PlayState
@@ -9,11 +11,11 @@ namespace Nova.LCT
         Completed
     }
 
-    public class PlaySpeciResultArgs : System.EventArgs
+    public class PlaySpeciResultArgs : EventArgs
     {
         public bool IsSetPlayFlag { get; set; }
         public string PlayResult { get; set; }
-        public object Tag { get; set; }
+        public string Tag { get; set; }
         public PlayState State { get; set; }
     }
 

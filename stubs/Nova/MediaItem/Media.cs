@@ -1,5 +1,6 @@
 // Stand-in for Nova.MediaItem: the media items of a play program (plain data the editor and players hand around).
 using System;
+using IOPath = System.IO.Path;
 
 namespace Nova.MediaItem
 {
@@ -47,7 +48,7 @@ namespace Nova.MediaItem
     public class FileMedia : BasicMedia
     {
         public FileMedia(MediaType type, string path)
-            : base(type, System.IO.Path.GetFileName(path))
+            : base(type, IOPath.GetFileName(path))
         {
             Path = path;
         }

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using WinControl = System.Windows.Forms.Control;
 
 namespace Nova.Players
 {
@@ -139,7 +140,7 @@ namespace Nova.Players
 
         public static IntPtr BeginPaint(int hWnd, ref PAINTSTRUCT ps)
         {
-            Control ctrl = Control.FromHandle(new IntPtr(hWnd));
+            WinControl ctrl = WinControl.FromHandle(new IntPtr(hWnd));
             if (ctrl == null)
                 return IntPtr.Zero;
             ps.left = 0;
@@ -151,7 +152,7 @@ namespace Nova.Players
 
         public static bool EndPaint(int hWnd, ref PAINTSTRUCT ps)
         {
-            return Control.FromHandle(new IntPtr(hWnd)) != null;
+            return WinControl.FromHandle(new IntPtr(hWnd)) != null;
         }
     }
 }

@@ -8,6 +8,8 @@ using System.Windows.Forms;
 
 namespace Nova.Resource.Language
 {
+    using Control = global::System.Windows.Forms.Control; // namespace Nova.Control would hide the type
+
     public static class MultiLanguageUtils
     {
         /// <summary>Fills <paramref name="table"/> with the section's texts, keys in lower case. False when the file or section is missing.</summary>

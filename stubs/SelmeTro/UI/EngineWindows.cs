@@ -178,7 +178,7 @@ namespace SelmeTro.UI
 
     public class PlaySpeciSegmentArgs
     {
-        public object Tag;
+        public string Tag;
         public int Screenindex;
         public int SegmentIndex;
         public bool IsStartFromPause;

@@ -1,0 +1,26 @@
+// Namespaces of the engine libraries (SelmeTro.*, Nova player/playlist/media) that GallaRex's files import but take no type from: one internal marker each so the imports resolve.
+namespace SelmeTro.Alarm { internal static class EngineNamespaceMarker { } }
+namespace SelmeTro.AppConfigure { internal static class EngineNamespaceMarker { } }
+namespace SelmeTro.Codec { internal static class EngineNamespaceMarker { } }
+namespace SelmeTro.Commands.CommandResult { internal static class EngineNamespaceMarker { } }
+namespace SelmeTro.Drawing.Commom { internal static class EngineNamespaceMarker { } }
+namespace SelmeTro.Language { internal static class EngineNamespaceMarker { } }
+namespace SelmeTro.PlayEntry { internal static class EngineNamespaceMarker { } }
+namespace SelmeTro.PublishSchedule { internal static class EngineNamespaceMarker { } }
+namespace SelmeTro.StudioControl { internal static class EngineNamespaceMarker { } }
+namespace SelmeTro.StudioRemote.Message { internal static class EngineNamespaceMarker { } }
+namespace SelmeTro.UI.Client.Commom { internal static class EngineNamespaceMarker { } }
+namespace Nova.CityInfo.AreaWidgets { internal static class EngineNamespaceMarker { } }
+namespace Nova.CityInfo.Player { internal static class EngineNamespaceMarker { } }
+namespace Nova.CityInfo.UI { internal static class EngineNamespaceMarker { } }
+namespace Nova.Display.PlayProgram { internal static class EngineNamespaceMarker { } }
+namespace Nova.MultiAreaProgram { internal static class EngineNamespaceMarker { } }
+namespace Nova.Picture { internal static class EngineNamespaceMarker { } }
+namespace Nova.PlayContainer { internal static class EngineNamespaceMarker { } }
+namespace Nova.Player.ProgramVisualPlayer { internal static class EngineNamespaceMarker { } }
+namespace Nova.PlayerPanelExecutor { internal static class EngineNamespaceMarker { } }
+namespace Nova.Playlist { internal static class EngineNamespaceMarker { } }
+namespace Nova.PlayProgramLib { internal static class EngineNamespaceMarker { } }
+namespace Nova.SWF { internal static class EngineNamespaceMarker { } }
+namespace Nova.Xml.Serialization { internal static class EngineNamespaceMarker { } }
+namespace Nova.XmlProcessor { internal static class EngineNamespaceMarker { } }
