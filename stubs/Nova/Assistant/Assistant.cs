@@ -157,10 +157,16 @@ namespace Nova.Assistant
                 Directory.Delete(dir, true);
         }
 
-        public static bool IsDecoderRegistered(string clsid)
+        /// <summary>True when every one of the class ids is registered.</summary>
+        public static bool IsDecoderRegistered(string[] clsids)
         {
-            string path = "";
-            return IsDecoderRegistered(clsid, ref path);
+            foreach (string clsid in clsids)
+            {
+                string path = "";
+                if (!IsDecoderRegistered(clsid, ref path))
+                    return false;
+            }
+            return true;
         }
 
         /// <summary>True when the class id is registered with an existing server file, whose path is returned.</summary>

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 namespace Nova.FontUpdate
 {
     using Control = global::System.Windows.Forms.Control;   // Nova.Control is a namespace too
+    using Message = global::System.Windows.Forms.Message;   // and so is Nova.Message
 
     public delegate void UpdateFontEventHandler(object sender, UpdateFontEventArgs e);
 

@@ -7,6 +7,8 @@ using System.Windows.Forms;
 
 namespace Nova.ProcessInteraction
 {
+    using Message = global::System.Windows.Forms.Message;   // Nova.Message is a namespace too
+
     public enum RunModeType
     {
         Normal,
