@@ -22,6 +22,9 @@ namespace Nova.ProcessInteraction
     /// <summary>A hidden window whose messages go to ReceivedMessage first; unhandled ones take the default path.</summary>
     public class InnerMessageReceiveForm : Form
     {
+        /// <summary>The hidden message windows alive in this process (Application.OpenForms lists only shown forms).</summary>
+        internal static readonly List<Form> Instances = new List<Form>();
+
         public event ReceivedMessageEventHandler ReceivedMessage;
 
         public InnerMessageReceiveForm() : this("")
@@ -37,6 +40,15 @@ namespace Nova.ProcessInteraction
             Location = new Point(-32000, -32000);
             Size = new Size(1, 1);
             CreateHandle();
+            lock (Instances)
+                Instances.Add(this);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            lock (Instances)
+                Instances.Remove(this);
+            base.Dispose(disposing);
         }
 
         protected override void SetVisibleCore(bool value)

@@ -177,7 +177,12 @@ namespace Nova.Runtime.InteropServices
         public static int FindWindowEx(int hWndParent, int hWndChildAfter, string lpszClass, string lpszWindow)
         {
             bool passed = hWndChildAfter == 0;
+            List<Form> windows = new List<Form>();
             foreach (Form f in Application.OpenForms)
+                windows.Add(f);
+            lock (Nova.ProcessInteraction.InnerMessageReceiveForm.Instances)
+                windows.AddRange(Nova.ProcessInteraction.InnerMessageReceiveForm.Instances.FindAll(w => !windows.Contains(w)));
+            foreach (Form f in windows)
             {
                 int h = f.Handle.ToInt32();
                 if (!passed)
