@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace Nova.Drawing
 {
-    using Control = global::System.Windows.Forms.Control;   // Nova.Control is a namespace too
+    using Control = global::System.Windows.Forms.Control; // namespace Nova.Control would hide the type
 
     public static class FontAdjuster
     {

@@ -9,8 +9,8 @@ using System.Windows.Forms;
 
 namespace Nova.FontUpdate
 {
-    using Control = global::System.Windows.Forms.Control;   // Nova.Control is a namespace too
-    using Message = global::System.Windows.Forms.Message;   // and so is Nova.Message
+    using Control = global::System.Windows.Forms.Control; // namespace Nova.Control would hide the type
+    using Message = global::System.Windows.Forms.Message;
 
     public delegate void UpdateFontEventHandler(object sender, UpdateFontEventArgs e);
 

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace Nova.Resource.Language
 {
-    using Control = global::System.Windows.Forms.Control;   // Nova.Control is a namespace too
+    using Control = global::System.Windows.Forms.Control; // namespace Nova.Control would hide the type
 
     public static class MultiLanguageUtils
     {

@@ -106,18 +106,6 @@ namespace Nova.Equipment.Protocol.TGProtocol
 
 namespace Nova.LCT.Message.Client
 {
-    public class NotifyRegisterErrorEventArgs : EventArgs
-    {
-        public NotifyRegisterErrorEventArgs(string message)
-        {
-            Message = message;
-        }
-
-        public string Message { get; private set; }
-    }
-
-    public delegate void NotifyRegisterErrEventHandler(object sender, NotifyRegisterErrorEventArgs e);
-
     public class ConnectEquipmentEventArgs : EventArgs
     {
         public ConnectEquipmentEventArgs(string equipmentId)
