@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 
-using Microsoft.Office.Interop.Excel;
 using CustomMessageBox = Nova.Windows.Forms.CustomMessageBox;
 
 

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 
 namespace Nova.Drawing
 {
+    using Control = System.Windows.Forms.Control; // the namespace Nova.Control would hide the type here
     public static class FontAdjuster
     {
         public static void UpdateCtrlFont(Control ctrl, Font font)

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 
 namespace Nova.FontUpdate
 {
+    using Control = System.Windows.Forms.Control; // the namespace Nova.Control would hide the type here
     public delegate void UpdateFontEventHandler(object sender, UpdateFontEventArgs e);
 
     public class UpdateFontEventArgs : EventArgs

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 namespace Nova.Resource.Language
 {
+    using Control = System.Windows.Forms.Control; // the namespace Nova.Control would hide the type here
     public static class MultiLanguageUtils
     {
         /// <summary>Fills <paramref name="table"/> with the section's texts, keys in lower case. False when the file or section is missing.</summary>
