@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+
 namespace Nova.UninstallSoft
 {
     public class ConfigValueRead
@@ -33,7 +36,7 @@ namespace Nova.UninstallSoft
         private string _bit32;
 
         /// <summary>
-        /// Never assigned in this class, so it stays null unless set elsewhere; it holds the
+        /// Read from the settings file when the instance is created; it holds the
         /// uninstall key path used when the system is not 64-bit.
         /// </summary>
         public string Bit32
@@ -62,5 +65,35 @@ namespace Nova.UninstallSoft
         }
 
         #endregion
+
+        /// <summary>
+        /// 读取程序目录下的配置文件 DataConfig.xml
+        /// </summary>
+        private ConfigValueRead()
+        {
+            _dataConfig = DataConfig.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DataConfig.xml"));
+            _bit32 = _dataConfig.Bit32;
+            _bit64 = _dataConfig.Bit64;
+            _iscopyWhenRunOncle = _dataConfig.IscopyWhenRunOncle;
+        }
+
+        /// <summary>
+        /// 冲突解码器在注册表卸载项中的名称（逗号分隔）
+        /// </summary>
+        public string SoftEnglishNames { get { return _dataConfig.SoftEnglishNames; } }
+        /// <summary>
+        /// 开始菜单中的程序名称（逗号分隔）
+        /// </summary>
+        public string SoftChinaNames { get { return _dataConfig.SoftChinaNames; } }
+        /// <summary>
+        /// 桌面快捷方式名称（逗号分隔）
+        /// </summary>
+        public string DesktopFileNames { get { return _dataConfig.DesktopFileNames; } }
+        public string Win_XP_DesktopFilePath { get { return _dataConfig.Win_XP_DesktopFilePath; } }
+        public string Win_XP_StartMenuPath { get { return _dataConfig.Win_XP_StartMenuPath; } }
+        public string Win7_32_DesktopFilePath { get { return _dataConfig.Win7_32_DesktopFilePath; } }
+        public string Win7_32_StartMenuPath { get { return _dataConfig.Win7_32_StartMenuPath; } }
+        public string Win7_64_DesktopFilePath { get { return _dataConfig.Win7_64_DesktopFilePath; } }
+        public string Win7_64_StartMenuPath { get { return _dataConfig.Win7_64_StartMenuPath; } }
     }
 }

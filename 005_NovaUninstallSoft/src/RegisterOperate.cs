@@ -40,7 +40,7 @@ namespace Nova.UninstallSoft
                     // The match is by substring, but the delete uses delName itself, so a key that
                     // only contains delName makes DeleteSubKeyTree throw and the method returns
                     // false.
-                    if (s.Contains(delName))
+                    if (s.ToLower().Contains(delName.ToLower())) // Mono lists key names in lower case
                     {
                         regKey.DeleteSubKeyTree(delName);
                     }
@@ -203,7 +203,7 @@ namespace Nova.UninstallSoft
                     {
                         // Every subkey whose name contains softName is checked, and the last one
                         // that has an UninstallString decides the result.
-                        if (s.Contains(softName))
+                        if (s.ToLower().Contains(softName.ToLower())) // Mono lists key names in lower case
                         {
                             RegistryKey regAppKey = regKey.OpenSubKey(s);
                             // If the subkey cannot be opened, regAppKey is null and GetValue

@@ -1,0 +1,186 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Nova.UninstallSoft;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>UninstallSoft (005) with a fake package the test registers: run in this process from its form or Main, or as a process from a copy of its folder.</summary>
+    public class UninstallSoftTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "uninstallsoft-" + Guid.NewGuid().ToString("N"));
+        private readonly string _name = "UninstallSoftTest" + Guid.NewGuid().ToString("N");
+        private static readonly string ClsidRoot = OsOperator.Is64Bit ? @"Wow6432Node\CLSID\" : @"CLSID\";
+        private readonly string _clsid = ClsidRoot + "{" + Guid.NewGuid() + "}";
+        private readonly string _otherClsid = ClsidRoot + "{" + Guid.NewGuid() + "}";
+        private readonly string _uninstallKey;
+        private readonly string _package;
+
+        public UninstallSoftTests()
+        {
+            _package = Path.Combine(_dir, "Decoder Pack");
+            Directory.CreateDirectory(Path.Combine(_dir, "windows", "system32"));
+            Environment.SetEnvironmentVariable("WINDIR", Path.Combine(_dir, "windows"));
+            string standIns = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/programs"));
+            if (!Environment.GetEnvironmentVariable("PATH").StartsWith(standIns))
+                Environment.SetEnvironmentVariable("PATH", standIns + ":" + Environment.GetEnvironmentVariable("PATH"));
+            ConfigValueRead config = ConfigValueRead.InstansSingle;
+            config.DataConfig.SoftEnglishNames = "NoSuchPackage" + Guid.NewGuid().ToString("N") + "," + _name;
+            _uninstallKey = (OsOperator.Is64Bit ? config.Bit64 : config.Bit32) + @"\" + _name;
+        }
+
+        public void Dispose()
+        {
+            Registry.LocalMachine.DeleteSubKeyTree(_uninstallKey, false);
+            Registry.ClassesRoot.DeleteSubKeyTree(_clsid, false);
+            Registry.ClassesRoot.DeleteSubKeyTree(_otherClsid, false);
+            Directory.Delete(_dir, true);
+        }
+
+        private void RegisterPackage()
+        {
+            Directory.CreateDirectory(_package);
+            File.WriteAllText(Path.Combine(_package, "decoder.ax"), "");
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(_uninstallKey))
+            {
+                key.SetValue("UninstallString", Path.Combine(_package, "uninst.exe"));
+                key.SetValue("DisplayName", "Test Decoder Pack");
+            }
+            using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(_clsid + @"\InprocServer32"))
+                key.SetValue("", Path.Combine(_package, "decoder.ax"));
+            using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(_otherClsid + @"\InprocServer32"))
+                key.SetValue("", Path.Combine(_dir, "elsewhere.ax"));
+        }
+
+        private static T Field<T>(FormMain form, string name)
+        {
+            return (T)typeof(FormMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        private static void Run(string arg, Action<FormMain> onShown)
+        {
+            FormMain form = new FormMain(arg);
+            form.Shown += delegate { onShown(form); };
+            Application.Run(form);
+        }
+
+        [Fact]
+        public void DetectListsThePackageAndStartsTheCountdown()
+        {
+            RegisterPackage();
+            string[] row = null;
+            bool countdown = false;
+            Run("en#UninstallSoft", form =>
+            {
+                ListViewItem item = Field<ListView>(form, "listViewSoft").Items[0];
+                row = new[] { item.Text, item.SubItems[1].Text };
+                countdown = Field<Timer>(form, "timer_Del").Enabled;
+                form.Close();
+            });
+            Assert.Equal(new[] { "Test Decoder Pack", _package }, row);
+            Assert.True(countdown);
+            Assert.True(Directory.Exists(_package));
+        }
+
+        [Fact]
+        public void RemoveAllDeletesFolderUninstallKeyAndItsComServers()
+        {
+            RegisterPackage();
+            Run("en#UninstallSoft", form => Field<Button>(form, "btnOK").PerformClick());
+            Assert.False(Directory.Exists(_package));
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(_uninstallKey))
+                Assert.Null(key);
+            using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(_clsid))
+                Assert.Empty(key.GetSubKeyNames());
+            using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(_otherClsid + @"\InprocServer32"))
+                Assert.NotNull(key);
+        }
+
+        [Fact]
+        public void NothingFoundDeletesTheSystemDecodersAndCloses()
+        {
+            string system32 = Path.Combine(_dir, "windows", "system32");
+            File.WriteAllText(Path.Combine(system32, "msmpeg2adec.dll"), "");
+            File.WriteAllText(Path.Combine(system32, "msmpeg2vdec.dll"), "");
+            typeof(FormMain).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "en#UninstallSoft" } });
+            Assert.Empty(Directory.GetFiles(system32));
+        }
+
+        [Fact]
+        public void OtherHandshakeShowsNotAuthorisedAndCloses()
+        {
+            RegisterPackage();
+            string shown = null;
+            Timer watch = new Timer { Interval = 50, Enabled = true };
+            watch.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms)
+                    if (!(box is FormMain))
+                    {
+                        shown = box.Text + ": " + box.Controls.Find("label_Text", true)[0].Text;
+                        box.Close();
+                        return;
+                    }
+            };
+            FormMain main = new FormMain("en#Other");
+            Field<Timer>(main, "timer_Close").Interval = 100;
+            Application.Run(main);
+            watch.Dispose();
+            Assert.Equal("警告: 该软件未经授权打开,准备关闭!", shown);
+            Assert.True(main.IsDisposed);
+            Assert.True(Directory.Exists(_package));
+        }
+
+        [Fact]
+        public void StartedFromItsFolderShowsTheEnglishTexts()
+        {
+            RegisterPackage();
+            string built = AppDomain.CurrentDomain.BaseDirectory, app = Path.Combine(_dir, "app");
+            Directory.CreateDirectory(Path.Combine(app, "Lang"));
+            foreach (string file in Directory.GetFiles(built))
+                if (file.EndsWith(".dll") || file.EndsWith("UninstallSoft.exe") || file.EndsWith(".so"))
+                    File.Copy(file, Path.Combine(app, Path.GetFileName(file)));
+            File.Copy(Path.Combine(built, "Lang", "UninstallSoft.en.resources"), Path.Combine(app, "Lang", "UninstallSoft.en.resources"));
+            File.WriteAllText(Path.Combine(app, "DataConfig.xml"), Regex.Replace(File.ReadAllText(Path.Combine(built, "DataConfig.xml")),
+                "<SoftEnglishNames>.*</SoftEnglishNames>", "<SoftEnglishNames>" + _name + "</SoftEnglishNames>"));
+
+            List<string> names = new List<string>();
+            using (Process p = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(app, "UninstallSoft.exe") + "\" en#UninstallSoft") { UseShellExecute = false }))
+            {
+                IntPtr display = XOpenDisplay(IntPtr.Zero);
+                for (int i = 0; i < 100 && !names.Contains("Remove all") && !p.HasExited; i++, System.Threading.Thread.Sleep(200))
+                    WindowNames(display, XDefaultRootWindow(display), names);
+                XCloseDisplay(display);
+                if (!p.HasExited)
+                    p.Kill();
+            }
+            Assert.Contains("Decoder Removal Tool", names);
+            Assert.Contains("Remove all", names);
+            Assert.Contains("Removal countdown:", names);
+        }
+
+        private static void WindowNames(IntPtr display, IntPtr window, List<string> names)
+        {
+            IntPtr name, root, parent, children;
+            int count;
+            if (XFetchName(display, window, out name) != 0 && name != IntPtr.Zero)
+                names.Add(Marshal.PtrToStringAnsi(name));
+            if (XQueryTree(display, window, out root, out parent, out children, out count) != 0)
+                for (int i = 0; i < count; i++)
+                    WindowNames(display, Marshal.ReadIntPtr(children, i * IntPtr.Size), names);
+        }
+
+        [DllImport("libX11")] private static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11")] private static extern IntPtr XDefaultRootWindow(IntPtr display);
+        [DllImport("libX11")] private static extern int XCloseDisplay(IntPtr display);
+        [DllImport("libX11")] private static extern int XFetchName(IntPtr display, IntPtr window, out IntPtr name);
+        [DllImport("libX11")] private static extern int XQueryTree(IntPtr display, IntPtr window, out IntPtr root, out IntPtr parent, out IntPtr children, out int count);
+    }
+}
