@@ -254,6 +254,7 @@ namespace PPTToBitmap
             // Copies the main form's current font so the progress text matches the language font.
             this._processForm.Font = this.Font;
             this._processForm.ShowDialog();
+            this._processForm.Dispose();
         }
 
         /// <summary>
@@ -268,10 +269,9 @@ namespace PPTToBitmap
                 this.Invoke(new AsyncCallback(ConvertOver), result);
             else
             {
-                // Closing ends the ShowDialog in button_Convert_Click. Each click creates a new
-                // Form_Process, so disposing it here is fine.
+                // Closing ends the ShowDialog in button_Convert_Click, which then disposes it (Mono's
+                // modal loop never ends for a form disposed inside it).
                 _processForm.Close();
-                _processForm.Dispose();
                 CustomMessageBox.ShowCustomMessageBox(this,GetLangInfoText("ConvertFinished", "转换完成!"));
             }
         }
