@@ -16,6 +16,9 @@ using Microsoft.Win32;
 
 namespace Nova.UninstallSoft
 {
+    // The stubs library holds a Nova.Control namespace, which would hide the Control type here.
+    using Control = System.Windows.Forms.Control;
+
     ///<summary>
     /// 主窗体
     ///</summary>
