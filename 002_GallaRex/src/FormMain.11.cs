@@ -1189,7 +1189,7 @@ namespace GallaRex
             }
             _playerMonitor = new Nova.Players.MediaItemPlayerMonitor();
             _playerMonitor.NoResponseEvent += OnPlayerMonitor_NoResponseEvent;
-            _monitorBySoftDog = new Nova.Assistant.MonitoredSoftware();
+            _monitorBySoftDog = new Nova.Assistant.MonitoredSoftware(SysConfigData.SOFTWAREDOG);
             _monitorBySoftDog.DogNoExist += OnCurSoftware_DogNoExist;
             if (_bDetectSender)
             {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using GallaRex.Properties;
-using GallaRex.Config;
 using DevComponents.DotNetBar;
 using Nova.Windows.Forms;
 using System.Drawing;

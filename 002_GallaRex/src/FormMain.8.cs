@@ -788,6 +788,20 @@ namespace GallaRex
         #region 辅助功能
 
         /// <summary>
+        /// 解析通知文件：文件中的文字作为文字媒体，按次数(factor)或按时长(duration)播放
+        /// </summary>
+        private bool ParseNotificationFile(string playFilePath, NotificationPlayType playType, int factor, TimeSpan duration, out NotificationInfo notifyInf)
+        {
+            notifyInf = null;
+            if (string.IsNullOrEmpty(playFilePath) || !File.Exists(playFilePath))
+                return false;
+            Nova.MediaItem.FileMedia txtMedia = new Nova.MediaItem.FileMedia(Nova.MediaItem.MediaType.Text, playFilePath);
+            int playTimes = playType == NotificationPlayType.ByCount ? factor : 0;
+            notifyInf = new NotificationInfo(txtMedia, Rectangle.Empty, NotificationPlayModeType.Blended, playTimes, duration);
+            return true;
+        }
+
+        /// <summary>
         /// 通知播放器通知信息事件
         /// </summary>
         /// <param name="sender"></param>

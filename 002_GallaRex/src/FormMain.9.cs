@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Net;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using Excel = Microsoft.Office.Interop.Excel; // 旧版Office接口
-using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 using Word = Microsoft.Office.Interop.Word;
 
 using Nova.Assistant;

@@ -204,10 +204,11 @@ namespace GallaRex
 		private int _reconnectTimes;
 		private Nova.Sender.DetectNovaSender _detectSender;
 		private Form_MonitorDisplay _monitorDisplay;
-		private Form_RecordVideo _recordControlFrm;
+		private SelmeTro.UI.Form_RecordVideo _recordControlFrm;
 		private bool _bOemLockLegal;
 		private bool[] _currentScheduleView;
 		private int _beginTick;
+		private Nova.LCT.PlaySpeciCompletedHandler _playRecordPlayCompleted;
 		public static Nova.system.OprationSystemType OperateSystemType;
 	}
 }

@@ -58,11 +58,7 @@ namespace Nova.Algorithms.CheckCodes
                     }
                     else
                         data = null;
-                    byte[] hash = data != null ? hasher.ComputeHash(data) : hasher.ComputeHash(fs);
-                    StringBuilder sb = new StringBuilder();
-                    foreach (byte b in hash)
-                        sb.Append(b.ToString("x2"));
-                    md5 = sb.ToString();
+                    md5 = Hex(data != null ? hasher.ComputeHash(data) : hasher.ComputeHash(fs));
                     return FileMD5ErrorMode.Success;
                 }
             }
@@ -70,6 +66,22 @@ namespace Nova.Algorithms.CheckCodes
             {
                 return FileMD5ErrorMode.ReadError;
             }
+        }
+
+        /// <summary>The hex MD5 of the first <paramref name="length"/> bytes of <paramref name="data"/>.</summary>
+        public static FileMD5ErrorMode CreateMD5(byte[] data, CaculateMode mode, int length, out string md5)
+        {
+            using (MD5 hasher = MD5.Create())
+                md5 = Hex(hasher.ComputeHash(data, 0, Math.Min(length, data.Length)));
+            return FileMD5ErrorMode.Success;
+        }
+
+        private static string Hex(byte[] hash)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (byte b in hash)
+                sb.Append(b.ToString("x2"));
+            return sb.ToString();
         }
 
         private static byte[] Read(Stream stream, long offset, long count)

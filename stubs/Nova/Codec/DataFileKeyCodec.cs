@@ -30,6 +30,15 @@ namespace Nova.Codec.KeyCodec
             }
         }
 
+        /// <summary>The same for callers that pass the result as <c>out</c>.</summary>
+        public static bool DecryptData<T>(byte[] data, out T result) where T : class
+        {
+            byte[] plain = null;
+            bool ok = DecryptData(data, ref plain);
+            result = plain as T;
+            return ok;
+        }
+
         public static bool EncryptFile(string sourceFile, string destFile)
         {
             try

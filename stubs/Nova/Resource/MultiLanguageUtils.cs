@@ -22,6 +22,13 @@ namespace Nova.Resource.Language
             return true;
         }
 
+        /// <summary>The same for callers that pass the table as <c>out</c>: null when the file or section is missing.</summary>
+        public static bool ReadLanguageResource<T>(string langFile, string section, out T table) where T : Hashtable
+        {
+            table = (T)ReadSection(langFile, section);
+            return table != null;
+        }
+
         public static bool UpdateLanguage(string langFile, Control ctrl)
         {
             return ctrl != null && UpdateLanguage(langFile, ctrl.Name, ctrl, null);

@@ -1,6 +1,7 @@
 // Stand-in for the SelmeTro.UI program editor (IPlayProgramEditor, UC_PlayProgram): lists a program's timed playlists, loads/saves them as a plain XML file and drives the screen's player and dispatcher (no media editing or rendering).
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
@@ -37,6 +38,7 @@ namespace SelmeTro.UI
         bool IsPlayProgramChanged { get; }
         bool IsPlayProgramOnDisk { get; }
         bool IsPreviewing { get; }
+        List<TimedPlaylistData> PlayProgramData { get; }
         bool IsPlaying { get; }
         bool IsShowPlayMenuInScreenFrm { get; set; }
         bool IsPlayProgramEmtpy();
@@ -59,7 +61,8 @@ namespace SelmeTro.UI
         protected readonly PlayerForPagePlaylistFile Player;
         private readonly ListBox _list = new ListBox();
         private List<TimedPlaylistData> _program = new List<TimedPlaylistData>();
-        private readonly Dictionary<TimedPlaylistData, List<string>> _media = new Dictionary<TimedPlaylistData, List<string>>();
+        // The media files of each playlist (shared, so a program's data can be saved without its editor).
+        private static readonly Dictionary<TimedPlaylistData, List<string>> _media = new Dictionary<TimedPlaylistData, List<string>>();
         private string _fileName = "";
 
         protected PlayProgramEditorBase(DisplayForm screen, PlayerForPagePlaylistFile player)
@@ -98,8 +101,8 @@ namespace SelmeTro.UI
         /// <summary>A new program: one playlist for the whole day, no media.</summary>
         public void CreateSimplyNewPlayProgram()
         {
+            foreach (TimedPlaylistData old in _program) _media.Remove(old);
             _program = new List<TimedPlaylistData>();
-            _media.Clear();
             AddPlaylist(new TimedPlaylistData { Name = "Playlist1" }, new List<string>());
             _fileName = "";
             IsPlayProgramChanged = false;
@@ -130,8 +133,8 @@ namespace SelmeTro.UI
                 return false;
             }
             string baseDir = string.IsNullOrEmpty(mediaDir) ? Path.GetDirectoryName(Path.GetFullPath(path)) : mediaDir;
+            foreach (TimedPlaylistData old in _program) _media.Remove(old);
             _program = new List<TimedPlaylistData>();
-            _media.Clear();
             foreach (XmlElement pl in doc.DocumentElement.SelectNodes("Playlist"))
             {
                 TimedPlaylistData data = new TimedPlaylistData { Name = pl.GetAttribute("Name") };
@@ -158,11 +161,21 @@ namespace SelmeTro.UI
         /// <summary>Writes the program file; with <paramref name="md5Code"/> each existing media file gets its MD5.</summary>
         public bool SavePlayProgram(string path, bool md5Code)
         {
+            if (!SavePlayProgramAsFile(_program, Screen == null ? Rectangle.Empty : Screen.Bounds, path, md5Code))
+                return false;
+            _fileName = path;
+            IsPlayProgramChanged = false;
+            return true;
+        }
+
+        /// <summary>Writes a program's playlists (and the display region) to a file.</summary>
+        public static bool SavePlayProgramAsFile(List<TimedPlaylistData> program, Rectangle region, string path, bool md5Code)
+        {
             XmlDocument doc = new XmlDocument();
             XmlElement root = doc.CreateElement("PlayProgram");
-            root.SetAttribute("Type", PlayEditorType.ToString());
+            root.SetAttribute("Region", region.X + "," + region.Y + "," + region.Width + "," + region.Height);
             doc.AppendChild(root);
-            foreach (TimedPlaylistData data in _program)
+            foreach (TimedPlaylistData data in program)
             {
                 XmlElement pl = doc.CreateElement("Playlist");
                 pl.SetAttribute("Name", data.Name ?? "");
@@ -172,7 +185,9 @@ namespace SelmeTro.UI
                     pl.SetAttribute("Start", seg.StartTime.ToString());
                     pl.SetAttribute("Stop", seg.StopTime.ToString());
                 }
-                foreach (string file in _media[data])
+                List<string> files;
+                _media.TryGetValue(data, out files);
+                foreach (string file in files ?? new List<string>())
                 {
                     XmlElement m = doc.CreateElement("Media");
                     m.SetAttribute("Path", file);
@@ -191,8 +206,6 @@ namespace SelmeTro.UI
                 LastError = ex.Message;
                 return false;
             }
-            _fileName = path;
-            IsPlayProgramChanged = false;
             return true;
         }
 
