@@ -1128,11 +1128,6 @@ namespace GallaRex
                 SysConfig.sysData.Lang = setupLang;
             }
             LangFilePath = SysConfigData.LANG_PATH + "\\GallaRex." + SysConfig.sysData.Lang + ".resources";
-            InitLanguageMenu(toolStripMenuItem_Language, SysConfig.sysData.Lang);
-            if (_formFont == null)
-            {
-                LoadLangResource();
-            }
 
             //OEM与产品信息
             _bOemLockLegal = DetectOemLegal();
@@ -1142,7 +1137,7 @@ namespace GallaRex
 
             //辅助窗口
             _menuToolStripClicker = new Nova.Control.Assist.MenuToolStripClicker();
-            _notifyCtrlFrm = new Form_NotificationControl();
+            _notifyCtrlFrm = new Form_NotificationControl(_screenFormList);
             _notifyCtrlFrm.LocationChanged += notifyCtrlFrm_LocationChanged;
             _emergencyInsertCtrlFrm = new Form_EmergencyInsertPlayControl();
             _emergencyInsertCtrlFrm.LocationChanged += emergencyInsertCtrlFrm_LocationChanged;
@@ -1158,6 +1153,12 @@ namespace GallaRex
             }
             SetScreenCount(SysConfig.sysData.ScreenList.Count);
             InitScreen();
+            //语言菜单与语言资源(需在显示屏与选项卡建立之后)
+            InitLanguageMenu(toolStripMenuItem_Language, SysConfig.sysData.Lang);
+            if (_formFont == null)
+            {
+                LoadLangResource();
+            }
 
             //进程通讯、网络接收、日志平台
             _innerMessageForm = new Nova.ProcessInteraction.InnerMessageReceiveForm();

@@ -146,6 +146,7 @@ namespace GallaRex
             this.openFileDialog_Open = new System.Windows.Forms.OpenFileDialog();
             this.doubleBufferPanel_Main = new Nova.Control.DoubleBufferControl.DoubleBufferPanel();
             this.button_GetFocus = new System.Windows.Forms.Button();
+            this._playProgramTab = new System.Windows.Forms.TabControl();
             this.timer_DeleteOverdueLog = new System.Windows.Forms.Timer(this.components);
             this.contextMenuStrip_Screen = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.toolStripMenuItem_SetScreenInfo = new System.Windows.Forms.ToolStripMenuItem();
@@ -1084,12 +1085,20 @@ namespace GallaRex
             // doubleBufferPanel_Main
             // 
             this.doubleBufferPanel_Main.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(194)))), ((int)(((byte)(217)))), ((int)(((byte)(247)))));
+            this.doubleBufferPanel_Main.Controls.Add(this._playProgramTab);
             this.doubleBufferPanel_Main.Controls.Add(this.button_GetFocus);
             this.doubleBufferPanel_Main.Dock = System.Windows.Forms.DockStyle.Fill;
             this.doubleBufferPanel_Main.Location = new System.Drawing.Point(0, 50);
             this.doubleBufferPanel_Main.Name = "doubleBufferPanel_Main";
             this.doubleBufferPanel_Main.Size = new System.Drawing.Size(644, 480);
             this.doubleBufferPanel_Main.TabIndex = 5;
+            // 
+            // _playProgramTab
+            // 
+            this._playProgramTab.Dock = System.Windows.Forms.DockStyle.Fill;
+            this._playProgramTab.ImageList = this.imageList_Icon;
+            this._playProgramTab.Name = "_playProgramTab";
+            this._playProgramTab.TabIndex = 0;
             // 
             // button_GetFocus
             // 
