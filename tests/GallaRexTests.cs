@@ -27,6 +27,7 @@ namespace Tests
             Exception failure = null;
             Thread t = new Thread(() =>
             {
+                GallaRex.SysConfig.sysData = null;   // as in a new process: the settings are read at Load
                 Form main = new GallaRex.FormMain(new string[0]);
                 System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 };
                 closer.Tick += delegate
@@ -65,15 +66,15 @@ namespace Tests
             return (T)typeof(GallaRex.FormMain).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(main);
         }
 
-        private static Form[] DisplayWindows()
+        private static Form[] DisplayWindows(Form main)
         {
-            return Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "DisplayForm" && f.Visible).ToArray();
+            return Field<System.Collections.Generic.List<Form>>(main, "_screenFormList").Where(f => f.GetType().Name == "DisplayForm" && f.Visible).ToArray();
         }
 
         [Fact]
         public void StartOpensMainWindowWithMenusToolbarTabAndOneDisplayWindowPerScreen()
         {
-            if (File.Exists(SysInfo)) File.Delete(SysInfo);
+            if (Directory.Exists(Path.GetDirectoryName(SysInfo))) Directory.Delete(Path.GetDirectoryName(SysInfo), true);
             RunMain(main =>
             {
                 Assert.True(main.Visible);
@@ -81,14 +82,14 @@ namespace Tests
                 Assert.True(Field<ToolStrip>(main, "toolStrip_Main").Items.Count > 0);
                 Assert.True(Field<StatusStrip>(main, "statusStrip_Main").Visible);
                 Assert.Equal(1, Field<TabControl>(main, "_playProgramTab").TabCount);
-                Assert.Single(DisplayWindows());
+                Assert.Single(DisplayWindows(main));
             });
         }
 
         [Fact]
         public void ClosingSavesSettingsAndNextStartRestoresScreens()
         {
-            if (File.Exists(SysInfo)) File.Delete(SysInfo);
+            if (Directory.Exists(Path.GetDirectoryName(SysInfo))) Directory.Delete(Path.GetDirectoryName(SysInfo), true);
             RunMain(main =>
             {
                 // A second screen in the settings, kept by closing.
@@ -100,7 +101,7 @@ namespace Tests
             RunMain(main =>
             {
                 Assert.Equal(2, Field<TabControl>(main, "_playProgramTab").TabCount);
-                Assert.Equal(2, DisplayWindows().Length);
+                Assert.Equal(2, DisplayWindows(main).Length);
                 Assert.Equal("Second", Field<TabControl>(main, "_playProgramTab").TabPages[1].Text);
             });
         }

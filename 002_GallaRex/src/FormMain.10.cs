@@ -11,7 +11,6 @@ using DevComponents.DotNetBar;
 using Nova.Net;
 using Nova.LCT;
 using Nova.Xml;
-using Nova.System;
 using SelmeTro.PlayEntry;
 using Nova.Sender;
 using Nova.Publisher;

@@ -15,8 +15,6 @@ using DevComponents.DotNetBar.Controls;
 using SelmeTro.UI;
 using Nova.FilePlayers;
 using Nova.Codec.KeyCodec;
-using Nova.System;
-using Nova.System.Net;
 using Nova.Windows.Forms;
 using Nova.XmlProcessor;
 using Nova.Net;

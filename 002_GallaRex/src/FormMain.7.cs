@@ -11,7 +11,6 @@ using DevComponents.DotNetBar;
 
 using Nova.Codec.KeyCodec;
 using Nova.Algorithms.CheckCodes;
-using Nova.System;
 using Nova.Picture;
 using Nova.Windows.Forms;
 using Nova.Xml;
@@ -24,7 +23,6 @@ using Nova.Resource.Language;
 using Nova.Diagnostics;
 using Nova.UI;
 using Nova.MediaItem;
-using Nova.Message;
 using Nova.Net;
 using Nova.Assistant;
 using Nova.Players;

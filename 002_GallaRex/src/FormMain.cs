@@ -33,7 +33,6 @@ using SelmeTro.Player;
 using SelmeTro;
 using Nova.Net;
 using Nova.LCT;
-using Nova.System;
 
 using Nova.FontUpdate;
 
@@ -43,7 +42,6 @@ using Nova.Sign;
 using Nova.Sign.UI;
 using Nova.DataBaseHelp.Sqlite;
 using Nova.Dispatch;
-using Nova.Message;
 using SelmeTro.Alarm;
 
 namespace GallaRex

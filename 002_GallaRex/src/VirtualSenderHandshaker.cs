@@ -4,7 +4,6 @@ using System.Threading;
 using System.Diagnostics;
 using System.Windows.Forms;
 
-using Nova.Message.Common;
 using System.IO;
 using Nova.LCT.Message.Client;
 using Nova.Equipment.Protocol.TGProtocol;

@@ -11,11 +11,6 @@ namespace Nova.LCT.GigabitSystem.UI { internal static class OtherNamespaceMarker
 namespace Nova.LCT.GlobalVariable { internal static class OtherNamespaceMarker { } }
 namespace Nova.LCT.SubVedioBrightConfigure { internal static class OtherNamespaceMarker { } }
 namespace Nova.Logging { internal static class OtherNamespaceMarker { } }
-namespace Nova.Message { internal static class OtherNamespaceMarker { } }
-namespace Nova.Message.Common { internal static class OtherNamespaceMarker { } }
-namespace Nova.Message.SoftwareManageServer { internal static class OtherNamespaceMarker { } }
-namespace Nova.Message.StudioCenter { internal static class OtherNamespaceMarker { } }
-namespace Nova.Microsoft.Win32 { internal static class OtherNamespaceMarker { } }
 namespace Nova.Monitoring.Code { internal static class OtherNamespaceMarker { } }
 namespace Nova.Net { internal static class OtherNamespaceMarker { } }
 namespace Nova.Net.NetworkDetect { internal static class OtherNamespaceMarker { } }
@@ -33,8 +28,6 @@ namespace Nova.Sender.Studio { internal static class OtherNamespaceMarker { } }
 namespace Nova.Server.Interface.AppForServer { internal static class OtherNamespaceMarker { } }
 namespace Nova.Server.Interface.Common { internal static class OtherNamespaceMarker { } }
 namespace Nova.ServerAccess { internal static class OtherNamespaceMarker { } }
-namespace Nova.System { internal static class OtherNamespaceMarker { } }
-namespace Nova.System.Net { internal static class OtherNamespaceMarker { } }
 namespace Nova.UI { internal static class OtherNamespaceMarker { } }
 namespace Nova.Windows.Controls { internal static class OtherNamespaceMarker { } }
 namespace Nova.Windows.Input { internal static class OtherNamespaceMarker { } }
