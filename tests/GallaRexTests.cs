@@ -51,6 +51,9 @@ namespace Tests
                 };
                 Application.Run(main);
                 closer.Dispose();
+                // What the program leaves open ends with its process; here the test closes it.
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToArray())
+                    f.Dispose();
             });
             t.SetApartmentState(ApartmentState.STA);
             lock (Serial)

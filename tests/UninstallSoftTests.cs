@@ -90,10 +90,13 @@ namespace Tests
         }
 
         [Fact]
-        public void RemoveAllDeletesFolderUninstallKeyAndItsComServers()
+        public void CountdownEndRemovesFolderUninstallKeyAndItsComServersThenCloses()
         {
+            // As a process of its own: the removal worker reports back through Windows Forms'
+            // synchronisation context, which Mono keeps for the first UI thread of a process.
             RegisterPackage();
-            Run("en#UninstallSoft", form => Field<Button>(form, "btnOK").PerformClick());
+            using (Process p = StartFromItsFolder())
+                Assert.True(p.WaitForExit(30000), "the form did not close");
             Assert.False(Directory.Exists(_package));
             using (RegistryKey key = Registry.LocalMachine.OpenSubKey(_uninstallKey))
                 Assert.Null(key);
@@ -142,17 +145,8 @@ namespace Tests
         public void StartedFromItsFolderShowsTheEnglishTexts()
         {
             RegisterPackage();
-            string built = AppDomain.CurrentDomain.BaseDirectory, app = Path.Combine(_dir, "app");
-            Directory.CreateDirectory(Path.Combine(app, "Lang"));
-            foreach (string file in Directory.GetFiles(built))
-                if (file.EndsWith(".dll") || file.EndsWith("UninstallSoft.exe") || file.EndsWith(".so"))
-                    File.Copy(file, Path.Combine(app, Path.GetFileName(file)));
-            File.Copy(Path.Combine(built, "Lang", "UninstallSoft.en.resources"), Path.Combine(app, "Lang", "UninstallSoft.en.resources"));
-            File.WriteAllText(Path.Combine(app, "DataConfig.xml"), Regex.Replace(File.ReadAllText(Path.Combine(built, "DataConfig.xml")),
-                "<SoftEnglishNames>.*</SoftEnglishNames>", "<SoftEnglishNames>" + _name + "</SoftEnglishNames>"));
-
             List<string> names = new List<string>();
-            using (Process p = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(app, "UninstallSoft.exe") + "\" en#UninstallSoft") { UseShellExecute = false }))
+            using (Process p = StartFromItsFolder())
             {
                 IntPtr display = XOpenDisplay(IntPtr.Zero);
                 for (int i = 0; i < 100 && !names.Contains("Remove all") && !p.HasExited; i++, System.Threading.Thread.Sleep(200))
@@ -164,6 +158,21 @@ namespace Tests
             Assert.Contains("Decoder Removal Tool", names);
             Assert.Contains("Remove all", names);
             Assert.Contains("Removal countdown:", names);
+        }
+
+        /// <summary>Starts the program as GallaRex does, from a copy of its folder whose settings name the test's package.</summary>
+        private Process StartFromItsFolder()
+        {
+            string built = AppDomain.CurrentDomain.BaseDirectory, app = Path.Combine(_dir, "app");
+            Directory.CreateDirectory(Path.Combine(app, "Lang"));
+            foreach (string file in Directory.GetFiles(built))
+                if (file.EndsWith(".dll") || file.EndsWith("UninstallSoft.exe") || file.EndsWith(".so"))
+                    File.Copy(file, Path.Combine(app, Path.GetFileName(file)));
+            File.Copy(Path.Combine(built, "Lang", "UninstallSoft.en.resources"), Path.Combine(app, "Lang", "UninstallSoft.en.resources"));
+            File.WriteAllText(Path.Combine(app, "DataConfig.xml"), Regex.Replace(File.ReadAllText(Path.Combine(built, "DataConfig.xml")),
+                "<SoftEnglishNames>.*</SoftEnglishNames>", "<SoftEnglishNames>" + _name + "</SoftEnglishNames>"));
+
+            return Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(app, "UninstallSoft.exe") + "\" en#UninstallSoft") { UseShellExecute = false });
         }
 
         private static void WindowNames(IntPtr display, IntPtr window, List<string> names)
