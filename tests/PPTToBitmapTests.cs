@@ -147,7 +147,7 @@ namespace Tests
             using (Process p = Process.Start(start))
             {
                 for (int i = 0; i < 300 && !names.Contains("This software was opened without authorisation and will close!"); i++, Thread.Sleep(100))
-                    names = WindowNames();
+                    names = XWindows.Names();
                 p.Kill();
             }
             Assert.Subset(new HashSet<string>(names), new HashSet<string> { "PPT to Bitmap", "File path:", "Convert", "Exit", "This software was opened without authorisation and will close!" });
@@ -155,38 +155,6 @@ namespace Tests
             Font font = null;
             Run("en-US#PPT2BMP", form => font = Find(form, "button_Convert").Font);
             Assert.Equal(8f, font.Size);
-        }
-
-        [DllImport("libX11.so.6")] private static extern IntPtr XOpenDisplay(IntPtr name);
-        [DllImport("libX11.so.6")] private static extern IntPtr XDefaultRootWindow(IntPtr display);
-        [DllImport("libX11.so.6")] private static extern int XQueryTree(IntPtr display, IntPtr w, out IntPtr root, out IntPtr parent, out IntPtr children, out int count);
-        [DllImport("libX11.so.6")] private static extern int XFetchName(IntPtr display, IntPtr w, out IntPtr name);
-        [DllImport("libX11.so.6")] private static extern int XFree(IntPtr data);
-        [DllImport("libX11.so.6")] private static extern int XCloseDisplay(IntPtr display);
-
-        private static List<string> WindowNames()
-        {
-            List<string> names = new List<string>();
-            IntPtr display = XOpenDisplay(IntPtr.Zero);
-            Stack<IntPtr> windows = new Stack<IntPtr>(new[] { XDefaultRootWindow(display) });
-            while (windows.Count > 0)
-            {
-                IntPtr w = windows.Pop(), root, parent, children, name;
-                int count;
-                if (XFetchName(display, w, out name) != 0 && name != IntPtr.Zero)
-                {
-                    names.Add(Marshal.PtrToStringAnsi(name));
-                    XFree(name);
-                }
-                if (XQueryTree(display, w, out root, out parent, out children, out count) != 0 && children != IntPtr.Zero)
-                {
-                    for (int i = 0; i < count; i++)
-                        windows.Push(Marshal.ReadIntPtr(children, i * IntPtr.Size));
-                    XFree(children);
-                }
-            }
-            XCloseDisplay(display);
-            return names;
         }
 
         [Fact]

@@ -148,10 +148,8 @@ namespace Tests
             List<string> names = new List<string>();
             using (Process p = StartFromItsFolder())
             {
-                IntPtr display = XOpenDisplay(IntPtr.Zero);
                 for (int i = 0; i < 100 && !names.Contains("Remove all") && !p.HasExited; i++, System.Threading.Thread.Sleep(200))
-                    WindowNames(display, XDefaultRootWindow(display), names);
-                XCloseDisplay(display);
+                    names = XWindows.Names();
                 if (!p.HasExited)
                     p.Kill();
             }
@@ -174,22 +172,5 @@ namespace Tests
 
             return Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(app, "UninstallSoft.exe") + "\" en#UninstallSoft") { UseShellExecute = false });
         }
-
-        private static void WindowNames(IntPtr display, IntPtr window, List<string> names)
-        {
-            IntPtr name, root, parent, children;
-            int count;
-            if (XFetchName(display, window, out name) != 0 && name != IntPtr.Zero)
-                names.Add(Marshal.PtrToStringAnsi(name));
-            if (XQueryTree(display, window, out root, out parent, out children, out count) != 0)
-                for (int i = 0; i < count; i++)
-                    WindowNames(display, Marshal.ReadIntPtr(children, i * IntPtr.Size), names);
-        }
-
-        [DllImport("libX11")] private static extern IntPtr XOpenDisplay(IntPtr name);
-        [DllImport("libX11")] private static extern IntPtr XDefaultRootWindow(IntPtr display);
-        [DllImport("libX11")] private static extern int XCloseDisplay(IntPtr display);
-        [DllImport("libX11")] private static extern int XFetchName(IntPtr display, IntPtr window, out IntPtr name);
-        [DllImport("libX11")] private static extern int XQueryTree(IntPtr display, IntPtr window, out IntPtr root, out IntPtr parent, out IntPtr children, out int count);
     }
 }
