@@ -1,4 +1,4 @@
-// Replacement for SelmeTro.Common's small helpers: language texts from a Hashtable, and the list of effects in use.
+// SelmeTro.Common's small helpers (the product's own logic): language texts from a Hashtable, and the list of effects in use.
 using System.Collections;
 using System.Collections.Generic;
 using Nova.Players;
