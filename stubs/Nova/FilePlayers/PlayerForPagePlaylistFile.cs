@@ -3,9 +3,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
+using Nova.Algorithms.CheckCodes;
 using Nova.MediaItem;
 using Nova.Players;
 using Nova.Xml.Files;
@@ -230,28 +230,9 @@ namespace Nova.FilePlayers
 
         internal static string FileMd5(string path, bool headOnly)
         {
-            using (MD5 md5 = MD5.Create())
-            using (FileStream fs = File.OpenRead(path))
-            {
-                byte[] data = new byte[headOnly ? Math.Min(fs.Length, 1 << 20) : fs.Length];
-                int read = 0;
-                while (read < data.Length)
-                {
-                    int n = fs.Read(data, read, data.Length - read);
-                    if (n <= 0)
-                        break;
-                    read += n;
-                }
-                return ToHex(md5.ComputeHash(data, 0, read));
-            }
-        }
-
-        internal static string ToHex(byte[] hash)
-        {
-            StringBuilder sb = new StringBuilder();
-            foreach (byte b in hash)
-                sb.Append(b.ToString("x2"));
-            return sb.ToString();
+            string md5;
+            MD5Helper.CreateMD5(path, headOnly ? MD5Helper.CaculateMode.OnlyHead : MD5Helper.CaculateMode.AllFileInfo, 1 << 20, out md5);
+            return md5;
         }
     }
 
@@ -278,8 +259,8 @@ namespace Nova.FilePlayers
                 }
                 all.Append(MediaMd5Caculator.FileMd5(path, isBigFile));
             }
-            using (MD5 hasher = MD5.Create())
-                md5 = MediaMd5Caculator.ToHex(hasher.ComputeHash(Encoding.ASCII.GetBytes(all.ToString())));
+            byte[] data = Encoding.ASCII.GetBytes(all.ToString());
+            MD5Helper.CreateMD5(data, MD5Helper.CaculateMode.AllFileInfo, data.Length, out md5);
             return true;
         }
     }

@@ -1,11 +1,11 @@
-// Replacement for Nova.FontUpdate.WindowFontUpdate: sends a font to a window as a WM_COPYDATA message
+// Replacement for Nova.FontUpdate.WindowFontUpdate: sends a font to a window of this process as a WM_COPYDATA message (through APIMessage)
 // and raises OnUpdateFontEvent when a window receives one.
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Nova.Runtime.InteropServices;
 
 namespace Nova.FontUpdate
 {
@@ -26,7 +26,6 @@ namespace Nova.FontUpdate
 
     public class WindowFontUpdate
     {
-        private const int WM_COPYDATA = 0x004A;
         private static readonly IntPtr FontMark = new IntPtr(0x464E54);   // "FNT"
 
         [StructLayout(LayoutKind.Sequential)]
@@ -42,8 +41,9 @@ namespace Nova.FontUpdate
         /// <summary>Sends <paramref name="font"/> to the window <paramref name="hWnd"/>.</summary>
         public bool SendFontMessage(int hWnd, Font font)
         {
-            if (font == null)
-                return false;
+            IntPtr handle = new IntPtr(hWnd);
+            if (font == null || Control.FromHandle(handle) == null)
+                return false;   // only windows of this process can be reached here
             string text = TypeDescriptor.GetConverter(typeof(Font)).ConvertToInvariantString(font);
             IntPtr data = Marshal.StringToHGlobalUni(text);
             CopyData cds = new CopyData { dwData = FontMark, cbData = (text.Length + 1) * 2, lpData = data };
@@ -51,7 +51,8 @@ namespace Nova.FontUpdate
             try
             {
                 Marshal.StructureToPtr(cds, lParam, false);
-                return Deliver(new IntPtr(hWnd), lParam);
+                APIMessage.Deliver(handle, APIMessage.WM_COPYDATA, IntPtr.Zero, lParam);
+                return true;
             }
             finally
             {
@@ -63,7 +64,7 @@ namespace Nova.FontUpdate
         /// <summary>Call from WndProc: raises OnUpdateFontEvent when the message carries a font.</summary>
         public void ReceiveFontMessage(Message msg)
         {
-            if (msg.Msg != WM_COPYDATA || msg.LParam == IntPtr.Zero)
+            if (msg.Msg != APIMessage.WM_COPYDATA || msg.LParam == IntPtr.Zero)
                 return;
             CopyData cds = (CopyData)Marshal.PtrToStructure(msg.LParam, typeof(CopyData));
             if (cds.dwData != FontMark || cds.lpData == IntPtr.Zero)
@@ -71,27 +72,6 @@ namespace Nova.FontUpdate
             Font font = (Font)TypeDescriptor.GetConverter(typeof(Font)).ConvertFromInvariantString(Marshal.PtrToStringUni(cds.lpData));
             if (OnUpdateFontEvent != null)
                 OnUpdateFontEvent(this, new UpdateFontEventArgs(font));
-        }
-
-        [DllImport("user32", EntryPoint = "SendMessageW")]
-        private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
-
-        private static bool Deliver(IntPtr hWnd, IntPtr lParam)
-        {
-            // Mono's Windows Forms keeps its own message queue: hand the message to it there.
-            Type xplat = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
-            if (xplat == null)
-            {
-                SendMessage(hWnd, WM_COPYDATA, IntPtr.Zero, lParam);
-                return true;
-            }
-            Type msgEnum = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
-            MethodInfo send = xplat.GetMethod("SendMessage", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public,
-                null, new[] { typeof(IntPtr), msgEnum, typeof(IntPtr), typeof(IntPtr) }, null);
-            if (send == null)
-                return false;
-            send.Invoke(null, new object[] { hWnd, Enum.ToObject(msgEnum, WM_COPYDATA), IntPtr.Zero, lParam });
-            return true;
         }
     }
 }

@@ -254,9 +254,9 @@ namespace SelmeTro.UI
 
         private static string MediaMd5Code(string file)
         {
-            using (System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create())
-            using (FileStream fs = File.OpenRead(file))
-                return BitConverter.ToString(md5.ComputeHash(fs)).Replace("-", "").ToLowerInvariant();
+            string md5;
+            Nova.Algorithms.CheckCodes.MD5Helper.CreateMD5(file, Nova.Algorithms.CheckCodes.MD5Helper.CaculateMode.AllFileInfo, 0, out md5);
+            return md5;
         }
     }
 
