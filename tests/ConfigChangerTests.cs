@@ -11,17 +11,14 @@ namespace Tests
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "cfgchanger-" + Guid.NewGuid().ToString("N"));
         private readonly string _appDir;
+        private readonly string _exe;
         private readonly string _configHome;
 
         public ConfigChangerTests()
         {
             _appDir = Path.Combine(_dir, "app");
+            _exe = ProgramFolder.Copy("SelmeTroConfigChanger.exe", _appDir);
             _configHome = Path.Combine(_dir, "config");
-            Directory.CreateDirectory(_appDir);
-            string built = AppDomain.CurrentDomain.BaseDirectory;
-            foreach (string file in Directory.GetFiles(built))
-                if (file.EndsWith(".dll") || file.EndsWith("SelmeTroConfigChanger.exe"))
-                    File.Copy(file, Path.Combine(_appDir, Path.GetFileName(file)));
         }
 
         public void Dispose()
@@ -31,14 +28,9 @@ namespace Tests
 
         private void Run(params string[] args)
         {
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(_appDir, "SelmeTroConfigChanger.exe") + "\" " + string.Join(" ", args))
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true
-            };
+            ProcessStartInfo start = ProgramFolder.Start(_exe, string.Join(" ", args));
+            start.RedirectStandardOutput = start.RedirectStandardError = true;
             start.EnvironmentVariables["XDG_CONFIG_HOME"] = _configHome;
-            start.EnvironmentVariables["MONO_IOMAP"] = "all";
             using (Process p = Process.Start(start))
             {
                 string err = p.StandardError.ReadToEnd();

@@ -6,7 +6,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -136,13 +135,7 @@ namespace Tests
         public void LanguageFileGivesTheTextsMessagesAndFont()
         {
             // The program reads Lang/ beside its exe: start it as a process from a copy of its folder; Mono names each control's window by its text.
-            string app = Path.Combine(_dir, "app");
-            Directory.CreateDirectory(Path.Combine(app, "Lang"));
-            string built = AppDomain.CurrentDomain.BaseDirectory;
-            foreach (string file in Directory.GetFiles(built).Where(f => f.EndsWith(".dll") || f.EndsWith("PPTToBitmap.exe")).Concat(Directory.GetFiles(Path.Combine(built, "Lang"))))
-                File.Copy(file, file.Replace(built.TrimEnd('/'), app));
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(app, "PPTToBitmap.exe") + "\" en-US#PPT2BM") { UseShellExecute = false };
-            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            ProcessStartInfo start = ProgramFolder.Start(ProgramFolder.Copy("PPTToBitmap.exe", Path.Combine(_dir, "app")), "en-US#PPT2BM");
             List<string> names = new List<string>();
             using (Process p = Process.Start(start))
             {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -161,16 +160,11 @@ namespace Tests
         /// <summary>Starts the program as GallaRex does, from a copy of its folder whose settings name the test's package.</summary>
         private Process StartFromItsFolder()
         {
-            string built = AppDomain.CurrentDomain.BaseDirectory, app = Path.Combine(_dir, "app");
-            Directory.CreateDirectory(Path.Combine(app, "Lang"));
-            foreach (string file in Directory.GetFiles(built))
-                if (file.EndsWith(".dll") || file.EndsWith("UninstallSoft.exe") || file.EndsWith(".so"))
-                    File.Copy(file, Path.Combine(app, Path.GetFileName(file)));
-            File.Copy(Path.Combine(built, "Lang", "UninstallSoft.en.resources"), Path.Combine(app, "Lang", "UninstallSoft.en.resources"));
-            File.WriteAllText(Path.Combine(app, "DataConfig.xml"), Regex.Replace(File.ReadAllText(Path.Combine(built, "DataConfig.xml")),
+            string app = Path.Combine(_dir, "app");
+            ProcessStartInfo start = ProgramFolder.Start(ProgramFolder.Copy("UninstallSoft.exe", app), "en#UninstallSoft");
+            File.WriteAllText(Path.Combine(app, "DataConfig.xml"), Regex.Replace(File.ReadAllText(Path.Combine(ProgramFolder.Built, "DataConfig.xml")),
                 "<SoftEnglishNames>.*</SoftEnglishNames>", "<SoftEnglishNames>" + _name + "</SoftEnglishNames>"));
-
-            return Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(app, "UninstallSoft.exe") + "\" en#UninstallSoft") { UseShellExecute = false });
+            return Process.Start(start);
         }
     }
 }
