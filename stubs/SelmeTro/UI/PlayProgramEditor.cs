@@ -168,7 +168,7 @@ namespace SelmeTro.UI
             return true;
         }
 
-        /// <summary>Writes a program's playlists (and the display region) to a file.</summary>
+        /// <summary>Writes a program's playlists (and the display region) to a file, making its folder when missing.</summary>
         public static bool SavePlayProgramAsFile(List<TimedPlaylistData> program, Rectangle region, string path, bool md5Code)
         {
             XmlDocument doc = new XmlDocument();
@@ -199,6 +199,8 @@ namespace SelmeTro.UI
             }
             try
             {
+                // Callers save into folders that may not exist yet (a dated backup folder, say).
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
                 doc.Save(path);
             }
             catch (Exception ex)
