@@ -7,8 +7,8 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>GallaRex (002): FormMain driven in-process, its settings in a temporary ApplicationData.</summary>
-    public class GallaRexTests
+    /// <summary>GallaRex (002): FormMain driven in-process, its settings in a temporary ApplicationData. The jobs' tests stand in GallaRexTests.*.cs.</summary>
+    public partial class GallaRexTests
     {
         private static readonly string ConfigHome = Path.Combine(Path.GetTempPath(), "gallarex-" + Guid.NewGuid().ToString("N"));
         private static readonly object Serial = new object();
@@ -24,11 +24,17 @@ namespace Tests
         /// <summary>Opens FormMain on an STA thread, runs check once it is shown, then closes it; modal boxes are closed as they appear.</summary>
         private static void RunMain(Action<Form> check)
         {
+            RunMain(new string[0], check);
+        }
+
+        /// <summary>As <see cref="RunMain(Action{Form})"/>, started with <paramref name="args"/>.</summary>
+        private static void RunMain(string[] args, Action<Form> check)
+        {
             Exception failure = null;
             Thread t = new Thread(() =>
             {
                 GallaRex.SysConfig.sysData = null;   // as in a new process: the settings are read at Load
-                Form main = new GallaRex.FormMain(new string[0]);
+                Form main = new GallaRex.FormMain(args);
                 System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 };
                 closer.Tick += delegate
                 {
@@ -67,6 +73,14 @@ namespace Tests
         private static T Field<T>(Form main, string name)
         {
             return (T)typeof(GallaRex.FormMain).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(main);
+        }
+
+        /// <summary>Runs FormMain's own (private) handler or method <paramref name="name"/>, as its menu, button, timer or message would.</summary>
+        private static object Call(Form main, string name, params object[] args)
+        {
+            System.Reflection.MethodInfo m = typeof(GallaRex.FormMain).GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)
+                .Single(x => x.Name == name && x.GetParameters().Length == args.Length);
+            return m.Invoke(main, args);
         }
 
         private static Form[] DisplayWindows(Form main)
