@@ -21,6 +21,9 @@ namespace Tests
 
         private static string SysInfo { get { return Path.Combine(ConfigHome, "GallaRex", "sysInfo.bin"); } }
 
+        /// <summary>The texts (title and controls) of the modal boxes RunMain closed during its last run.</summary>
+        private static readonly System.Collections.Generic.List<string> ClosedBoxes = new System.Collections.Generic.List<string>();
+
         /// <summary>Opens FormMain on an STA thread, runs check once it is shown, then closes it; modal boxes are closed as they appear.</summary>
         private static void RunMain(Action<Form> check)
         {
@@ -30,6 +33,7 @@ namespace Tests
         /// <summary>As <see cref="RunMain(Action{Form})"/>, started with <paramref name="args"/>.</summary>
         private static void RunMain(string[] args, Action<Form> check)
         {
+            ClosedBoxes.Clear();
             Exception failure = null;
             Thread t = new Thread(() =>
             {
@@ -42,6 +46,7 @@ namespace Tests
                         if (f.Modal && f != main)
                         {
                             // A question is answered No (e.g. save the new empty program?), a notice is closed.
+                            ClosedBoxes.Add(f.Text + " " + AllTexts(f));
                             Button no = f.Controls.OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.No);
                             if (no != null) no.PerformClick(); else f.Close();
                         }
@@ -73,6 +78,23 @@ namespace Tests
         private static T Field<T>(Form main, string name)
         {
             return (T)typeof(GallaRex.FormMain).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(main);
+        }
+
+        private static string AllTexts(Control c)
+        {
+            return string.Join(" ", c.Controls.Cast<Control>().Select(k => k.Text + " " + AllTexts(k)));
+        }
+
+        /// <summary>Lets the program's timers and posted work run (on the UI thread) until <paramref name="done"/> holds or <paramref name="ms"/> pass.</summary>
+        private static bool WaitFor(Func<bool> done, int ms)
+        {
+            int end = Environment.TickCount + ms;
+            while (!done() && Environment.TickCount < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return done();
         }
 
         /// <summary>Runs FormMain's own (private) handler or method <paramref name="name"/>, as its menu, button, timer or message would.</summary>

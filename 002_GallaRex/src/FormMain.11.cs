@@ -1153,6 +1153,9 @@ namespace GallaRex
             }
             SetScreenCount(SysConfig.sysData.ScreenList.Count);
             InitScreen();
+            //播控监视器(监视各显示屏的播放画面)
+            _monitorDisplay = new Form_MonitorDisplay(SysConfig.sysData.MonitorInfo ?? new DisplayMonitorInfo());
+            _monitorDisplay.AddAllMonitorDisplay(SysConfig.sysData.ScreenList);
             //语言菜单与语言资源(需在显示屏与选项卡建立之后)
             InitLanguageMenu(toolStripMenuItem_Language, SysConfig.sysData.Lang);
             if (_formFont == null)
@@ -1230,7 +1233,6 @@ namespace GallaRex
 
             //定时器
             timer_DeleteOverdueLog.Enabled = true;
-            timer_UpdateMiniPlayInfo.Enabled = true;
             timer_GCCollect.Enabled = true;
             timer_AdjustTime.Enabled = SysConfig.sysData.IsCycleAdjustTime;
 

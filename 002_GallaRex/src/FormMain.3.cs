@@ -263,10 +263,11 @@ namespace GallaRex
             {
                 return;
             }
-            PagePlayInfo[] pages = new PagePlayInfo[] { _screenPlyInfList[screenIndex].BasicPage, _screenPlyInfList[screenIndex].GlobalPage };
+            ScreenPlayInfo plyInf = _screenPlyInfList[screenIndex];
+            PagePlayInfo[] pages = new PagePlayInfo[] { plyInf.IsHasBasicPage ? plyInf.BasicPage : null, plyInf.IsHasGlobalPage ? plyInf.GlobalPage : null };
             foreach (PagePlayInfo page in pages)
             {
-                if (page == null || page.IsPageEmpty)
+                if (page == null)
                 {
                     continue;
                 }

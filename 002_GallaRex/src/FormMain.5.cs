@@ -1199,6 +1199,7 @@ namespace GallaRex
 
         void PlayerForList_BasicPagePlayEvent(object sender, PagePlayEventArgs e)
         {
+            LoadPageInfo(GetScreenIndexOfPlayer(sender), false, e);
             // Page checks run only while MD5 checking is on.
             if (_bEnableMd5Check)
             {
@@ -1209,6 +1210,7 @@ namespace GallaRex
 
         void PlayerForList_GlobalPagePlayEvent(object sender, PagePlayEventArgs e)
         {
+            LoadPageInfo(GetScreenIndexOfPlayer(sender), true, e);
             if (_bEnableMd5Check)
             {
                 DoPageMd5Check(sender, e);

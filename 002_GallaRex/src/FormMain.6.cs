@@ -112,24 +112,13 @@ namespace GallaRex
         private void DealCurrentMediaPlayEventOfPage(bool bGlobalPage, object sender, MediaInWindowOfPagePlayEventArgs e)
         {
             //获取当前场景是那个播放列表的，保存到数据文件中，供显控客户端监控
-            int nIndex = _playlistFilePlayerList.IndexOf((PlayerForPagePlaylistFile)sender);
-            // The sender is looked up in the playlist players, then the insert players, then the
-            // sign players. nIndex is its position in the first list that holds it. A sender found
-            // in none of them is ignored.
+            // A sender found in none of the player lists is ignored.
+            int nIndex = GetScreenIndexOfPlayer(sender);
             if (nIndex == -1)
             {
-                //屏幕插播
-                nIndex = _insertPlayerList.IndexOf((PlayerForPagePlaylistFile)sender);
-                if (nIndex == -1)
-                {
-                    //字幕播放
-                    nIndex = _signPlaylistFilePlayerList.IndexOf((PlayerForPagePlaylistFile)sender);
-                    if (nIndex == -1)
-                    {
-                        return;
-                    }
-                }
+                return;
             }
+            LoadCurrentMediaInfoOfPage(nIndex, bGlobalPage, e);
             ///如果当前节目MD5校验出错--媒体名后带---添加**,删除它
             RemoveMd5CheckErrorTagOfMedia(e);
             // The log write runs on a thread-pool thread so the player's event is not held up by
@@ -138,6 +127,24 @@ namespace GallaRex
             // '**' already stripped.
             var handle = new SaveItemToPlayLogFileDelegate(SaveItemToPlayLogFile);
             var async = handle.BeginInvoke(nIndex, bGlobalPage, e, null, null);
+        }
+
+        /// <summary>
+        /// 播放器所在屏的索引：依次在节目单播放器、屏幕插播播放器、字幕播放器中查找，都没有时为-1
+        /// </summary>
+        private int GetScreenIndexOfPlayer(object sender)
+        {
+            PlayerForPagePlaylistFile player = (PlayerForPagePlaylistFile)sender;
+            int index = _playlistFilePlayerList.IndexOf(player);
+            if (index == -1)
+            {
+                index = _insertPlayerList.IndexOf(player);
+            }
+            if (index == -1)
+            {
+                index = _signPlaylistFilePlayerList.IndexOf(player);
+            }
+            return index;
         }
 
         /// <summary>
@@ -263,10 +270,12 @@ namespace GallaRex
 
         private void PlayerForList_BasicPageNextMediaEvent(object sender, NextMediaInWindowOfPageEventArgs e)
         {
+            LoadNextMediaInfoOfPage(GetScreenIndexOfPlayer(sender), false, e);
         }
 
         private void PlayerForList_GlobaPageNextMediaEvent(object sender, NextMediaInWindowOfPageEventArgs e)
         {
+            LoadNextMediaInfoOfPage(GetScreenIndexOfPlayer(sender), true, e);
         }
 
         private void DisplayScreen_ScreenRegionChanged(object sender, RegionChangedEventArgs e)
@@ -341,7 +350,7 @@ namespace GallaRex
             {
                 if (e.KeyCode == Keys.R)
                 {
-                    toolStripMenuItem_RestartSetting_Click(null, EventArgs.Empty);
+                    toolStripMenuItem_ResumeEmerInsertPlay_Click(null, EventArgs.Empty);
                 }
                 else if (e.KeyCode == Keys.P)
                 {

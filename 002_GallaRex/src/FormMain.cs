@@ -503,6 +503,8 @@ namespace GallaRex
             dspScreenInf.DisplayScreen.SetPreviewProperty(SysConfig.sysData.IsEffectVSyncDraw, SysConfig.sysData.IsPreventVideoStuck, SysConfig.sysData.IsNormalRender);
             dspScreenInf.DisplayScreen.WindowBorderStyleChangedEvent += new EventHandler(DisplayScreen_WindowBorderStyleChangedEvent);
             _notifyCtrlFrm.NotificationControlUC.InsertScreenForm(insertPos, singleScreenForm);
+            _notificationPlayerList.Insert(insertPos, _notifyCtrlFrm.NotificationControlUC.NotifyPlayerlist[insertPos]);
+            _notificationPlayerList[insertPos].NotificationPlayInfoEvent += NotifyPlayer_NotificationPlayInfo;
 
             // 显示屏对应的紧急插播编辑器
             dspScreenInf.EmergencyPlayer = new EmergencyInsertPlayer(dspScreenInf.DisplayScreen);
@@ -614,6 +616,8 @@ namespace GallaRex
 
             // Detached first, while _screenFormList still holds this screen's form at removeIndex.
             _notifyCtrlFrm.NotificationControlUC.RemoveAttachedScreenForm(_screenFormList[removeIndex]);
+            _notificationPlayerList[removeIndex].NotificationPlayInfoEvent -= NotifyPlayer_NotificationPlayInfo;
+            _notificationPlayerList.RemoveAt(removeIndex);
             DisplayScreenInfo dspScreenInf = _dspScreenInfList[removeIndex];
 
             // 移除与显示屏相关的界面内容
@@ -758,19 +762,19 @@ namespace GallaRex
             if (type == PlayProgramEidtorType.General && screenInfo.RegularPlayProgram == null)
             {
                 screenInfo.RegularPlayProgram = new UC_PlayProgram(screenIndex, disForm);
-                screenInfo.RegularPlayProgram.Load += new EventHandler(OnEditUCLoad);
                 screenInfo.RegularPlayProgram.ToolStripClicker = _menuToolStripClicker;
                 screenInfo.RegularPlayProgram.Dock = DockStyle.Fill;
                 _notUpdateLangCtrlList.Add(screenInfo.RegularPlayProgram);
                 tp.Controls.Add(screenInfo.RegularPlayProgram);
+                OnEditUCLoad(screenInfo.RegularPlayProgram, EventArgs.Empty);
                 screenInfo.RegularPlayProgram.Visible = false;
             }
             else if (type == PlayProgramEidtorType.PlayList && screenInfo.SignPlayList == null)
             {
                 screenInfo.SignPlayList = new UC_PlayList(disForm, _formLoadOver);
                 screenInfo.SignPlayList.SelectSignVisible = false;
-                screenInfo.SignPlayList.Load += new EventHandler(OnEditUCLoad);
                 screenInfo.SignPlayList.Parent = tp;
+                OnEditUCLoad(screenInfo.SignPlayList, EventArgs.Empty);
                 screenInfo.SignPlayList.IsPlayInWinCE = true;
                 screenInfo.SignPlayList.ToolStripClicker = _menuToolStripClicker;
                 _notUpdateLangCtrlList.Add(screenInfo.SignPlayList);

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using Nova.FilePlayers;
+using Nova.MediaItem;
 
 namespace Nova.Dispatch
 {
@@ -10,6 +11,7 @@ namespace Nova.Dispatch
         ToStop,
         Stop = ToStop,
         Stopped = ToStop,
+        Inoperable = ToStop,
         Undispatch,
         Start = Undispatch,
         Started = Undispatch,
@@ -23,7 +25,6 @@ namespace Nova.Dispatch
         Break,
         Loaded,
         Frozen,
-        Inoperable,
         RemoteDispatch,
         ArrangePlay
     }
@@ -47,12 +48,15 @@ namespace Nova.Dispatch
         public TimeSpan StopTime { get; set; }
     }
 
-    /// <summary>One playlist of a program with the period it plays in.</summary>
+    /// <summary>One playlist of a program with the period it plays in and its media files.</summary>
     [Serializable]
     public class TimedPlaylistData
     {
+        private List<FileMedia> _media = new List<FileMedia>();
+
         public string Name { get; set; }
         public PlaylistTimeInfo TimeInf { get; set; }
+        public List<FileMedia> Media { get { return _media; } }
     }
 
     public class PlaylistDataDispatchInfo
@@ -147,8 +151,6 @@ namespace Nova.Dispatch
         public void SetPlayWindowVisible(bool visible)
         {
             IsPlayWindowVisible = visible;
-            if (_player != null && _player.Screen != null)
-                _player.Screen.Visible = visible;
         }
 
         /// <summary>Starts (or resumes) playing: the playlist whose period holds the current time, and reports the next one.</summary>
@@ -178,7 +180,11 @@ namespace Nova.Dispatch
                     next = new PlaylistDataDispatchInfo(data, start, stop);
             }
             if (_player != null)
+            {
+                // The player shows the playlist in its period (none outside every period).
+                _player.LoadPage(_current == null ? "" : _current.PlaylistData.Name, _current == null ? new List<FileMedia>() : _current.PlaylistData.Media);
                 _player.Play();
+            }
             SetType(DispatcherStatusType.Started);
             if (_current != null && PlaylistOperEvent != null)
                 PlaylistOperEvent(this, new PlaylistOperEventArgs(_screenIndex, _current, PlaylistOperType.Start));

@@ -1,4 +1,4 @@
-// Stand-in for Nova.FilePlayers: the page-playlist player of a display window (keeps its state and raises its events; renders nothing).
+// Stand-in for Nova.FilePlayers: the page-playlist player of a display window (keeps its state and raises its page and media events on a timer; renders nothing).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -117,17 +117,26 @@ namespace Nova.FilePlayers
 
     public delegate void MouseEventInPlayScreenEventHandler(object sender, MouseEventInPlayScreenArgs e);
 
-    /// <summary>Plays the pages of a playlist on one display window. Here it keeps the play state and reports it.</summary>
+    /// <summary>Plays the pages of a playlist on one display window. Here it keeps the play state and reports its page,
+    /// then each media in turn for the media's own duration (<see cref="DEFAULT_MEDIA_DURATION"/> when it has none).</summary>
     public class PlayerForPagePlaylistFile : IDisposable
     {
+        public static readonly TimeSpan DEFAULT_MEDIA_DURATION = TimeSpan.FromSeconds(2);
+
         private readonly Form _screen;
+        private readonly Timer _mediaTimer = new Timer();
         private PlayerState _state = PlayerState.NotPlay;
+        private string _pageName = "";
+        private List<FileMedia> _media = new List<FileMedia>();
+        private int _mediaIndex = -1;
+        private DateTime _mediaStart;
 
         public PlayerForPagePlaylistFile(Form screen)
         {
             _screen = screen;
             if (_screen != null)
                 _screen.MouseUp += Screen_MouseUp;
+            _mediaTimer.Tick += MediaTimer_Tick;
         }
 
         public event EventHandler<PreparePlayMediaOfPageEventArgs> GlobalPagePreparePlayMediaEvent;
@@ -147,10 +156,45 @@ namespace Nova.FilePlayers
         public Form Screen { get { return _screen; } }
         public PlayerState StateOfPlayer { get { return _state; } }
 
-        public void Play() { SetState(PlayerState.Play); }
+        /// <summary>The page (playlist) the next Play starts, and its media.</summary>
+        public void LoadPage(string pageName, List<FileMedia> media)
+        {
+            Stop();
+            _pageName = pageName;
+            _media = media;
+        }
+
+        /// <summary>Starts the page at its first media, or resumes the paused media.</summary>
+        public void Play()
+        {
+            bool resume = _state == PlayerState.Pause && _mediaIndex >= 0;
+            SetState(PlayerState.Play);
+            if (resume)
+                _mediaTimer.Start();
+            else if (_media.Count > 0)
+            {
+                ReportPage(false, new PagePlayEventArgs(PageStatus.PageBackFileCorrect, new PagePropertyInfo { Name = _pageName }, 1));
+                StartMedia(0);
+            }
+        }
+
         public void Preview() { SetState(PlayerState.Previewing); }
-        public void Pause() { SetState(PlayerState.Pause); }
-        public void Stop() { SetState(PlayerState.Stop); }
+
+        public void Pause()
+        {
+            _mediaTimer.Stop();
+            SetState(PlayerState.Pause);
+        }
+
+        public void Stop()
+        {
+            _mediaTimer.Stop();
+            bool played = _mediaIndex >= 0;
+            _mediaIndex = -1;
+            SetState(PlayerState.Stop);
+            if (played)
+                ReportPage(false, new PagePlayEventArgs(PageStatus.StopPlay, new PagePropertyInfo { Name = _pageName }, 0));
+        }
 
         /// <summary>Reports a page that starts on the screen (global or basic page).</summary>
         public void ReportPage(bool globalPage, PagePlayEventArgs e)
@@ -185,7 +229,40 @@ namespace Nova.FilePlayers
         {
             if (_screen != null)
                 _screen.MouseUp -= Screen_MouseUp;
+            _mediaTimer.Dispose();
             _state = PlayerState.Dispose;
+        }
+
+        /// <summary>Reports media <paramref name="index"/> as starting in the page's one window, and the one after it.</summary>
+        private void StartMedia(int index)
+        {
+            _mediaIndex = index;
+            _mediaStart = DateTime.Now;
+            FileMedia media = _media[index];
+            ReportMedia(false, MediaEvent(media, SingleMissionProcess.Prepare), _media[(index + 1) % _media.Count]);
+            TimeSpan duration = media.PlayDuration.TimeSpan > TimeSpan.Zero ? media.PlayDuration.TimeSpan : DEFAULT_MEDIA_DURATION;
+            _mediaTimer.Interval = (int)Math.Max(1, duration.TotalMilliseconds);
+            _mediaTimer.Start();
+        }
+
+        /// <summary>The playing media has played its time: it is reported as ended and the next one starts.</summary>
+        private void MediaTimer_Tick(object sender, EventArgs e)
+        {
+            _mediaTimer.Stop();
+            if (_state != PlayerState.Play || _mediaIndex < 0)
+                return;
+            EventHandler<MediaInWindowOfPagePlayEventArgs> play = BasicMediaPlayEvent;
+            if (play != null)
+                play(this, MediaEvent(_media[_mediaIndex], SingleMissionProcess.End));
+            if (_state == PlayerState.Play && _mediaIndex >= 0)
+                StartMedia((_mediaIndex + 1) % _media.Count);
+        }
+
+        private MediaInWindowOfPagePlayEventArgs MediaEvent(FileMedia media, SingleMissionProcess process)
+        {
+            MediaPlayEventArgs args = new MediaPlayEventArgs { plyItem = media, plyProcess = process, PlayTime = _mediaStart, ProcessTime = DateTime.Now };
+            Rectangle region = _screen == null ? Rectangle.Empty : new Rectangle(Point.Empty, _screen.ClientSize);
+            return new MediaInWindowOfPagePlayEventArgs(0, _pageName, 0, "Window1", region, args);
         }
 
         private void SetState(PlayerState state)

@@ -102,12 +102,13 @@ namespace Nova.Xml.Files
         public string CustomObjString { get; set; }
     }
 
-    /// <summary>One played media item in the play log.</summary>
+    /// <summary>One played media item in the play log. A play whose step the caller does not classify counts as a success
+    /// (GallaRex then keeps it only when it ran over 500 ms, so a media's start is not logged, its end is).</summary>
     public class PlaylogItemInfo
     {
         public PlaylogItemInfo()
         {
-            PlayResType = PlayResultType.Unknown;
+            PlayResType = PlayResultType.PlaySuccess;
         }
 
         public PageType CurPageType { get; set; }

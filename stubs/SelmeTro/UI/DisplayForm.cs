@@ -66,6 +66,7 @@ namespace SelmeTro.UI
             MinimumSize = new Size(MIN_SCREEN_WIDTH, MIN_SCREEN_HEIGHT);
             KeyPreview = true;
             DoubleBuffered = true;
+            IsWindowCanEditable = true;
         }
 
         public event RegionChangedEventHandler ScreenRegionChanged;

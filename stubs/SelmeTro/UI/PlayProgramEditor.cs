@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Xml;
 using Nova.Dispatch;
 using Nova.FilePlayers;
+using Nova.MediaItem;
 using Nova.Resource.Language;
 
 namespace SelmeTro.UI
@@ -61,8 +62,6 @@ namespace SelmeTro.UI
         protected readonly PlayerForPagePlaylistFile Player;
         private readonly ListBox _list = new ListBox();
         private List<TimedPlaylistData> _program = new List<TimedPlaylistData>();
-        // The media files of each playlist (shared, so a program's data can be saved without its editor).
-        private static readonly Dictionary<TimedPlaylistData, List<string>> _media = new Dictionary<TimedPlaylistData, List<string>>();
         private string _fileName = "";
 
         protected PlayProgramEditorBase(DisplayForm screen, PlayerForPagePlaylistFile player)
@@ -92,8 +91,8 @@ namespace SelmeTro.UI
 
         public bool IsPlayProgramHasMedia()
         {
-            foreach (List<string> files in _media.Values)
-                if (files.Count > 0)
+            foreach (TimedPlaylistData data in _program)
+                if (data.Media.Count > 0)
                     return true;
             return false;
         }
@@ -101,9 +100,8 @@ namespace SelmeTro.UI
         /// <summary>A new program: one playlist for the whole day, no media.</summary>
         public void CreateSimplyNewPlayProgram()
         {
-            foreach (TimedPlaylistData old in _program) _media.Remove(old);
             _program = new List<TimedPlaylistData>();
-            AddPlaylist(new TimedPlaylistData { Name = "Playlist1" }, new List<string>());
+            _program.Add(new TimedPlaylistData { Name = "Playlist1" });
             _fileName = "";
             IsPlayProgramChanged = false;
             ShowProgram();
@@ -114,7 +112,8 @@ namespace SelmeTro.UI
             return LoadPlayProgram(path, false, null);
         }
 
-        /// <summary>Reads the program file; media paths that aren't rooted are taken from <paramref name="mediaDir"/> (else the file's folder).</summary>
+        /// <summary>Reads the program file; media paths that aren't rooted are taken from <paramref name="mediaDir"/> (else the file's folder).
+        /// A media's optional Duration is how long it plays.</summary>
         public bool LoadPlayProgram(string path, bool isPermanence, string mediaDir)
         {
             XmlDocument doc = new XmlDocument();
@@ -133,7 +132,6 @@ namespace SelmeTro.UI
                 return false;
             }
             string baseDir = string.IsNullOrEmpty(mediaDir) ? Path.GetDirectoryName(Path.GetFullPath(path)) : mediaDir;
-            foreach (TimedPlaylistData old in _program) _media.Remove(old);
             _program = new List<TimedPlaylistData>();
             foreach (XmlElement pl in doc.DocumentElement.SelectNodes("Playlist"))
             {
@@ -144,13 +142,15 @@ namespace SelmeTro.UI
                         StartTime = TimeSpan.Parse(pl.GetAttribute("Start"), CultureInfo.InvariantCulture),
                         StopTime = TimeSpan.Parse(pl.GetAttribute("Stop"), CultureInfo.InvariantCulture)
                     };
-                List<string> files = new List<string>();
                 foreach (XmlElement m in pl.SelectNodes("Media"))
                 {
                     string file = m.GetAttribute("Path");
-                    files.Add(Path.IsPathRooted(file) ? file : Path.Combine(baseDir, file));
+                    FileMedia media = new FileMedia(MediaType.File, Path.IsPathRooted(file) ? file : Path.Combine(baseDir, file));
+                    if (m.HasAttribute("Duration"))
+                        media.PlayDuration.TimeSpan = TimeSpan.Parse(m.GetAttribute("Duration"), CultureInfo.InvariantCulture);
+                    data.Media.Add(media);
                 }
-                AddPlaylist(data, files);
+                _program.Add(data);
             }
             _fileName = path;
             IsPlayProgramChanged = false;
@@ -185,14 +185,14 @@ namespace SelmeTro.UI
                     pl.SetAttribute("Start", seg.StartTime.ToString());
                     pl.SetAttribute("Stop", seg.StopTime.ToString());
                 }
-                List<string> files;
-                _media.TryGetValue(data, out files);
-                foreach (string file in files ?? new List<string>())
+                foreach (FileMedia media in data.Media)
                 {
                     XmlElement m = doc.CreateElement("Media");
-                    m.SetAttribute("Path", file);
-                    if (md5Code && File.Exists(file))
-                        m.SetAttribute("Md5", MediaMd5Code(file));
+                    m.SetAttribute("Path", media.Path);
+                    if (media.PlayDuration.TimeSpan > TimeSpan.Zero)
+                        m.SetAttribute("Duration", media.PlayDuration.TimeSpan.ToString());
+                    if (md5Code && File.Exists(media.Path))
+                        m.SetAttribute("Md5", MediaMd5Code(media.Path));
                     pl.AppendChild(m);
                 }
                 root.AppendChild(pl);
@@ -238,19 +238,13 @@ namespace SelmeTro.UI
             Player.Dispose();
         }
 
-        private void AddPlaylist(TimedPlaylistData data, List<string> files)
-        {
-            _program.Add(data);
-            _media[data] = files;
-        }
-
         private void ShowProgram()
         {
             _list.Items.Clear();
             foreach (TimedPlaylistData data in _program)
             {
                 TimeSegmentInfoOfPlaylist seg = data.TimeInf as TimeSegmentInfoOfPlaylist;
-                _list.Items.Add(data.Name + (seg == null ? "" : "  " + seg.StartTime + "-" + seg.StopTime) + "  (" + _media[data].Count + ")");
+                _list.Items.Add(data.Name + (seg == null ? "" : "  " + seg.StartTime + "-" + seg.StopTime) + "  (" + data.Media.Count + ")");
             }
         }
 
