@@ -24,6 +24,10 @@ namespace Tests
         /// <summary>The texts (title and controls) of the modal boxes RunMain closed during its last run.</summary>
         private static readonly System.Collections.Generic.List<string> ClosedBoxes = new System.Collections.Generic.List<string>();
 
+        /// <summary>Set by a test that fills in a modal dialog itself (before RunMain for one shown while the window loads): RunMain's closer
+        /// hands each modal form to it first and leaves the ones it answers (true). RunMain clears it when it ends.</summary>
+        private static Func<Form, bool> Answer;
+
         /// <summary>Opens FormMain on an STA thread, runs check once it is shown, then closes it; modal boxes are closed as they appear.</summary>
         private static void RunMain(Action<Form> check)
         {
@@ -43,7 +47,7 @@ namespace Tests
                 closer.Tick += delegate
                 {
                     foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                        if (f.Modal && f != main)
+                        if (f.Modal && f != main && (Answer == null || !Answer(f)))
                         {
                             // A question is answered No (e.g. save the new empty program?), a notice is closed.
                             ClosedBoxes.Add(f.Text + " " + AllTexts(f));
@@ -71,6 +75,7 @@ namespace Tests
             {
                 t.Start();
                 Assert.True(t.Join(120000), "the main window did not close");
+                Answer = null;
             }
             if (failure != null) throw failure;
         }

@@ -1133,6 +1133,17 @@ namespace GallaRex
             _bOemLockLegal = DetectOemLegal();
             LoadProductInfo();
             this.Text = FormTitle;
+            //启动画面：OEM授权合法时用OEM图片，否则用默认图片，加载完成后关闭
+            StartingForm startingForm = new StartingForm(this.Font);
+            if (_bOemLockLegal)
+            {
+                startingForm.StartingImage = STARTINGPIC_PATH;
+            }
+            else
+            {
+                startingForm.StartingImg = Properties.Resources.main;
+            }
+            startingForm.Show();
             PlayLogPath = SysConfigData.PLAYLOG_FOLDER;
 
             //辅助窗口
@@ -1249,7 +1260,8 @@ namespace GallaRex
                 for (int i = 0; i < _dspScreenInfList.Count; i++)
                 {
                     PlayFileInfo fileInf = SysConfig.sysData.PlayProgramInfoOfScreen[i];
-                    string playFile = SysConfig.sysData.IsLoadUIInfo && fileInf.IsHasFile ? fileInf.FileBackUpPath
+                    // After a restart the program's own file is reopened when it was saved and unchanged, else its snapshot.
+                    string playFile = SysConfig.sysData.IsLoadUIInfo && fileInf.IsHasFile ? (fileInf.IsOnDisk && !fileInf.IsChanged ? fileInf.FilePathName : fileInf.FileBackUpPath)
                         : (i < SysConfig.sysData.AutoPlaylistForScreen.Count ? SysConfig.sysData.AutoPlaylistForScreen[i] : "");
                     if (File.Exists(playFile) && _dspScreenInfList[i].PlayProgramEditUC.LoadPlayProgram(playFile)
                         && (!SysConfig.sysData.IsLoadUIInfo || fileInf.IsPlaying))
@@ -1269,6 +1281,8 @@ namespace GallaRex
             }
             SetCurrentUIFileInfo();
             _formLoadOver = true;
+            startingForm.Close();
+            startingForm.Dispose();
         }
 
         /// <summary>

@@ -637,13 +637,38 @@ namespace GallaRex
         /// </summary>
         private void toolStripButton_Open_Click(object sender, EventArgs e)
         {
-            openFileDialog_Open.FileName = "";
-            openFileDialog_Open.Filter = GetLangInfoText("PlayProgramTitle", "播放方案(.plym)") + "|*" + PLAYFILE_EXTENSION + ";*" + SIGNPLAYFILE_EXTENSION;
-            if (openFileDialog_Open.ShowDialog() == DialogResult.OK)
+            string fileName;
+            // With a fixed directory only that directory's programs are offered.
+            if (_bFileInSpecDir)
             {
-                RecordPlayProgram(openFileDialog_Open.FileName);
+                using (Form_OpenFileInSpecificDir frm = new Form_OpenFileInSpecificDir())
+                {
+                    frm.SpecificDir = _specificDir;
+                    frm.FileExtension = PLAYFILE_EXTENSION;
+                    UpdateFontInLangEnvir(frm);
+                    if (frm.ShowDialog() != DialogResult.OK)
+                    {
+                        return;
+                    }
+                    fileName = frm.SelectFileName;
+                }
+            }
+            else
+            {
+                openFileDialog_Open.FileName = "";
+                openFileDialog_Open.Filter = GetLangInfoText("PlayProgramTitle", "播放方案(.plym)") + "|*" + PLAYFILE_EXTENSION + ";*" + SIGNPLAYFILE_EXTENSION;
+                if (openFileDialog_Open.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
+                fileName = openFileDialog_Open.FileName;
+            }
+            RecentPlayProgramMenuItem_Click(new ToolStripMenuItem(fileName), e);
+            // Only a program the tab now holds goes into the recent list.
+            if (_dspScreenInfList[_playProgramTab.SelectedIndex].PlayProgramEditUC.PlayProgramName == fileName)
+            {
+                RecordPlayProgram(fileName);
                 RefreshRecentProgramMenu();
-                RecentPlayProgramMenuItem_Click(new ToolStripMenuItem(openFileDialog_Open.FileName), e);
             }
         }
 
@@ -671,18 +696,37 @@ namespace GallaRex
         {
             this.ActiveControl = button_GetFocus;
             IPlayProgramEditor editor = _dspScreenInfList[_playProgramTab.SelectedIndex].PlayProgramEditUC;
-            saveFileDialog_Save.FileName = "";
-            saveFileDialog_Save.Filter = GetLangInfoText("PlayProgramTitle", "播放方案(.plym)") + "|*" + PLAYFILE_EXTENSION + ";";
-            if (saveFileDialog_Save.ShowDialog() != DialogResult.OK)
+            string fileName;
+            // With a fixed directory only a file name in it is asked for.
+            if (_bFileInSpecDir)
             {
-                return;
+                using (Form_SetFileName frm = new Form_SetFileName())
+                {
+                    frm.SpecificDir = _specificDir;
+                    frm.FileExtension = PLAYFILE_EXTENSION;
+                    if (frm.ShowDialog() != DialogResult.OK)
+                    {
+                        return;
+                    }
+                    fileName = frm.FileFullName;
+                }
             }
-            if (!editor.SavePlayProgram(saveFileDialog_Save.FileName, _bMd5CodeInPlayProgram))
+            else
+            {
+                saveFileDialog_Save.FileName = "";
+                saveFileDialog_Save.Filter = GetLangInfoText("PlayProgramTitle", "播放方案(.plym)") + "|*" + PLAYFILE_EXTENSION + ";";
+                if (saveFileDialog_Save.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
+                fileName = saveFileDialog_Save.FileName;
+            }
+            if (!editor.SavePlayProgram(fileName, _bMd5CodeInPlayProgram))
             {
                 CustomMessageBox.ShowTopMostCustomMessageBox(this, GetLangInfoText("SaveFailed", "保存失败!"));
                 return;
             }
-            RecordPlayProgram(saveFileDialog_Save.FileName);
+            RecordPlayProgram(fileName);
             RefreshRecentProgramMenu();
             SetCurrentUIFileInfo();
         }

@@ -425,6 +425,7 @@ namespace GallaRex
             int screenIndex = this._playProgramTab.SelectedIndex;
             if (screenIndex >= 0)
             {
+                SetRefreshButtonState(screenIndex);
                 if (_dspScreenInfList[screenIndex].PlayProgramEditUC.IsPlayProgramOnDisk)
                 {
                     this.toolStripStatusLabel_CurFileName.Text = _dspScreenInfList[screenIndex].PlayProgramEditUC.PlayProgramName;

@@ -852,24 +852,34 @@ namespace GallaRex
         }
 
 
-        //备份播放方案文件到指定文件夹，完成后以DialogResult关闭进度窗口
+        //备份播放方案到指定文件夹：逐个备份媒体文件，方案指向备份后的媒体，完成后以DialogResult关闭进度窗口
         private bool BackupPlayProgramFile(string playProgram, string backupFolder, string prex, SelmeTro.UI.Form_ShowProcess processInfFrm)
         {
-            string desName;
             bool bRet = false;
-            try
-            {
-                System.IO.Directory.CreateDirectory(backupFolder);
-                bRet = BackupFile(playProgram, backupFolder, prex, out desName);
-            }
-            catch (Exception ex)
-            {
-                ShowErrorMessage(ex.Message);
-            }
             // The progress window is shown modally after this thread starts, so wait for its handle.
             while (!processInfFrm.IsHandleCreated)
             {
                 System.Threading.Thread.Sleep(50);
+            }
+            try
+            {
+                System.IO.Directory.CreateDirectory(backupFolder);
+                List<Nova.Dispatch.TimedPlaylistData> program;
+                Rectangle region;
+                bRet = SelmeTro.UI.UC_PlayProgram.ReadPlayProgramFile(playProgram, null, out program, out region);
+                foreach (Nova.Dispatch.TimedPlaylistData playlist in program)
+                {
+                    foreach (Nova.MediaItem.FileMedia media in playlist.Media)
+                    {
+                        SetInfoToForm(processInfFrm, media.Name);
+                        bRet = bRet && BackupMedia(media, backupFolder, prex);
+                    }
+                }
+                bRet = bRet && SelmeTro.UI.UC_PlayProgram.SavePlayProgramAsFile(program, region, backupFolder + "\\" + System.IO.Path.GetFileName(playProgram), false);
+            }
+            catch (Exception ex)
+            {
+                ShowErrorMessage(ex.Message);
             }
             processInfFrm.Invoke((MethodInvoker)delegate { processInfFrm.DialogResult = bRet ? DialogResult.OK : DialogResult.Cancel; });
             return bRet;

@@ -62,6 +62,7 @@ namespace Nova.Codec.KeyCodec
                 byte[] result = null;
                 if (!DecryptData(File.ReadAllBytes(sourceFile), ref result))
                     return false;
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(destFile)));
                 File.WriteAllBytes(destFile, result);
                 return true;
             }

@@ -112,10 +112,26 @@ namespace SelmeTro.UI
             return LoadPlayProgram(path, false, null);
         }
 
-        /// <summary>Reads the program file; media paths that aren't rooted are taken from <paramref name="mediaDir"/> (else the file's folder).
-        /// A media's optional Duration is how long it plays.</summary>
+        /// <summary>Reads the program file into this editor (see <see cref="ReadPlayProgramFile"/>).</summary>
         public bool LoadPlayProgram(string path, bool isPermanence, string mediaDir)
         {
+            List<TimedPlaylistData> program;
+            Rectangle region;
+            if (!ReadPlayProgramFile(path, mediaDir, out program, out region))
+                return false;
+            _program = program;
+            _fileName = path;
+            IsPlayProgramChanged = false;
+            ShowProgram();
+            return true;
+        }
+
+        /// <summary>Reads a program file's playlists, with their media, and its display region; media paths that aren't rooted are
+        /// taken from <paramref name="mediaDir"/> (else the file's folder). A media's optional Duration is how long it plays.</summary>
+        public static bool ReadPlayProgramFile(string path, string mediaDir, out List<TimedPlaylistData> program, out Rectangle region)
+        {
+            program = new List<TimedPlaylistData>();
+            region = Rectangle.Empty;
             XmlDocument doc = new XmlDocument();
             try
             {
@@ -131,8 +147,10 @@ namespace SelmeTro.UI
                 LastError = "Not a play program: " + path;
                 return false;
             }
+            int[] r = Array.ConvertAll(doc.DocumentElement.GetAttribute("Region").Split(','), s => int.TryParse(s, out int v) ? v : 0);
+            if (r.Length == 4)
+                region = new Rectangle(r[0], r[1], r[2], r[3]);
             string baseDir = string.IsNullOrEmpty(mediaDir) ? Path.GetDirectoryName(Path.GetFullPath(path)) : mediaDir;
-            _program = new List<TimedPlaylistData>();
             foreach (XmlElement pl in doc.DocumentElement.SelectNodes("Playlist"))
             {
                 TimedPlaylistData data = new TimedPlaylistData { Name = pl.GetAttribute("Name") };
@@ -150,11 +168,8 @@ namespace SelmeTro.UI
                         media.PlayDuration.TimeSpan = TimeSpan.Parse(m.GetAttribute("Duration"), CultureInfo.InvariantCulture);
                     data.Media.Add(media);
                 }
-                _program.Add(data);
+                program.Add(data);
             }
-            _fileName = path;
-            IsPlayProgramChanged = false;
-            ShowProgram();
             return true;
         }
 
@@ -168,9 +183,11 @@ namespace SelmeTro.UI
             return true;
         }
 
-        /// <summary>Writes a program's playlists (and the display region) to a file, making its folder when missing.</summary>
+        /// <summary>Writes a program's playlists (and the display region) to a file, making its folder when missing.
+        /// Media in the file's own folder are written by name, so the program finds them wherever that folder is (a backup, a disk).</summary>
         public static bool SavePlayProgramAsFile(List<TimedPlaylistData> program, Rectangle region, string path, bool md5Code)
         {
+            string folder = Path.GetDirectoryName(Path.GetFullPath(path));
             XmlDocument doc = new XmlDocument();
             XmlElement root = doc.CreateElement("PlayProgram");
             root.SetAttribute("Region", region.X + "," + region.Y + "," + region.Width + "," + region.Height);
@@ -188,7 +205,7 @@ namespace SelmeTro.UI
                 foreach (FileMedia media in data.Media)
                 {
                     XmlElement m = doc.CreateElement("Media");
-                    m.SetAttribute("Path", media.Path);
+                    m.SetAttribute("Path", Path.GetDirectoryName(Path.GetFullPath(media.Path)) == folder ? Path.GetFileName(media.Path) : media.Path);
                     if (media.PlayDuration.TimeSpan > TimeSpan.Zero)
                         m.SetAttribute("Duration", media.PlayDuration.TimeSpan.ToString());
                     if (md5Code && File.Exists(media.Path))
