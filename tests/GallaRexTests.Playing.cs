@@ -177,6 +177,15 @@ namespace Tests
                 info = new SelmeTro.Net.ScreenInfoEventArgs(0);
                 Raise(Field<object>(main, "_tcpReceiver"), "DoScreenInfoEvent", info);
                 Assert.Equal("", info.NowPlayName);
+
+                // A sign program: its own timer names the playing media.
+                string sign = Path.ChangeExtension(program, ".splym");
+                File.Copy(program, sign);
+                Open(main, sign);
+                Call(main, "toolStripMenuItem_Play_Click", null, EventArgs.Empty);
+                Field<ToolStripStatusLabel>(main, "toolStripStatusLabel_CurFileName").Text = "";
+                Call(main, "timer_UpdateSignMediaPlayInfo_Tick", null, EventArgs.Empty);
+                Assert.Equal("now1.png", Field<ToolStripStatusLabel>(main, "toolStripStatusLabel_CurFileName").Text);
             });
         }
 

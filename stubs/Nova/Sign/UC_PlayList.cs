@@ -1,5 +1,6 @@
 // Stand-in for Nova.Sign.UI: the sign (subtitle) playlist editor and its player (shares the program editor stand-in; renders nothing).
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Nova.FilePlayers;
 using Nova.Players;
@@ -26,10 +27,13 @@ namespace Nova.Sign.UI
         public bool SelectSignVisible { get; set; }
         public bool IsPlayInWinCE { get; set; }
 
+        /// <summary>Plays the sign's media (those of all its playlists) as one page, or resumes it.</summary>
         public override bool StartPlay()
         {
             if (!IsPlayProgramHasMedia())
                 return false;
+            if (Player.StateOfPlayer != PlayerState.Pause)
+                Player.LoadPage(PlayProgramData[0].Name, PlayProgramData.SelectMany(p => p.Media).ToList());
             Player.Play();
             return true;
         }
