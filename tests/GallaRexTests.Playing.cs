@@ -233,7 +233,7 @@ namespace Tests
         }
 
         [Fact]
-        public void LauncherNotificationMessagesPlayAndStopOnTheScreen()
+        public void LauncherNotificationMessagesPlayAndStopOnTheScreenAndATimedOneEnds()
         {
             FreshSettings();
             string text = Path.Combine(Path.GetTempPath(), "gallarex-notice-" + Guid.NewGuid().ToString("N") + ".txt");
@@ -246,6 +246,11 @@ namespace Tests
                 Assert.Equal(APIMessage.MESSAGE_INNER_ERROR, SendToInnerWindow(main, APIMessage.WPARAM_MESSAGE_PLAY_NOTIFICATION, "3|" + text + "|ByCount|2|00:00:00"));
                 Assert.Equal(APIMessage.MESSAGE_SUCCESS, SendToInnerWindow(main, APIMessage.WPARAM_MESSAGE_STOP_NOTIFICATION, "0"));
                 Assert.Empty(player.PlayingNotifications);
+
+                // One played for a time ends by itself once its time is played.
+                Assert.Equal(APIMessage.MESSAGE_SUCCESS, SendToInnerWindow(main, APIMessage.WPARAM_MESSAGE_PLAY_NOTIFICATION, "0|" + text + "|ByTime|0|00:00:01"));
+                Assert.Single(player.PlayingNotifications);
+                Assert.True(WaitFor(() => player.PlayingNotifications.Count == 0, 3000));
             });
         }
 

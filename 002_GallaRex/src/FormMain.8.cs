@@ -797,7 +797,7 @@ namespace GallaRex
                 return false;
             Nova.MediaItem.FileMedia txtMedia = new Nova.MediaItem.FileMedia(Nova.MediaItem.MediaType.Text, playFilePath);
             int playTimes = playType == NotificationPlayType.ByCount ? factor : 0;
-            notifyInf = new NotificationInfo(txtMedia, Rectangle.Empty, NotificationPlayModeType.Blended, playTimes, duration);
+            notifyInf = new NotificationInfo(txtMedia, Rectangle.Empty, playType == NotificationPlayType.ByCount ? NotificationPlayModeType.Cycle : NotificationPlayModeType.Duration, playTimes, duration);
             return true;
         }
 

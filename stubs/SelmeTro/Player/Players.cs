@@ -131,16 +131,30 @@ namespace SelmeTro.Player
 
     public delegate void NotificationPlayInfoEventHandler(object sender, NotificationInfo notifyInf, NotificationPlayInfo plyInf);
 
-    /// <summary>The notifications of one display window. <see cref="ReportProgress"/> raises NotificationPlayInfoEvent for a playing one.</summary>
+    /// <summary>The notifications of one display window. While one plays, its progress (loops of <see cref="LOOP_TIME"/>, time played) is
+    /// reported every half second through NotificationPlayInfoEvent (<see cref="ReportProgress"/>).</summary>
     public class NotificationPlayer
     {
+        /// <summary>How long one pass of a notification takes here (nothing is rendered).</summary>
+        public static readonly TimeSpan LOOP_TIME = TimeSpan.FromSeconds(5);
+
         private readonly Form _screen;
         private readonly List<NotificationInfo> _list = new List<NotificationInfo>();
         private readonly List<NotificationInfo> _playing = new List<NotificationInfo>();
+        private readonly Dictionary<NotificationInfo, DateTime> _started = new Dictionary<NotificationInfo, DateTime>();
+        private readonly Timer _progress = new Timer { Interval = 500 };
 
         public NotificationPlayer(Form screen)
         {
             _screen = screen;
+            _progress.Tick += delegate
+            {
+                foreach (NotificationInfo info in _playing.ToArray())
+                {
+                    TimeSpan played = DateTime.Now - _started[info];
+                    ReportProgress(info, (int)(played.Ticks / LOOP_TIME.Ticks), played);
+                }
+            };
         }
 
         public event NotificationPlayInfoEventHandler NotificationPlayInfoEvent;
@@ -159,7 +173,11 @@ namespace SelmeTro.Player
             if (info == null || !_list.Contains(info))
                 return false;
             if (!_playing.Contains(info))
+            {
                 _playing.Add(info);
+                _started[info] = DateTime.Now;
+                _progress.Start();
+            }
             return true;
         }
 
