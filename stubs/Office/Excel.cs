@@ -28,7 +28,7 @@ namespace Microsoft.Office.Interop.Excel
         public Workbook Add(object template)
         {
             Workbook book = new Workbook(template);
-            Add(book);
+            base.Add(book);
             return book;
         }
     }
