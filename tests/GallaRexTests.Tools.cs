@@ -3,13 +3,17 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 namespace Tests
 {
-    /// <summary>GallaRex's tools: Excel, the lock.</summary>
+    /// <summary>GallaRex's tools: Excel, the lock, the Plug-ins menu (PPTToBitmap from PlugTool/), the decoder check at start (UninstallSoft from DecoderUnInstaller/).</summary>
     public partial class GallaRexTests
     {
+        /// <summary>GallaRex's build folder, beside which its project copies the parts it starts.</summary>
+        private static readonly string GallaRexBuilt = Path.GetFullPath(Path.Combine(ProgramFolder.Built, "../../../../002_GallaRex/bin/Debug/net48"));
+
         /// <summary>Posts key downs and ups of <paramref name="keys"/> to <paramref name="window"/>, then runs a modal message loop (which, unlike DoEvents,
         /// passes them through Application's message filters) until <paramref name="done"/> holds or 10 s pass.</summary>
         private static bool TypeKeys(Control window, Func<bool> done, params Keys[] keys)
@@ -69,6 +73,74 @@ namespace Tests
             finally
             {
                 FreshSettings();   // a failure would leave the lock in the settings of the next start
+            }
+        }
+
+        [Fact]
+        public void PlugInsMenuListsPPTToBitmapAndStartsItFromPlugToolWithLanguageTagAndFont()
+        {
+            // GallaRex as started from its build folder (its language files too, so that it passes en-US).
+            string[] paths = { GallaRex.SysConfigData.LANG_PATH, GallaRex.SysConfigData.PLUGTOOL_PATH, GallaRex.SysConfigData.PLUGTOOL_DESPFILE };
+            GallaRex.SysConfigData.LANG_PATH = GallaRexBuilt + "\\Lang";
+            GallaRex.SysConfigData.PLUGTOOL_PATH = GallaRexBuilt + "\\PlugTool";
+            GallaRex.SysConfigData.PLUGTOOL_DESPFILE = GallaRexBuilt + "\\PlugTool\\PlugTool.xml";
+            string font = null;
+            try
+            {
+                FreshSettings();
+                RunMain(new[] { "en-US" }, main =>
+                {
+                    ToolStripItemCollection items = Field<ToolStripMenuItem>(main, "toolStripMenuItem_PlugTool").DropDownItems;
+                    Assert.Equal(new[] { "PPTToBitmap" }, items.Cast<ToolStripItem>().Select(item => item.Text));
+                    items[0].PerformClick();
+                    font = Field<System.Drawing.Font>(main, "_formFont").Name;
+                });
+            }
+            finally
+            {
+                GallaRex.SysConfigData.LANG_PATH = paths[0];
+                GallaRex.SysConfigData.PLUGTOOL_PATH = paths[1];
+                GallaRex.SysConfigData.PLUGTOOL_DESPFILE = paths[2];
+                FreshSettings();
+            }
+            string started = GallaRexBuilt + "/PlugTool/PPTToBitmap.exe en-US#PPT2BMP#" + font;
+            string pid = null;
+            for (int i = 0; i < 200 && (pid == null || !XWindows.Names().Contains("PPT to Bitmap")); i++, System.Threading.Thread.Sleep(100))
+                pid = Directory.GetDirectories("/proc").Select(Path.GetFileName).FirstOrDefault(p => p.All(char.IsDigit) && File.Exists("/proc/" + p + "/cmdline")
+                    && File.ReadAllText("/proc/" + p + "/cmdline").Replace('\0', ' ').Contains(started));
+            Assert.NotNull(pid);
+            Assert.Contains("PPT to Bitmap", XWindows.Names());
+            System.Diagnostics.Process.GetProcessById(int.Parse(pid)).Kill();
+        }
+
+        [Fact]
+        public void StartRunsTheDecoderCheckFromDecoderUnInstaller_ItRemovesARegisteredPackageBeforeTheWindowOpens()
+        {
+            string uninstaller = GallaRex.SysConfigData.DECODER_UNINSTALLER;
+            using (UninstallSoftTests decoder = new UninstallSoftTests())
+            {
+                decoder.RegisterPackage();
+                string from = Path.Combine(GallaRexBuilt, "DecoderUnInstaller"), app = Path.Combine(decoder._dir, "GallaRex", "DecoderUnInstaller");
+                foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(file.Replace(from, app)));
+                    File.Copy(file, file.Replace(from, app));
+                }
+                decoder.NameThePackageIn(app);
+                GallaRex.SysConfigData.DECODER_UNINSTALLER = Path.Combine(decoder._dir, "GallaRex") + "\\DecoderUnInstaller\\UninstallSoft.exe";
+                try
+                {
+                    RunMain(main =>
+                    {
+                        Assert.False(Directory.Exists(decoder._package));
+                        using (RegistryKey key = Registry.LocalMachine.OpenSubKey(decoder._uninstallKey))
+                            Assert.Null(key);
+                    });
+                }
+                finally
+                {
+                    GallaRex.SysConfigData.DECODER_UNINSTALLER = uninstaller;
+                }
             }
         }
     }

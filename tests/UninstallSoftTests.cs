@@ -14,13 +14,13 @@ namespace Tests
     /// <summary>UninstallSoft (005) with a fake package the test registers: run in this process from its form or Main, or as a process from a copy of its folder.</summary>
     public class UninstallSoftTests : IDisposable
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "uninstallsoft-" + Guid.NewGuid().ToString("N"));
+        internal readonly string _dir = Path.Combine(Path.GetTempPath(), "uninstallsoft-" + Guid.NewGuid().ToString("N"));
         private readonly string _name = "UninstallSoftTest" + Guid.NewGuid().ToString("N");
         private static readonly string ClsidRoot = OsOperator.Is64Bit ? @"Wow6432Node\CLSID\" : @"CLSID\";
         private readonly string _clsid = ClsidRoot + "{" + Guid.NewGuid() + "}";
         private readonly string _otherClsid = ClsidRoot + "{" + Guid.NewGuid() + "}";
-        private readonly string _uninstallKey;
-        private readonly string _package;
+        internal readonly string _uninstallKey;
+        internal readonly string _package;
 
         public UninstallSoftTests()
         {
@@ -43,7 +43,7 @@ namespace Tests
             Directory.Delete(_dir, true);
         }
 
-        private void RegisterPackage()
+        internal void RegisterPackage()
         {
             Directory.CreateDirectory(_package);
             File.WriteAllText(Path.Combine(_package, "decoder.ax"), "");
@@ -161,10 +161,16 @@ namespace Tests
         private Process StartFromItsFolder()
         {
             string app = Path.Combine(_dir, "app");
-            ProcessStartInfo start = ProgramFolder.Start(ProgramFolder.Copy("UninstallSoft.exe", app), "en#UninstallSoft");
+            ProcessStartInfo start = ProgramFolder.Start(ProgramFolder.Copy("UninstallSoft.exe", app), "en-US#UninstallSoft");
+            NameThePackageIn(app);
+            return Process.Start(start);
+        }
+
+        /// <summary>Names the test's package alone in the settings of the program copied to <paramref name="app"/>.</summary>
+        internal void NameThePackageIn(string app)
+        {
             File.WriteAllText(Path.Combine(app, "DataConfig.xml"), Regex.Replace(File.ReadAllText(Path.Combine(ProgramFolder.Built, "DataConfig.xml")),
                 "<SoftEnglishNames>.*</SoftEnglishNames>", "<SoftEnglishNames>" + _name + "</SoftEnglishNames>"));
-            return Process.Start(start);
         }
     }
 }

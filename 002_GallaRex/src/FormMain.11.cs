@@ -1129,6 +1129,10 @@ namespace GallaRex
             }
             LangFilePath = SysConfigData.LANG_PATH + "\\GallaRex." + SysConfig.sysData.Lang + ".resources";
 
+            //解码器检测卸载与注册
+            DetectDecoderAndUnInstall(SysConfig.sysData.Lang);
+            RegisteDecoderAndCOM();
+
             //OEM与产品信息
             _bOemLockLegal = DetectOemLegal();
             LoadProductInfo();

@@ -464,7 +464,7 @@ namespace GallaRex
 
             try
             {
-                string executeName = SysConfigData.PLUGTOOL_PATH + "\\" + _plugToolList[index].PlugToolExePath;
+                string executeName = (SysConfigData.PLUGTOOL_PATH + "\\" + _plugToolList[index].PlugToolExePath).Replace('\\', Path.DirectorySeparatorChar);
                 string passArug = executeName;
                 // The argument is the language, the plug-in tag and the form font name joined by
                 // '#', e.g. "zh-CN#T#SimSun".

@@ -73,7 +73,7 @@ namespace Nova.Assistant
         public static bool RunProcessAndWait(int timeoutMs, string fileName, ProcessStartInfo info, out int exitCode)
         {
             exitCode = -1;
-            info.FileName = fileName;
+            info.FileName = fileName.Replace('\\', Path.DirectorySeparatorChar);   // a backslash path would give the program a wrong base folder under Mono
             using (Process p = Process.Start(info))
             {
                 if (p == null)
