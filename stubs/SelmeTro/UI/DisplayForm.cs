@@ -139,6 +139,11 @@ namespace SelmeTro.UI
             Invalidate();
         }
 
+        /// <summary>A display window keeps the pixel region its screen settings give it: a font change does not rescale it.</summary>
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+        {
+        }
+
         private void ApplyTopMost()
         {
             if (_topmostType == TopMostType.Normal)

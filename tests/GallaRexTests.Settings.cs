@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>GallaRex's Settings dialogs, opened from FormMain's menus, and the start's server connection.</summary>
+    public partial class GallaRexTests
+    {
+        /// <summary>Deletes the saved settings: the next start takes the defaults.</summary>
+        private static void FreshSettings()
+        {
+            if (Directory.Exists(Path.GetDirectoryName(SysInfo))) Directory.Delete(Path.GetDirectoryName(SysInfo), true);
+        }
+
+        /// <summary>A click on FormMain's menu item <paramref name="name"/>.</summary>
+        private static Action MenuClick(Form main, string name)
+        {
+            return () => Field<ToolStripItem>(main, name).PerformClick();
+        }
+
+        /// <summary>A field of a dialog or control, following a dotted path of field names.</summary>
+        private static T Ctl<T>(object owner, string path)
+        {
+            foreach (string name in path.Split('.'))
+                owner = owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(owner);
+            return (T)owner;
+        }
+
+        /// <summary>The box whose No button, pressed by RunMain's closer, runs <see cref="Answer{T}"/>'s click.</summary>
+        private class HoldBox : Form { }
+
+        /// <summary>True while a click runs from <see cref="Answer{T}"/>'s hold box, inside the closer's tick.</summary>
+        private static bool _inCloserTick;
+
+        /// <summary>
+        /// Runs <paramref name="open"/> (a click that shows a modal box) and, once a box of type <typeparamref name="T"/> shows, <paramref name="drive"/> on it.
+        /// RunMain's closer would close the box if its timer fired first, so the click runs from a hold box's No button, which the closer presses:
+        /// Mono does not fire a timer again while its tick runs.
+        /// </summary>
+        private static void Answer<T>(Action open, Action<T> drive) where T : Form
+        {
+            bool done = false;
+            System.Runtime.ExceptionServices.ExceptionDispatchInfo failure = null;
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 10 })
+            {
+                timer.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && f.GetType() == typeof(T));
+                    if (box == null || done) return;
+                    done = true;
+                    try { drive((T)box); } catch (Exception ex) { failure = System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex); box.Close(); }
+                };
+                timer.Start();
+                if (_inCloserTick)
+                    open();
+                else
+                    using (Form hold = new HoldBox { ShowInTaskbar = false, Size = new Size(120, 60) })
+                    {
+                        Button no = new Button { DialogResult = DialogResult.No };
+                        no.Click += delegate { _inCloserTick = true; try { open(); } finally { _inCloserTick = false; } };
+                        hold.Controls.Add(no);
+                        hold.ShowDialog();
+                    }
+            }
+            if (failure != null) failure.Throw();
+            Assert.True(done, typeof(T).Name + " did not show");
+        }
+
+        /// <summary>Changes a setting in the dialog that FormMain's menu item opens and presses OK; after a restart the reopened dialog is checked.</summary>
+        private static void KeptOverRestart<T>(string menuItem, string okButton, Action<T> change, Action<T> check) where T : Form
+        {
+            FreshSettings();
+            RunMain(main => Answer<T>(MenuClick(main, menuItem), dlg => { change(dlg); Ctl<Button>(dlg, okButton).PerformClick(); }));
+            RunMain(main => Answer<T>(MenuClick(main, menuItem), dlg => { check(dlg); dlg.Close(); }));
+        }
+
+        [Fact]
+        public void DisplayScreensSettingKeepsTheWindowSizeOverTwoRestarts()
+        {
+            FreshSettings();
+            for (int start = 0; start < 3; start++)
+                RunMain(main => Answer<GallaRex.Form_SettingOfDispScreen>(MenuClick(main, "toolStripMenuItem_DispWindowSetting"), dlg =>
+                {
+                    GallaRex.UC_OneDispScreenInfo screen = Ctl<List<GallaRex.UC_OneDispScreenInfo>>(dlg, "_screenInfoUCList")[0];
+                    if (start == 0)
+                    {
+                        Ctl<NumericUpDown>(screen, "numericUpDown_Width").Value = 320;
+                        Ctl<NumericUpDown>(screen, "numericUpDown_Height").Value = 240;
+                    }
+                    else
+                    {
+                        // The window was not rescaled by the language font, so the dialog reads back (and saves again) 320x240.
+                        Assert.Equal(new Size(320, 240), DisplayWindows(main)[0].Size);
+                        Assert.Equal(320, Ctl<NumericUpDown>(screen, "numericUpDown_Width").Value);
+                        Assert.Equal(240, Ctl<NumericUpDown>(screen, "numericUpDown_Height").Value);
+                    }
+                    Ctl<Button>(dlg, "button_OK").PerformClick();
+                }));
+        }
+    }
+}
