@@ -107,5 +107,33 @@ namespace Tests
                     Ctl<Button>(dlg, "button_OK").PerformClick();
                 }));
         }
+
+        [Fact]
+        public void ScreenTabMenuAddsSetsAndDeletesScreens()
+        {
+            FreshSettings();
+            RunMain(main =>
+            {
+                TabControl tab = Field<TabControl>(main, "_playProgramTab");
+                ContextMenuStrip menu = tab.ContextMenuStrip;   // what a right click on the tab opens
+                Assert.Same(Field<ContextMenuStrip>(main, "contextMenuStrip_Screen"), menu);
+                menu.Show(tab, Point.Empty);
+                Assert.True(menu.Items["toolStripMenuItem_AddScreen"].Enabled && menu.Items["toolStripMenuItem_DeleteScreen"].Enabled);
+                Answer<GallaRex.Form_OneDisplaySetting>(() => menu.Items["toolStripMenuItem_AddScreen"].PerformClick(), dlg => Ctl<Button>(dlg, "button_OK").PerformClick());
+                Assert.Equal(2, tab.TabCount);
+                Assert.Equal(2, DisplayWindows(main).Length);
+                Assert.Equal(1, tab.SelectedIndex);
+                Answer<GallaRex.Form_OneDisplaySetting>(() => menu.Items["toolStripMenuItem_SetScreenInfo"].PerformClick(), dlg =>
+                {
+                    Ctl<NumericUpDown>(dlg, "uC_OneDispInf.numericUpDown_Width").Value = 100;
+                    Ctl<Button>(dlg, "button_OK").PerformClick();
+                });
+                Assert.Equal(100, GallaRex.SysConfig.sysData.ScreenList[1].Width);
+                Assert.Equal(100, DisplayWindows(main)[1].Width);
+                Answer<Form>(() => menu.Items["toolStripMenuItem_DeleteScreen"].PerformClick(), box => ((Button)box.AcceptButton).PerformClick());   // Yes
+                Assert.Equal(1, tab.TabCount);
+                Assert.Single(GallaRex.SysConfig.sysData.ScreenList);
+            });
+        }
     }
 }

@@ -1095,6 +1095,7 @@ namespace GallaRex
             // 
             // _playProgramTab
             // 
+            this._playProgramTab.ContextMenuStrip = this.contextMenuStrip_Screen;
             this._playProgramTab.Dock = System.Windows.Forms.DockStyle.Fill;
             this._playProgramTab.ImageList = this.imageList_Icon;
             this._playProgramTab.Name = "_playProgramTab";
