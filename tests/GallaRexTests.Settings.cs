@@ -135,5 +135,33 @@ namespace Tests
                 Assert.Single(GallaRex.SysConfig.sysData.ScreenList);
             });
         }
+
+        [Fact]
+        public void StartSettingReadsRunAtLogonBackAndUntickingRemovesIt()
+        {
+            string check = GallaRex.SysConfigData.CHECKAUTORUN_EXE;
+            string name = Path.GetFileNameWithoutExtension(Application.ExecutablePath);
+            Func<object> runValue = () => { using (RegistryKey run = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run")) return run == null ? null : run.GetValue(name); };
+            // The check program beside the test host's exe is the one built beside GallaRex.
+            GallaRex.SysConfigData.CHECKAUTORUN_EXE = Path.Combine(ProgramFolder.Built, "CheckAppAutoRun.exe");
+            try
+            {
+                KeptOverRestart<GallaRex.Form_SettingOfRun>("toolStripMenuItem_StartSetting", "button_OK",
+                    dlg => { Ctl<CheckBox>(dlg, "checkBox_AutoRun").Checked = true; Ctl<CheckBox>(dlg, "checkBox_UDiskPlay").Checked = true; },
+                    dlg => { Assert.True(Ctl<CheckBox>(dlg, "checkBox_AutoRun").Checked); Assert.True(Ctl<CheckBox>(dlg, "checkBox_UDiskPlay").Checked); });
+                Assert.NotNull(runValue());
+                RunMain(main => Answer<GallaRex.Form_SettingOfRun>(MenuClick(main, "toolStripMenuItem_StartSetting"), dlg =>
+                {
+                    Ctl<CheckBox>(dlg, "checkBox_AutoRun").Checked = false;
+                    Ctl<Button>(dlg, "button_OK").PerformClick();
+                }));
+                Assert.Null(runValue());
+            }
+            finally
+            {
+                GallaRex.SysConfigData.CHECKAUTORUN_EXE = check;
+                using (RegistryKey run = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run")) run.DeleteValue(name, false);
+            }
+        }
     }
 }
