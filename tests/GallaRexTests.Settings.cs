@@ -163,5 +163,25 @@ namespace Tests
                 using (RegistryKey run = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run")) run.DeleteValue(name, false);
             }
         }
+
+        [Fact]
+        public void SensorSettingReopensWithTheSavedOptionsFieldsEnabled()
+        {
+            KeptOverRestart<GallaRex.Form_HumitureSensorSetting>("toolStripMenuItem_HumitureSensorSetting", "button_OK",
+                dlg =>
+                {
+                    Ctl<RadioButton>(dlg, "radioButton_OnPortFunCard").PerformClick();
+                    Ctl<NumericUpDown>(dlg, "numericUpDown_SendingCardIndex").Value = 3;
+                    Ctl<NumericUpDown>(dlg, "numericUpDown_PortIndex").Value = 2;
+                },
+                dlg =>
+                {
+                    Assert.True(Ctl<RadioButton>(dlg, "radioButton_OnPortFunCard").Checked);
+                    Assert.True(Ctl<Panel>(dlg, "panel_PortFunCard").Enabled);
+                    Assert.False(Ctl<Panel>(dlg, "panel_ComFunCard").Enabled);
+                    Assert.Equal(3, Ctl<NumericUpDown>(dlg, "numericUpDown_SendingCardIndex").Value);
+                    Assert.Equal(2, Ctl<NumericUpDown>(dlg, "numericUpDown_PortIndex").Value);
+                });
+        }
     }
 }

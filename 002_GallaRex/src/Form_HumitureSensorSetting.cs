@@ -92,9 +92,6 @@ namespace GallaRex
                 {
                     if (value.Type == Nova.Class.SensorLocType.OnComFunctionCard)
                     {
-                        // Setting Checked from code does not raise Click, so the panels are not
-                        // switched here. Only a click by the user enables one panel and disables
-                        // the other.
                         this.radioButton_OnComFunCard.Checked = true;
                         Nova.Class.SensorOnComFunctionCard sensorOnComFunCard = value as Nova.Class.SensorOnComFunctionCard;
                         // A saved port that is no longer present is ignored, and the first listed
@@ -124,6 +121,9 @@ namespace GallaRex
                         this.numericUpDow_FunCardIndex.Value = (decimal)(sensorOnPortFunCard.FunctionCardNo + 1);
                         this.numericUpDown_ConnectIndex.Value = (decimal)(sensorOnPortFunCard.ConnectIndex + 1);
                     }
+                    // Setting Checked from code does not raise Click, so the panels are switched
+                    // here as a click does: the chosen option's panel is enabled, the other's not.
+                    this.radioButton_OnComFunCard_Click(this, EventArgs.Empty);
                 }
             }
         }
