@@ -183,5 +183,32 @@ namespace Tests
                     Assert.Equal(2, Ctl<NumericUpDown>(dlg, "numericUpDown_PortIndex").Value);
                 });
         }
+
+        [Fact]
+        public void ServerReconnectStopsAfterItsLimitAndHandshakerWritesItsLog()
+        {
+            FreshSettings();
+            string log = Path.Combine(Environment.CurrentDirectory, GallaRex.VirtualSenderHandshaker.LogFilePath);
+            if (File.Exists(log)) File.Delete(log);
+            string serverPath = GallaRex.VirtualSenderHandshaker.ServerPath;
+            // A server program that starts; the LED server proxy (stand-in) never registers with it.
+            GallaRex.VirtualSenderHandshaker.ServerPath = "/bin/true";
+            try
+            {
+                RunMain(main =>
+                {
+                    System.Windows.Forms.Timer reconnect = Field<System.Windows.Forms.Timer>(main, "timer_ReconnectServer");
+                    Assert.True(reconnect.Enabled);   // the start's registration failed
+                    // From the limit's last try on: one more failed try stops the timer.
+                    typeof(GallaRex.FormMain).GetField("_reconnectTimes", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(main, 5);
+                    Call(main, "timer_ReconnectServer_Tick", reconnect, EventArgs.Empty);
+                    Assert.True(reconnect.Enabled);
+                    Call(main, "timer_ReconnectServer_Tick", reconnect, EventArgs.Empty);
+                    Assert.False(reconnect.Enabled);
+                });
+            }
+            finally { GallaRex.VirtualSenderHandshaker.ServerPath = serverPath; }
+            Assert.Equal(3, File.ReadAllLines(log).Count(l => l.EndsWith("注册失败!")));
+        }
     }
 }

@@ -848,7 +848,7 @@ namespace GallaRex
             }
             else
             {
-                if (_reconnectTimes > MAX_RECONNECTSERVER_TIMES)
+                if (++_reconnectTimes > MAX_RECONNECTSERVER_TIMES)
                 {
                     timer_ReconnectServer.Enabled = false;
                 }

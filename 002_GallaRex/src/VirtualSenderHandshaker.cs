@@ -188,6 +188,15 @@ namespace GallaRex
                             }
                         }
                     }
+
+                    // The handshake runs while a registered service is known: the one started
+                    // here, or a newer one that was kept.
+                    if (_serverProcess != null)
+                    {
+                        SaveInfoToTxtFile("启动握手Timer，周期（分钟):" + handshakeMinutePeriod);
+                        _handshakeTimer = new System.Threading.Timer(new TimerCallback(HandShakeWithVirtualSender));
+                        _handshakeTimer.Change(0, handshakeMinutePeriod * 60 * 1000);
+                    }
                 }
             }
             catch (System.Exception ex)
@@ -333,9 +342,10 @@ namespace GallaRex
             StreamWriter sr = null;
             try
             {
-                if (!Directory.Exists(Path.GetDirectoryName(LogFilePath)))
+                string logDirectory = Path.GetDirectoryName(LogFilePath);
+                if (!string.IsNullOrEmpty(logDirectory) && !Directory.Exists(logDirectory))
                 {
-                    Directory.CreateDirectory(Path.GetDirectoryName(LogFilePath));
+                    Directory.CreateDirectory(logDirectory);
                 }
 
                 sr = new StreamWriter(LogFilePath, true);
