@@ -165,6 +165,38 @@ namespace Tests
         }
 
         [Fact]
+        public void PlaySettingKeepsLogDaysAndVideoStuckPrevention()
+        {
+            KeptOverRestart<GallaRex.Form_SettingOfPlay>("toolStripMenuItem_PlaySetting", "button_OK",
+                dlg => { Ctl<NumericUpDown>(dlg, "_logSettingUC.numericUpDown_ValidDays").Value = 9; Ctl<CheckBox>(dlg, "_playSettingUC.checkBox_VideoPreventStuck").Checked = false; },
+                dlg => { Assert.Equal(9, Ctl<NumericUpDown>(dlg, "_logSettingUC.numericUpDown_ValidDays").Value); Assert.False(Ctl<CheckBox>(dlg, "_playSettingUC.checkBox_VideoPreventStuck").Checked); });
+        }
+
+        [Fact]
+        public void PreviewSettingKeepsCyclePreviewAndLastFrame()
+        {
+            KeptOverRestart<GallaRex.Form_SettingOfPreview>("toolStripMenuItem_MediaPreviewSetting", "button_OK",
+                dlg => { Ctl<RadioButton>(dlg, "uC_PlaySetting_preview.radioButton_CyclePlay").Checked = true; Ctl<RadioButton>(dlg, "uC_PlaySetting_preview.radioButton_KeepLastShow").Checked = true; },
+                dlg => { Assert.True(Ctl<RadioButton>(dlg, "uC_PlaySetting_preview.radioButton_CyclePlay").Checked); Assert.True(Ctl<RadioButton>(dlg, "uC_PlaySetting_preview.radioButton_KeepLastShow").Checked); });
+        }
+
+        [Fact]
+        public void LockSettingKeepsTheNewPassword()
+        {
+            KeptOverRestart<GallaRex.SetPasswordWindow>("toolStripMenuItem_LockSetting", "buttonOK",
+                dlg => { Ctl<TextBox>(dlg, "textBoxNew").Text = "4711"; Ctl<TextBox>(dlg, "textBoxEnsure").Text = "4711"; },
+                dlg => Assert.Equal("4711", dlg.Password));
+        }
+
+        [Fact]
+        public void InternetSettingKeepsTcpReceivingAndItsPort()
+        {
+            KeptOverRestart<GallaRex.Form_SettingOfInternet>("toolStripMenuItem_InternetSetting", "button_OK",
+                dlg => { Ctl<CheckBox>(dlg, "checkBox_EnableRealtimeManage").Checked = true; Ctl<TextBox>(dlg, "textBox_Port").Text = "13000"; },
+                dlg => { Assert.True(Ctl<CheckBox>(dlg, "checkBox_EnableRealtimeManage").Checked); Assert.Equal("13000", Ctl<TextBox>(dlg, "textBox_Port").Text); });
+        }
+
+        [Fact]
         public void SensorSettingReopensWithTheSavedOptionsFieldsEnabled()
         {
             KeptOverRestart<GallaRex.Form_HumitureSensorSetting>("toolStripMenuItem_HumitureSensorSetting", "button_OK",
@@ -182,6 +214,73 @@ namespace Tests
                     Assert.Equal(3, Ctl<NumericUpDown>(dlg, "numericUpDown_SendingCardIndex").Value);
                     Assert.Equal(2, Ctl<NumericUpDown>(dlg, "numericUpDown_PortIndex").Value);
                 });
+        }
+
+        [Fact]
+        public void RestartSettingKeepsItsSwitchAndTime()
+        {
+            KeptOverRestart<GallaRex.Form_RestartSetting>("toolStripMenuItem_RestartSetting", "button_OK",
+                dlg => { Ctl<CheckBox>(dlg, "checkBox_RestartSomeTime").Checked = false; Ctl<DateTimePicker>(dlg, "dateTimePicker_RetartTime").Value = new DateTime(2011, 1, 1, 3, 30, 0); },
+                dlg => { Assert.False(Ctl<CheckBox>(dlg, "checkBox_RestartSomeTime").Checked); Assert.Equal(new TimeSpan(3, 30, 0), Ctl<DateTimePicker>(dlg, "dateTimePicker_RetartTime").Value.TimeOfDay); });
+        }
+
+        [Fact]
+        public void TimeFromTheNetKeepsAutoAdjustAndItsPeriodAndAdjustsThroughTheProxy()
+        {
+            // The time page is answered by a server of the test's own on 127.0.0.1, set as http_proxy: no outside address is reached.
+            TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            List<string> requests = new List<string>();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                        using (TcpClient client = server.AcceptTcpClient())
+                        {
+                            NetworkStream stream = client.GetStream();
+                            StreamReader reader = new StreamReader(stream);
+                            lock (requests) requests.Add(reader.ReadLine());
+                            while (reader.ReadLine() != "") { }
+                            DateTime beijing = DateTime.UtcNow.AddHours(8);
+                            byte[] body = Encoding.UTF8.GetBytes(string.Format("t0=new Date().getTime();nyear={0};nmonth={1};nday={2};nwday={3};nhrs={4};nmin={5};nsec={6};", beijing.Year, beijing.Month, beijing.Day, (int)beijing.DayOfWeek, beijing.Hour, beijing.Minute, beijing.Second));
+                            byte[] head = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
+                            stream.Write(head, 0, head.Length);
+                            stream.Write(body, 0, body.Length);
+                        }
+                }
+                catch (SocketException) { }   // the listener stopped
+            }) { IsBackground = true }.Start();
+            string proxy = "http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/";
+            string oldProxy = Environment.GetEnvironmentVariable("http_proxy");
+            IWebProxy oldDefault = WebRequest.DefaultWebProxy;
+            try
+            {
+                // Mono reads http_proxy into WebRequest.DefaultWebProxy once per process: it is read again here.
+                Environment.SetEnvironmentVariable("http_proxy", proxy);
+                WebRequest.DefaultWebProxy = WebRequest.GetSystemWebProxy();
+                Assert.Equal(new Uri(proxy), WebRequest.DefaultWebProxy.GetProxy(new Uri("http://www.beijing-time.org/time.asp")));
+                string result = null;
+                KeptOverRestart<GallaRex.Form_GetTimeFromNet>("toolStripMenuItem_GetTimeFromNet", "button_OK",
+                    dlg => { Ctl<CheckBox>(dlg, "checkBox_PeriodSetTime").Checked = true; Ctl<NumericUpDown>(dlg, "numericUpDown_TimePeriod").Value = 30; },
+                    dlg =>
+                    {
+                        Assert.True(Ctl<CheckBox>(dlg, "checkBox_PeriodSetTime").Checked);
+                        Assert.True(Ctl<NumericUpDown>(dlg, "numericUpDown_TimePeriod").Enabled);
+                        Assert.Equal(30, Ctl<NumericUpDown>(dlg, "numericUpDown_TimePeriod").Value);
+                        // 立即对时 (adjust now): the result is shown in a message box.
+                        Answer<Form>(() => Ctl<Button>(dlg, "button_SetTime").PerformClick(), box => { result = box.Controls.Find("label_Text", true)[0].Text; box.Close(); });
+                    });
+                Assert.Equal(GallaRex.FormMain.GetLangInfoText("SetTimeSucceed", "对时完成!"), result);
+                lock (requests) Assert.Contains("GET http://www.beijing-time.org/time.asp HTTP/1.1", requests);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("http_proxy", oldProxy);
+                WebRequest.DefaultWebProxy = oldDefault;
+                server.Stop();
+                FreshSettings();   // auto adjust stays off for the next starts
+            }
         }
 
         [Fact]
