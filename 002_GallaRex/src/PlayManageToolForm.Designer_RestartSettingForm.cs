@@ -41,6 +41,7 @@ namespace GallaRex
         public Form_RestartSetting()
         {
             InitializeComponent();
+            MultiLanguageUtils.UpdateLanguage(FormMain.LangFilePath, this);
         }
 
         protected override void Dispose(bool disposing)
