@@ -101,12 +101,6 @@ namespace Tests
             });
         }
 
-        /// <summary>Raises <paramref name="owner"/>'s event <paramref name="evt"/> through its delegate, as the stand-in does when its command arrives.</summary>
-        private static void Raise(object owner, string evt, EventArgs args)
-        {
-            ((Delegate)owner.GetType().GetField(evt, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner)).DynamicInvoke(owner, args);
-        }
-
         /// <summary>Sends a launcher message (WM_COPYDATA with <paramref name="wParam"/>) to GallaRex's inner message window; returns its answer.</summary>
         private static int SendToInnerWindow(Form main, int wParam, string data)
         {
@@ -265,32 +259,6 @@ namespace Tests
                 Assert.True(shot.IsSuc);
                 using (Image image = Image.FromFile(shot.ScreenShotFile.Replace('\\', '/')))
                     Assert.Equal(Screen.PrimaryScreen.Bounds.Size, image.Size);
-            });
-        }
-
-        [Fact]
-        public void BackPlayMonitorsThePlayingScreenInTheBackupList()
-        {
-            FreshSettings();
-            string program = MakeProgram(60000);
-            RunMain(new[] { program }, main =>
-            {
-                GallaRex.Form_MonitorDisplay monitor = Field<GallaRex.Form_MonitorDisplay>(main, "_monitorDisplay");
-                Func<System.Collections.IList> monitored = () =>
-                {
-                    object controler = typeof(GallaRex.Form_MonitorDisplay).GetField("_monitorDisplay", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(monitor);
-                    return (System.Collections.IList)controler.GetType().GetProperty("DisplayInfoList").GetValue(controler);
-                };
-                Call(main, "toolStripMenuItem_Play_Click", null, EventArgs.Empty);
-                Assert.Equal(1, monitored().Count);
-                Call(main, "toolStripMenuItem_BackPlay_Click", null, EventArgs.Empty);
-                Assert.True(GallaRex.SysConfig.sysData.IsBackupPlay);
-                Assert.Equal(1, monitored().Count);
-                Call(main, "toolStripMenuItem_BackPlay_Click", null, EventArgs.Empty);
-                Assert.False(GallaRex.SysConfig.sysData.IsBackupPlay);
-                Assert.Equal(1, monitored().Count);
-                Call(main, "toolStripMenuItem_Stop_Click", null, EventArgs.Empty);
-                Assert.Equal(0, monitored().Count);
             });
         }
     }

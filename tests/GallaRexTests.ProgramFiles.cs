@@ -12,11 +12,6 @@ namespace Tests
     /// <summary>GallaRex's program-file jobs: Open, Refresh, Backup, Export to a USB disk and play from it, restore after a restart, fixed-folder mode, start-up picture.</summary>
     public partial class GallaRexTests
     {
-        private static IEnumerable<Control> AllControls(Control c)
-        {
-            return c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(AllControls(k)));
-        }
-
         private static T Control<T>(Form f, string name) where T : Control
         {
             return AllControls(f).OfType<T>().Single(k => k.Name == name);
@@ -33,18 +28,16 @@ namespace Tests
             return true;
         }
 
-        private static IPlayProgramEditorProbe Editor(Form main, int screen)
+        /// <summary>The program editor of screen <paramref name="screen"/>'s tab.</summary>
+        private static SelmeTro.UI.IPlayProgramEditor Editor(Form main, int screen = 0)
         {
-            return new IPlayProgramEditorProbe(ScreenMember<SelmeTro.UI.IPlayProgramEditor>(main, screen, "PlayProgramEditUC"));
+            return ScreenMember<SelmeTro.UI.IPlayProgramEditor>(main, screen, "PlayProgramEditUC");
         }
 
-        /// <summary>What a test reads of a screen's program editor.</summary>
-        private class IPlayProgramEditorProbe
+        /// <summary>The media files of the first screen's program.</summary>
+        private static IEnumerable<string> MediaPaths(Form main)
         {
-            private readonly SelmeTro.UI.IPlayProgramEditor _editor;
-            public IPlayProgramEditorProbe(SelmeTro.UI.IPlayProgramEditor editor) { _editor = editor; }
-            public string Name { get { return _editor.PlayProgramName; } }
-            public IEnumerable<string> Media { get { return _editor.PlayProgramData.SelectMany(p => p.Media).Select(m => m.Path.Replace('\\', '/')); } }
+            return Editor(main).PlayProgramData.SelectMany(p => p.Media).Select(m => m.Path.Replace('\\', '/'));
         }
 
         [Fact]
@@ -63,7 +56,7 @@ namespace Tests
 
                 Answer = f => AnswerFileDialog(f, good);
                 Call(main, "toolStripButton_Open_Click", null, EventArgs.Empty);
-                Assert.Equal(good, Editor(main, 0).Name);
+                Assert.Equal(good, Editor(main).PlayProgramName);
                 Assert.Equal(good, GallaRex.SysConfig.sysData.RecentPlaylistFile[0]);
             });
         }
@@ -104,7 +97,7 @@ namespace Tests
                 Answer = f =>
                 {
                     if (!(f is GallaRex.Form_ChooseBackupFolder))
-                        return false;
+                        return f is SelmeTro.UI.Form_ShowProcess;   // the progress window closes itself when the copy is done
                     Control<TextBox>(f, "textBox_BackupPath").Text = target;
                     Control<TextBox>(f, "textBox_BackupFolder").Text = "B1";
                     Control<TextBox>(f, "textBox_Prex").Text = "bk_";
@@ -117,7 +110,7 @@ namespace Tests
 
                 string copy = Path.Combine(target, "B1", "two.plym");
                 Open(main, copy);
-                Assert.Equal(new[] { Path.Combine(target, "B1", "now1.png"), Path.Combine(target, "B1", "bk_now1.png") }, Editor(main, 0).Media);
+                Assert.Equal(new[] { Path.Combine(target, "B1", "now1.png"), Path.Combine(target, "B1", "bk_now1.png") }, MediaPaths(main));
                 Assert.Equal(new Size(9, 9), Image.FromFile(Path.Combine(target, "B1", "bk_now1.png")).Size);
             });
         }
@@ -136,7 +129,7 @@ namespace Tests
                     Answer = f =>
                     {
                         if (!(f is GallaRex.Form_ExportToUDisk))
-                            return false;
+                            return f is SelmeTro.UI.Form_ShowProcess;   // the progress window closes itself when the copy is done
                         Control<ComboBox>(f, "comboBox_UDiskList").SelectedItem = disk;
                         Control<TextBox>(f, "textBox_Folder").Text = "E1";
                         Control<TextBox>(f, "textBox_Prex").Text = "ex_";
@@ -154,8 +147,8 @@ namespace Tests
                 {
                     Assert.True((bool)Call(main, "UDiskArrival", disk));
                     Assert.Equal(Nova.Dispatch.DispatcherStatusType.Play, Dispatcher(main, 0).DispatchType);
-                    Assert.Equal(new[] { Path.Combine(disk, "E1", "now1.png"), Path.Combine(disk, "E1", "ex_now1.png") }, Editor(main, 0).Media);
-                    Assert.True(Editor(main, 0).Media.All(File.Exists));
+                    Assert.Equal(new[] { Path.Combine(disk, "E1", "now1.png"), Path.Combine(disk, "E1", "ex_now1.png") }, MediaPaths(main));
+                    Assert.True(MediaPaths(main).All(File.Exists));
                 });
             }
             finally
@@ -182,7 +175,7 @@ namespace Tests
             File.Copy(atRestart, SysInfo, true);
             RunMain(new[] { "rst" }, main =>
             {
-                Assert.Equal(program, Editor(main, 0).Name);
+                Assert.Equal(program, Editor(main).PlayProgramName);
                 Assert.EndsWith(Path.GetFileName(program), main.Text);
                 Assert.Equal(Nova.Dispatch.DispatcherStatusType.Play, Dispatcher(main, 0).DispatchType);
             });
@@ -210,7 +203,7 @@ namespace Tests
                 };
                 Call(main, "toolStripButton_Open_Click", null, EventArgs.Empty);
                 Assert.Equal(new object[] { "two.plym" }, listed);
-                Assert.Equal(program, Editor(main, 0).Name.Replace('\\', '/'));
+                Assert.Equal(program, Editor(main).PlayProgramName.Replace('\\', '/'));
 
                 Call(main, "toolStripButton_New_Click", null, EventArgs.Empty);
                 Answer = f =>

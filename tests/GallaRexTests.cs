@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -22,7 +23,7 @@ namespace Tests
         private static string SysInfo { get { return Path.Combine(ConfigHome, "GallaRex", "sysInfo.bin"); } }
 
         /// <summary>The texts (title and controls) of the modal boxes RunMain closed during its last run.</summary>
-        private static readonly System.Collections.Generic.List<string> ClosedBoxes = new System.Collections.Generic.List<string>();
+        private static readonly List<string> ClosedBoxes = new List<string>();
 
         /// <summary>Set by a test that fills in a modal dialog itself (before RunMain for one shown while the window loads): RunMain's closer
         /// hands each modal form to it first and leaves the ones it answers (true). RunMain clears it when it ends.</summary>
@@ -50,7 +51,7 @@ namespace Tests
                         if (f.Modal && f != main && (Answer == null || !Answer(f)))
                         {
                             // A question is answered No (e.g. save the new empty program?), a notice is closed.
-                            ClosedBoxes.Add(f.Text + " " + AllTexts(f));
+                            ClosedBoxes.Add(f.Text + "\n" + Texts(f));
                             Button no = f.Controls.OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.No);
                             if (no != null) no.PerformClick(); else f.Close();
                         }
@@ -85,9 +86,19 @@ namespace Tests
             return (T)typeof(GallaRex.FormMain).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(main);
         }
 
-        private static string AllTexts(Control c)
+        private static IEnumerable<Control> AllControls(Control parent)
         {
-            return string.Join(" ", c.Controls.Cast<Control>().Select(k => k.Text + " " + AllTexts(k)));
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control k in AllControls(c)) yield return k;
+            }
+        }
+
+        /// <summary>The texts a box shows, one per line.</summary>
+        private static string Texts(Control box)
+        {
+            return string.Join("\n", AllControls(box).Select(c => c.Text).Where(t => !string.IsNullOrEmpty(t)));
         }
 
         /// <summary>Lets the program's timers and posted work run (on the UI thread) until <paramref name="done"/> holds or <paramref name="ms"/> pass.</summary>
@@ -112,7 +123,7 @@ namespace Tests
 
         private static Form[] DisplayWindows(Form main)
         {
-            return Field<System.Collections.Generic.List<Form>>(main, "_screenFormList").Where(f => f.GetType().Name == "DisplayForm" && f.Visible).ToArray();
+            return Field<List<Form>>(main, "_screenFormList").Where(f => f.GetType().Name == "DisplayForm" && f.Visible).ToArray();
         }
 
         [Fact]

@@ -133,6 +133,9 @@ namespace Tests
             };
             FormMain main = new FormMain("en#Other");
             Field<Timer>(main, "timer_Close").Interval = 100;
+            // Now and then Mono's Application.Run does not return when its form closes from a timer tick right after a modal box (seen about
+            // one run in ten in the whole suite): the loop is ended here once the form has closed.
+            main.FormClosed += delegate { Application.ExitThread(); };
             Application.Run(main);
             watch.Dispose();
             Assert.Equal("警告: 该软件未经授权打开,准备关闭!", shown);
