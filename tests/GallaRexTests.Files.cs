@@ -151,11 +151,7 @@ namespace Tests
         /// <summary>An answer for the standard file dialog: types <paramref name="path"/> and accepts it.</summary>
         private static Action<Form> FileName(string path)
         {
-            return box =>
-            {
-                AllControls(box).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-                ((Button)box.AcceptButton).PerformClick();
-            };
+            return box => Assert.True(AnswerFileDialog(box, path), "not a file dialog");
         }
 
         /// <summary>An answer that clicks the box's button <paramref name="name"/> (a button's name, or its text in a message box).</summary>

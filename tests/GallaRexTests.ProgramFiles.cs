@@ -12,11 +12,6 @@ namespace Tests
     /// <summary>GallaRex's program-file jobs: Open, Refresh, Backup, Export to a USB disk and play from it, restore after a restart, fixed-folder mode, start-up picture.</summary>
     public partial class GallaRexTests
     {
-        private static T Control<T>(Form f, string name) where T : Control
-        {
-            return AllControls(f).OfType<T>().Single(k => k.Name == name);
-        }
-
         /// <summary>Answers a standard file dialog (Mono's: an editable file-name box and an accept button) with <paramref name="path"/>.</summary>
         private static bool AnswerFileDialog(Form f, string path)
         {
@@ -98,10 +93,10 @@ namespace Tests
                 {
                     if (!(f is GallaRex.Form_ChooseBackupFolder))
                         return f is SelmeTro.UI.Form_ShowProcess;   // the progress window closes itself when the copy is done
-                    Control<TextBox>(f, "textBox_BackupPath").Text = target;
-                    Control<TextBox>(f, "textBox_BackupFolder").Text = "B1";
-                    Control<TextBox>(f, "textBox_Prex").Text = "bk_";
-                    Control<Button>(f, "button_OK").PerformClick();
+                    Ctl<TextBox>(f, "textBox_BackupPath").Text = target;
+                    Ctl<TextBox>(f, "textBox_BackupFolder").Text = "B1";
+                    Ctl<TextBox>(f, "textBox_Prex").Text = "bk_";
+                    Ctl<Button>(f, "button_OK").PerformClick();
                     return true;
                 };
                 Call(main, "toolStripMenuItem_BackUp_Click", null, EventArgs.Empty);
@@ -130,11 +125,11 @@ namespace Tests
                     {
                         if (!(f is GallaRex.Form_ExportToUDisk))
                             return f is SelmeTro.UI.Form_ShowProcess;   // the progress window closes itself when the copy is done
-                        Control<ComboBox>(f, "comboBox_UDiskList").SelectedItem = disk;
-                        Control<TextBox>(f, "textBox_Folder").Text = "E1";
-                        Control<TextBox>(f, "textBox_Prex").Text = "ex_";
-                        Control<ListBox>(f, "listBox_MacList").Items.Add(Field<List<string>>(main, "_curMacAddrList")[0]);
-                        Control<Button>(f, "button_OK").PerformClick();
+                        Ctl<ComboBox>(f, "comboBox_UDiskList").SelectedItem = disk;
+                        Ctl<TextBox>(f, "textBox_Folder").Text = "E1";
+                        Ctl<TextBox>(f, "textBox_Prex").Text = "ex_";
+                        Ctl<ListBox>(f, "listBox_MacList").Items.Add(Field<List<string>>(main, "_curMacAddrList")[0]);
+                        Ctl<Button>(f, "button_OK").PerformClick();
                         return true;
                     };
                     Call(main, "toolStripMenuItem_Export_Click", null, EventArgs.Empty);
@@ -195,10 +190,10 @@ namespace Tests
                 {
                     if (!(f is GallaRex.Form_OpenFileInSpecificDir))
                         return false;
-                    ListBox files = Control<ListBox>(f, "listBox_FileList");
+                    ListBox files = Ctl<ListBox>(f, "listBox_FileList");
                     listed = files.Items.Cast<object>().ToList();
                     files.SelectedIndex = 0;
-                    Control<Button>(f, "button_Open").PerformClick();
+                    Ctl<Button>(f, "button_Open").PerformClick();
                     return true;
                 };
                 Call(main, "toolStripButton_Open_Click", null, EventArgs.Empty);
@@ -210,8 +205,8 @@ namespace Tests
                 {
                     if (!(f is GallaRex.Form_SetFileName))
                         return false;
-                    Control<TextBox>(f, "textBox_FileName").Text = "named";
-                    Control<Button>(f, "buttonOK").PerformClick();
+                    Ctl<TextBox>(f, "textBox_FileName").Text = "named";
+                    Ctl<Button>(f, "buttonOK").PerformClick();
                     return true;
                 };
                 Call(main, "toolStripButton_Save_Click", null, EventArgs.Empty);
@@ -229,7 +224,7 @@ namespace Tests
             // The broken program given at start shows its failure box while the window still loads.
             Answer = f =>
             {
-                Panel panel = Application.OpenForms.OfType<GallaRex.StartingForm>().Where(s => s.Visible).Select(s => Control<Panel>(s, "panel_Main")).SingleOrDefault();
+                Panel panel = Application.OpenForms.OfType<GallaRex.StartingForm>().Where(s => s.Visible).Select(s => Ctl<Panel>(s, "panel_Main")).SingleOrDefault();
                 picture = panel == null || panel.BackgroundImage == null ? (Size?)null : panel.BackgroundImage.Size;
                 return false;
             };

@@ -18,6 +18,8 @@ namespace Tests
         {
             // Set before GallaRex's settings class computes its paths from ApplicationData.
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ConfigHome);
+            // Mono's file dialogs start in the desktop folder (or the last one used) and refuse every file while that folder is missing.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
         }
 
         private static string SysInfo { get { return Path.Combine(ConfigHome, "GallaRex", "sysInfo.bin"); } }
