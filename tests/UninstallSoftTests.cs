@@ -65,9 +65,29 @@ namespace Tests
 
         private static void Run(string arg, Action<FormMain> onShown)
         {
-            FormMain form = new FormMain(arg);
-            form.Shown += delegate { onShown(form); };
-            Application.Run(form);
+            OnOwnThread(() =>
+            {
+                FormMain form = new FormMain(arg);
+                form.Shown += delegate { onShown(form); };
+                Application.Run(form);
+            });
+        }
+
+        /// <summary>Runs <paramref name="act"/> on a new UI thread: Mono's message loop keeps per-thread state, which a reused pool thread
+        /// carries over from an earlier test, and then now and then the loop does not end when its form closes.</summary>
+        private static void OnOwnThread(Action act)
+        {
+            Exception error = null;
+            System.Threading.Thread ui = new System.Threading.Thread(() =>
+            {
+                try { act(); } catch (Exception e) { error = e; }
+            });
+            ui.IsBackground = true;
+            ui.SetApartmentState(System.Threading.ApartmentState.STA);
+            ui.Start();
+            Assert.True(ui.Join(60000), "the form did not close");
+            if (error != null)
+                throw error;
         }
 
         [Fact]
@@ -111,7 +131,7 @@ namespace Tests
             string system32 = Path.Combine(_dir, "windows", "system32");
             File.WriteAllText(Path.Combine(system32, "msmpeg2adec.dll"), "");
             File.WriteAllText(Path.Combine(system32, "msmpeg2vdec.dll"), "");
-            typeof(FormMain).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "en#UninstallSoft" } });
+            OnOwnThread(() => typeof(FormMain).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "en#UninstallSoft" } }));
             Assert.Empty(Directory.GetFiles(system32));
         }
 
@@ -120,24 +140,25 @@ namespace Tests
         {
             RegisterPackage();
             string shown = null;
-            Timer watch = new Timer { Interval = 50, Enabled = true };
-            watch.Tick += delegate
+            FormMain main = null;
+            OnOwnThread(() =>
             {
-                foreach (Form box in Application.OpenForms)
-                    if (!(box is FormMain))
-                    {
-                        shown = box.Text + ": " + box.Controls.Find("label_Text", true)[0].Text;
-                        box.Close();
-                        return;
-                    }
-            };
-            FormMain main = new FormMain("en#Other");
-            Field<Timer>(main, "timer_Close").Interval = 100;
-            // Now and then Mono's Application.Run does not return when its form closes from a timer tick right after a modal box (seen about
-            // one run in ten in the whole suite): the loop is ended here once the form has closed.
-            main.FormClosed += delegate { Application.ExitThread(); };
-            Application.Run(main);
-            watch.Dispose();
+                Timer watch = new Timer { Interval = 50, Enabled = true };
+                watch.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms)
+                        if (!(box is FormMain))
+                        {
+                            shown = box.Text + ": " + box.Controls.Find("label_Text", true)[0].Text;
+                            box.Close();
+                            return;
+                        }
+                };
+                main = new FormMain("en#Other");
+                Field<Timer>(main, "timer_Close").Interval = 100;
+                Application.Run(main);
+                watch.Dispose();
+            });
             Assert.Equal("警告: 该软件未经授权打开,准备关闭!", shown);
             Assert.True(main.IsDisposed);
             Assert.True(Directory.Exists(_package));
