@@ -35,38 +35,24 @@ namespace Tests
         private static List<string> Run(string args, Action<FormMain> user)
         {
             List<string> shown = new List<string>();
-            Exception error = null;
-            Thread ui = new Thread(() =>
+            ProgramFolder.OnOwnThread(() =>
             {
-                try
+                FormMain form = args == null ? new FormMain() : new FormMain(args);
+                System.Windows.Forms.Timer boxes = new System.Windows.Forms.Timer { Interval = 100 };
+                boxes.Tick += delegate
                 {
-                    FormMain form = args == null ? new FormMain() : new FormMain(args);
-                    System.Windows.Forms.Timer boxes = new System.Windows.Forms.Timer { Interval = 100 };
-                    boxes.Tick += delegate
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Owner == form).ToArray())
                     {
-                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Owner == form).ToArray())
-                        {
-                            shown.Add(string.Join("|", box.Controls.Find("label_Text", true).Select(c => c.Text)));
-                            box.Close();
-                        }
-                    };
-                    boxes.Start();
-                    if (user != null)
-                        form.Shown += delegate { form.BeginInvoke(new Action(() => { user(form); form.Close(); })); };
-                    Application.Run(form);
-                    boxes.Dispose();
-                }
-                catch (Exception e)
-                {
-                    error = e;
-                }
+                        shown.Add(string.Join("|", box.Controls.Find("label_Text", true).Select(c => c.Text)));
+                        box.Close();
+                    }
+                };
+                boxes.Start();
+                if (user != null)
+                    form.Shown += delegate { form.BeginInvoke(new Action(() => { user(form); form.Close(); })); };
+                Application.Run(form);
+                boxes.Dispose();
             });
-            ui.IsBackground = true;
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            Assert.True(ui.Join(60000), "the form did not close");
-            if (error != null)
-                throw error;
             return shown;
         }
 

@@ -1,10 +1,11 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using Xunit;
 
 namespace Tests
 {
-    /// <summary>A program started as its caller starts it, as a process from a copy of its build folder (the exe, the libraries, native stand-ins and Lang/).</summary>
+    /// <summary>A program started as its caller starts it, as a process from a copy of its build folder (the exe, the libraries, native stand-ins and Lang/), or in this process on a UI thread of its own.</summary>
     public static class ProgramFolder
     {
         public static readonly string Built = AppDomain.CurrentDomain.BaseDirectory;
@@ -27,6 +28,23 @@ namespace Tests
             ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exePath + "\" " + args) { UseShellExecute = false };
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
             return start;
+        }
+
+        /// <summary>Runs <paramref name="act"/> on a new UI thread: Mono's message loop keeps per-thread state, which a reused pool thread
+        /// carries over from an earlier test, and then now and then the loop does not end when its form closes.</summary>
+        public static void OnOwnThread(Action act)
+        {
+            Exception error = null;
+            System.Threading.Thread ui = new System.Threading.Thread(() =>
+            {
+                try { act(); } catch (Exception e) { error = e; }
+            });
+            ui.IsBackground = true;
+            ui.SetApartmentState(System.Threading.ApartmentState.STA);
+            ui.Start();
+            Assert.True(ui.Join(60000), "the form did not close");
+            if (error != null)
+                throw error;
         }
     }
 }

@@ -65,29 +65,12 @@ namespace Tests
 
         private static void Run(string arg, Action<FormMain> onShown)
         {
-            OnOwnThread(() =>
+            ProgramFolder.OnOwnThread(() =>
             {
                 FormMain form = new FormMain(arg);
                 form.Shown += delegate { onShown(form); };
                 Application.Run(form);
             });
-        }
-
-        /// <summary>Runs <paramref name="act"/> on a new UI thread: Mono's message loop keeps per-thread state, which a reused pool thread
-        /// carries over from an earlier test, and then now and then the loop does not end when its form closes.</summary>
-        private static void OnOwnThread(Action act)
-        {
-            Exception error = null;
-            System.Threading.Thread ui = new System.Threading.Thread(() =>
-            {
-                try { act(); } catch (Exception e) { error = e; }
-            });
-            ui.IsBackground = true;
-            ui.SetApartmentState(System.Threading.ApartmentState.STA);
-            ui.Start();
-            Assert.True(ui.Join(60000), "the form did not close");
-            if (error != null)
-                throw error;
         }
 
         [Fact]
@@ -131,7 +114,7 @@ namespace Tests
             string system32 = Path.Combine(_dir, "windows", "system32");
             File.WriteAllText(Path.Combine(system32, "msmpeg2adec.dll"), "");
             File.WriteAllText(Path.Combine(system32, "msmpeg2vdec.dll"), "");
-            OnOwnThread(() => typeof(FormMain).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "en#UninstallSoft" } }));
+            ProgramFolder.OnOwnThread(() => typeof(FormMain).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "en#UninstallSoft" } }));
             Assert.Empty(Directory.GetFiles(system32));
         }
 
@@ -141,7 +124,7 @@ namespace Tests
             RegisterPackage();
             string shown = null;
             FormMain main = null;
-            OnOwnThread(() =>
+            ProgramFolder.OnOwnThread(() =>
             {
                 Timer watch = new Timer { Interval = 50, Enabled = true };
                 watch.Tick += delegate
