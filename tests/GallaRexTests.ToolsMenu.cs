@@ -27,7 +27,6 @@ namespace Tests
                         Press("button_Add")(one);
                     });
                 tools.Items[0].Selected = true;
-                File.WriteAllText("/tmp/w14/sel.txt", tools.Items.Count + " " + tools.SelectedItems.Count + " " + tools.SelectedIndices.Count + " " + tools.MultiSelect + " " + tools.View + " " + tools.Items[0].Selected);
                 AnswerInTurn(main, () => Press("button_Modify")(box), one =>
                 {
                     one.Controls.Find("textBox_ToolName", true)[0].Text = "Timer";
