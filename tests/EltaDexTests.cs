@@ -60,7 +60,7 @@ namespace Tests
             Font font = new Font(FontFamily.GenericSansSerif, 12f);
             bool fontsSet = false;
             string guide = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Doc", "Office COM组件安装说明.pdf");
-            Exception opened = null;
+            string warned = null, title = null;
             using (Form_LinkExcelSetupFile dialog = new Form_LinkExcelSetupFile())
             using (Timer timer = new Timer { Interval = 200 })
             {
@@ -75,8 +75,24 @@ namespace Tests
                     dialog.UpdateFont(font);
                     fontsSet = shown.Font.Equals(font) && linkLabel.Font.Equals(font) && Find<Button>(shown, "crystalButton_OK").Font.Equals(font);
                     // The test host's own folder holds no guide, so the click is given the copy the build put beside the tests.
-                    try { Raise(linkLabel, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(new LinkLabel.Link { LinkData = guide })); }
-                    catch (TargetInvocationException e) { opened = e.InnerException; }
+                    // A failed start is shown in a warning box, which the second timer reads and closes.
+                    using (Timer box = new Timer { Interval = 200 })
+                    {
+                        box.Tick += delegate
+                        {
+                            foreach (Form warning in Application.OpenForms)
+                                if (warning != shown)
+                                {
+                                    box.Stop();
+                                    warned = warning.Text + ": " + warning.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(warning);
+                                    warning.Close();
+                                    return;
+                                }
+                        };
+                        box.Start();
+                        Raise(linkLabel, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(new LinkLabel.Link { LinkData = guide }));
+                    }
+                    title = shown.Text;
                     Find<Button>(shown, "crystalButton_OK").PerformClick();
                 };
                 timer.Start();
@@ -89,8 +105,7 @@ namespace Tests
             Assert.True(fontsSet);
             // Mono hands Process.Start a file that exists but is not a program, and here no viewer takes it:
             // "access denied" (5), where a path that does not exist gives "file not found" (2).
-            Assert.Equal(5, Assert.IsType<Win32Exception>(opened).NativeErrorCode);
-            Assert.Contains("Process.Start", opened.StackTrace);
+            Assert.Equal(title + ": " + new Win32Exception(5).Message, warned);
         }
     }
 }

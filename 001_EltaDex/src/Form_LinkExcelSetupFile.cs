@@ -64,7 +64,14 @@ namespace EltaDex
             // Process.Start opens the PDF with its associated program. A missing file or a missing
             // file association throws Win32Exception.
             string strData = e.Link.LinkData as string;
-            System.Diagnostics.Process.Start(strData);   
+            try
+            {
+                System.Diagnostics.Process.Start(strData);   
+            }
+            catch (Win32Exception ex)
+            {
+                MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
         }
 
         protected override void Dispose(bool disposing)
