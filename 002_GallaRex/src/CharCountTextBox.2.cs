@@ -50,9 +50,18 @@ namespace GallaRex
                 return;
             }
 
-            // Only the last character is checked, and only when the text has grown.
+            // Every character is checked when the text has grown; only the last one is converted to upper case.
             if (this.Text.Length > 0 && this.Text.Length > _lastValue.Length)
             {
+                foreach (char c in this.Text)
+                {
+                    if (!Uri.IsHexDigit(c))
+                    {
+                        this.Text = _lastValue;
+                        this.SelectionStart = this.TextLength;
+                        return;
+                    }
+                }
                 char valchar = this.Text[this.Text.Length - 1];
                 int intasc = Convert.ToInt32(valchar);
                 // 判断新写入的字符是否有效
