@@ -50,31 +50,32 @@ namespace GallaRex
             }
             else
             {
-                // The text is checked only when it grew, and then only its last character.
-                if (this.Text.Length > 0 && this.Text.Length > _lastValue.Length)
+                // Whenever the text differs from the last accepted value, every character is checked.
+                if (this.Text.Length > 0 && this.Text != _lastValue)
                 {
-                    char c = this.Text[this.Text.Length - 1];
-                    int num = Convert.ToInt32(c);
-                    //数字或十六进制字母
-                    if ((num >= 48 && num <= 57) || (num >= 65 && num <= 70) || (num >= 97 && num <= 102))
+                    foreach (char c in this.Text)
                     {
-                        if (num >= 97 && num <= 102)
+                        int num = Convert.ToInt32(c);
+                        //数字或十六进制字母
+                        if ((num >= 48 && num <= 57) || (num >= 65 && num <= 70) || (num >= 97 && num <= 102))
                         {
-                            // Subtracting 32 gives the upper-case letter, e.g. 'b' (98) becomes
-                            // 'B' (66). Setting Text runs this method again, which accepts the new
-                            // value; the return skips the rest of this call.
-                            num -= 32;
-                            char cc = Convert.ToChar(num);
-                            this.Text = _lastValue + cc.ToString();
+                            if (num >= 97 && num <= 102)
+                            {
+                                // The text is turned to upper case, e.g. 'b' becomes 'B'. Setting
+                                // Text runs this method again, which checks the new value; the
+                                // return skips the rest of this call.
+                                int pos = this.SelectionStart;
+                                this.Text = this.Text.ToUpperInvariant();
+                                this.SelectionStart = pos;
+                                return;
+                            }
+                        }
+                        else
+                        {
+                            this.Text = _lastValue;
                             this.SelectionStart = this.TextLength;
                             return;
                         }
-                    }
-                    else
-                    {
-                        this.Text = _lastValue;
-                        this.SelectionStart = this.TextLength;
-                        return;
                     }
                 }
                 //产生最大输入事件
