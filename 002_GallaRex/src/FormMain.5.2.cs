@@ -260,7 +260,7 @@ namespace GallaRex
                 #region 记录日志设置
                 SysConfig.sysData.ValidLogDays = ctrlFrm.LogSettingUC.LogValidDays;
                 // Log days and anti-stuck flags are saved here. The render and sync choices below
-                // are written only to memory, not saved again in this method.
+                // are saved again once they have been applied.
                 SysConfig.SaveInfo();
                 #endregion
                 #region 渲染模式设置
@@ -299,6 +299,7 @@ namespace GallaRex
                     SysConfig.sysData.IsSyncPlayMedia = ctrlFrm.PlaySettingUC.IsSyncPlayMedia;
                 }
                 #endregion
+                SysConfig.SaveInfo();
                 // Player properties are updated even when neither change needs a restart.
                 UpdatePlayerProperty();
                 if (hasChangePlayProgram)
