@@ -1239,7 +1239,7 @@ namespace GallaRex
 
             // Monitoring of this screen stops only when none of its regular, sign and emergency
             // players is playing. It starts when any of them is.
-            if (_dspScreenInfList[index].RegularPlayerForList == null || (_dspScreenInfList[index].RegularPlayerForList!=null &&_dspScreenInfList[index].RegularPlayerForList.StateOfPlayer!=PlayerState.Play))
+            if (index < _dspScreenInfList.Count && (_dspScreenInfList[index].RegularPlayerForList == null || (_dspScreenInfList[index].RegularPlayerForList!=null &&_dspScreenInfList[index].RegularPlayerForList.StateOfPlayer!=PlayerState.Play)))
             {
                 if (_dspScreenInfList[index].SignPlayerForList == null || (_dspScreenInfList[index].SignPlayerForList!= null && _dspScreenInfList[index].SignPlayerForList.StateOfPlayer!=PlayerState.Play))
                 {
@@ -1253,9 +1253,9 @@ namespace GallaRex
                 }
             }
 
-            if ((_dspScreenInfList[index].RegularPlayerForList != null && _dspScreenInfList[index].RegularPlayerForList.StateOfPlayer == PlayerState.Play)
+            if (index < _dspScreenInfList.Count && ((_dspScreenInfList[index].RegularPlayerForList != null && _dspScreenInfList[index].RegularPlayerForList.StateOfPlayer == PlayerState.Play)
                 || (_dspScreenInfList[index].SignPlayerForList != null && _dspScreenInfList[index].SignPlayerForList.StateOfPlayer == PlayerState.Play)
-                || (_dspScreenInfList[index].EmergencyPlayer != null && _dspScreenInfList[index].EmergencyPlayer.PlayState == EmergencyPlayState.Play))
+                || (_dspScreenInfList[index].EmergencyPlayer != null && _dspScreenInfList[index].EmergencyPlayer.PlayState == EmergencyPlayState.Play)))
             {
                 if (_monitorDisplay != null && SysConfig.sysData.ScreenList[index] != null)
                 {
