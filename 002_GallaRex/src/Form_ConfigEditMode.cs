@@ -50,6 +50,7 @@ namespace GallaRex
             if (playProgramMode == PlayProgramEidtorType.PagePlaylist)
             {//版面播出单
                 radioButton_SignPlaylist.Checked = true;
+                this._modeChanged = false;
             } 
         }
         /// <summary>
