@@ -414,13 +414,13 @@ namespace GallaRex
                     comboBox_ListenIP.Items.Add(listenIPList[i]);
                 }
 
-                // Falls back to the first address when the saved one is not local now. This needs
-                // at least one address, since index 0 on an empty list throws.
+                // Falls back to the first address when the saved one is not local now. With no
+                // address at all, nothing is selected.
                 if (listenIPList.Contains(SysConfig.sysData.TCPListenIP))
                 {
                     comboBox_ListenIP.SelectedIndex = listenIPList.IndexOf(SysConfig.sysData.TCPListenIP);
                 }
-                else
+                else if (comboBox_ListenIP.Items.Count > 0)
                 {
                     comboBox_ListenIP.SelectedIndex = 0;
                 }
