@@ -137,7 +137,8 @@ namespace GallaRex
         /// 启动视频输出监视达到目的控制视频输出监视的启动
         public void StartMonitor()
         {
-            if (_monitorThreader == null)
+            if (_monitorThreader == null ||
+                (_monitorThreader.ThreadState & (System.Threading.ThreadState.Stopped | System.Threading.ThreadState.Aborted)) != 0)
             {
                 _monitorThreader = new Thread(MonitorThread);
             }
@@ -201,26 +202,33 @@ namespace GallaRex
                     {
                         break;
                     }
-                    DisplayInfo di = _displayInfoList[i];
-                    if (di.IsPause)
+                    lock (_monitorObj)
                     {
-                        try
+                        if (i >= _displayInfoList.Count)
                         {
-                            //这里我们不是显示视频数据，而是从视频数据源抓取屏幕数据
-                            _capture.CaptrueScreenRegionWithCursor(di.Region.X, di.Region.Y,
-                              di.Region.Width, di.Region.Height, di.DisplayControl.Width, di.DisplayControl.Height,
-                              _cursorImage, _displayGraphicsList[i]);
+                            break;
                         }
-                        catch (Exception ex)
+                        DisplayInfo di = _displayInfoList[i];
+                        if (di.IsPause)
                         {
-                            // Logged and skipped so one failing region does not end the thread or
-                            // the other displays.
-                            Trace.WriteLine("$$^^MonitorThread:" + ex.ToString());
+                            try
+                            {
+                                //这里我们不是显示视频数据，而是从视频数据源抓取屏幕数据
+                                _capture.CaptrueScreenRegionWithCursor(di.Region.X, di.Region.Y,
+                                  di.Region.Width, di.Region.Height, di.DisplayControl.Width, di.DisplayControl.Height,
+                                  _cursorImage, _displayGraphicsList[i]);
+                            }
+                            catch (Exception ex)
+                            {
+                                // Logged and skipped so one failing region does not end the thread or
+                                // the other displays.
+                                Trace.WriteLine("$$^^MonitorThread:" + ex.ToString());
+                            }
                         }
-                    }
-                    else
-                    {
-                        _displayInfoList[i].DisplayControl.Refresh();
+                        else
+                        {
+                            di.DisplayControl.BeginInvoke(new MethodInvoker(di.DisplayControl.Refresh));
+                        }
                     }
                 }
                 //截取耗时
