@@ -220,7 +220,7 @@ namespace GallaRex
         public int TCPListenPort = 12888;                                               // tcplisten 端口
 
         public string FTPAddress = "";                                                  // ftp地址
-        public int FTPPort = 25;
+        public int FTPPort = 21;
         public string UserName = "";                                                    // 用户名
         public string Password = "";                                                    // 密码
         public int FTPHeartBeat = 1;                                                    // FTP超时时间,秒为单位
