@@ -794,8 +794,9 @@ namespace Nova.UninstallSoft
         #region 事件
         private void buttonOk_Click(object sender, EventArgs e)
         {
-            // Starts deletion right away, in parallel with the countdown. DeletAll turns timer_Del
-            // off once the worker begins.
+            // Starts deletion right away and stops the countdown. A worker is only started once.
+            if (_backgroundWorkerRun != null) return;
+            timer_Del.Enabled = false;
             _backgroundWorkerRun = new BackgroundWorker();
             _backgroundWorkerRun.DoWork += new DoWorkEventHandler(_backgroundWorkerRun_DoWork);
             _backgroundWorkerRun.RunWorkerCompleted += new RunWorkerCompletedEventHandler(_backgroundWorkerRun_RunWorkerCompleted);
@@ -896,7 +897,7 @@ namespace Nova.UninstallSoft
             InvokeUpdateControlsText(lblTimeSpan, _timeSpan.ToString() + "s");
             // The deletion worker starts only when the count reaches exactly 0. DeletAll then
             // turns this timer off, so the worker is started once.
-            if (_timeSpan == 0) //如果时间到0了，删除注册表，然后删除软件
+            if (_timeSpan == 0 && _backgroundWorkerRun == null) //如果时间到0了，删除注册表，然后删除软件
             {
                 _backgroundWorkerRun = new BackgroundWorker();
                 _backgroundWorkerRun.DoWork += new DoWorkEventHandler(_backgroundWorkerRun_DoWork);
