@@ -151,6 +151,14 @@ namespace Tests
             KeptOverRestart<GallaRex.Form_SettingOfPlay>("toolStripMenuItem_PlaySetting", "button_OK",
                 dlg => { Ctl<NumericUpDown>(dlg, "_logSettingUC.numericUpDown_ValidDays").Value = 9; Ctl<CheckBox>(dlg, "_playSettingUC.checkBox_VideoPreventStuck").Checked = false; },
                 dlg => { Assert.Equal(9, Ctl<NumericUpDown>(dlg, "_logSettingUC.numericUpDown_ValidDays").Value); Assert.False(Ctl<CheckBox>(dlg, "_playSettingUC.checkBox_VideoPreventStuck").Checked); });
+            // The render mode is saved when OK applies it, not only on closing: a process that ends now keeps it.
+            RunMain(main =>
+            {
+                Drive<GallaRex.Form_SettingOfPlay>(MenuClick(main, "toolStripMenuItem_PlaySetting"), dlg => { Ctl<CheckBox>(dlg, "_playSettingUC.checkBox_NormalRender").Checked ^= true; Ctl<Button>(dlg, "button_OK").PerformClick(); });
+                bool chosen = GallaRex.SysConfig.sysData.IsNormalRender;
+                Assert.True(GallaRex.SysConfig.LoadInfo());
+                Assert.Equal(chosen, GallaRex.SysConfig.sysData.IsNormalRender);
+            });
         }
 
         [Fact]

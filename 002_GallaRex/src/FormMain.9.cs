@@ -288,6 +288,7 @@ namespace GallaRex {
                 } else {
                     SysConfig.sysData.IsSyncPlayMedia = formSettingOfPlay.PlaySettingUC.IsSyncPlayMedia;
                 }
+                SysConfig.SaveInfo();
                 // Player properties are pushed in every case. The restart runs only if one of the
                 // prompts was accepted.
                 UpdatePlayerProperty();
