@@ -245,7 +245,7 @@ namespace GallaRex
         /// </summary>
         public int TCPListenPort=12888;
         public string FTPAddress = "";
-        public int FTPPort = 25;
+        public int FTPPort = 21;
         public string UserName = "";
         public string Password = "";
         public int FTPHeartBeat = 1;
