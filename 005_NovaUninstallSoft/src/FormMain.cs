@@ -372,7 +372,7 @@ namespace Nova.UninstallSoft
             // 读取语言信息
             if (File.Exists(langfilePath))
             {
-                MultiLanguageUtils.UpdateLanguage(langfilePath, (Control)(this));
+                MultiLanguageUtils.UpdateLanguage(langfilePath, this);
                 bool curresult = MultiLanguageUtils.ReadLanguageResource(langfilePath, "FormMain", ref _langTable);
                 // 通过语言包信息更新界面
                 if (curresult == true)
@@ -507,7 +507,7 @@ namespace Nova.UninstallSoft
         /// <returns></returns>
         private bool DeleteWin7ErrorDecoder()
         {
-            bool result = false;
+            bool videoDecResult = false;
             bool audio32DecResult = false;
             StringBuilder sb = new StringBuilder(128);
             // The Windows directory is read into a 128-character buffer. It is used as the base
@@ -519,11 +519,11 @@ namespace Nova.UninstallSoft
             audio32DecResult = DelTrustedInstallerRoleFile(delFilePath);
             //视频解码器
             delFilePath = sb.ToString() + @"\system32\msmpeg2vdec.dll";
-            result = DelTrustedInstallerRoleFile(delFilePath);
+            videoDecResult = DelTrustedInstallerRoleFile(delFilePath);
 
             // True only when both the audio and the video decoder file existed and were handled.
             // If either is missing, the result is false.
-            return audio32DecResult && result;
+            return audio32DecResult && videoDecResult;
         }
         /// <summary>
         /// 删除操作系统中带有【Trusted Installer】角色的文件
@@ -613,8 +613,8 @@ namespace Nova.UninstallSoft
         {
             if (this.InvokeRequired)
             {
-                UpdateControlText uiFont = new UpdateControlText(ShowUpdateControlsText);
-                this.BeginInvoke(uiFont, new object[] { control, text });
+                UpdateControlText updateText = new UpdateControlText(ShowUpdateControlsText);
+                this.BeginInvoke(updateText, new object[] { control, text });
             }
             else
             {
@@ -636,8 +636,8 @@ namespace Nova.UninstallSoft
         {
             if (this.InvokeRequired)
             {
-                UpdateControlVisible uiFont = new UpdateControlVisible(ShowUpdateControlsVisible);
-                this.BeginInvoke(uiFont, new object[] { control, visible });
+                UpdateControlVisible updateVisible = new UpdateControlVisible(ShowUpdateControlsVisible);
+                this.BeginInvoke(updateVisible, new object[] { control, visible });
             }
             else
             {
@@ -654,8 +654,8 @@ namespace Nova.UninstallSoft
         {
             if (this.InvokeRequired)
             {
-                UpdateControlListItem uiFont = new UpdateControlListItem(ShowUpdateControlsListItem);
-                this.BeginInvoke(uiFont, new object[] { control });
+                UpdateControlListItem clearList = new UpdateControlListItem(ShowUpdateControlsListItem);
+                this.BeginInvoke(clearList, new object[] { control });
             }
             else
             {
@@ -734,14 +734,14 @@ namespace Nova.UninstallSoft
             if (lang.Equals("zh-CN"))
             {
                 // 设置默认字体
-                Font far = new Font("宋体", 9);
-                FontAdjuster.UpdateCtrlFont(this, far);
+                Font font = new Font("宋体", 9);
+                FontAdjuster.UpdateCtrlFont(this, font);
             }
             else
             {
                 // 设置默认字体
-                Font far = new Font("Arial", 8);
-                FontAdjuster.UpdateCtrlFont(this, far);
+                Font font = new Font("Arial", 8);
+                FontAdjuster.UpdateCtrlFont(this, font);
             }
         }
 
@@ -807,8 +807,7 @@ namespace Nova.UninstallSoft
         private void DeletAll()
         {
             timer_Del.Enabled = false;
-            DateTime dt = DateTime.Now;
-            Trace.WriteLine(dt.ToString() + " ====>>>>>SearchDelRegisterKey===>>>>>>>>>>Start===========");
+            Trace.WriteLine(DateTime.Now.ToString() + " ====>>>>>SearchDelRegisterKey===>>>>>>>>>>Start===========");
             // Registry items are searched and removed first, then folders and shortcuts, then
             // CoreAVC is unregistered.
             RegisterOperate.SearchDelRegisterItem();//删除该注册表中的卸载信息

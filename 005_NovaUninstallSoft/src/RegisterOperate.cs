@@ -23,17 +23,16 @@ namespace Nova.UninstallSoft
         /// <summary>
         /// 删除注册表项
         /// </summary>
-        public static bool DelRegisterPath(string delName, RegistryKey registeryName, bool isWindows64Bit)
+        public static bool DelRegisterPath(string delName, RegistryKey rootKey, bool isWindows64Bit)
         {
             try
             {
-                RegistryKey register = registeryName;
                 string openRegisterKeyPath = ConfigValueRead.InstansSingle.Bit32;
                 if (isWindows64Bit)
                     openRegisterKeyPath = ConfigValueRead.InstansSingle.Bit64;
                 // Returns null when the path is missing; GetSubKeyNames then throws and the catch
                 // below makes the method return false.
-                RegistryKey regKey = register.OpenSubKey(openRegisterKeyPath, true);
+                RegistryKey regKey = rootKey.OpenSubKey(openRegisterKeyPath, true);
                 string[] regArray = regKey.GetSubKeyNames();
                 foreach (string s in regArray)
                 {
@@ -95,22 +94,22 @@ namespace Nova.UninstallSoft
                         // rights, is skipped and the scan moves on to the next one.
                         try
                         {
-                            RegistryKey regSubKeys = regAppKey.OpenSubKey(regSubNameStr, true);
-                            if (regSubKeys != null)
+                            RegistryKey clsidKey = regAppKey.OpenSubKey(regSubNameStr, true);
+                            if (clsidKey != null)
                             {
-                                string[] regSubValue = regSubKeys.GetSubKeyNames();
-                                if (regSubValue != null && regSubValue.Length > 0)
+                                string[] subKeyNames = clsidKey.GetSubKeyNames();
+                                if (subKeyNames != null && subKeyNames.Length > 0)
                                 {
                                     #region 第二层
 
-                                    for (int a = 0; a < regSubValue.Length; a++)
+                                    for (int a = 0; a < subKeyNames.Length; a++)
                                     {
-                                        string regSubContStr = regSubValue[a];
+                                        string regSubContStr = subKeyNames[a];
                                         // Registry key names are case-insensitive, so the name is
                                         // lowered before it is compared.
                                         if (regSubContStr.ToLower() == "inprocserver32")
                                         {
-                                            RegistryKey regSubKeyServer32 = regSubKeys.OpenSubKey(regSubContStr);
+                                            RegistryKey regSubKeyServer32 = clsidKey.OpenSubKey(regSubContStr);
                                             if (regSubKeyServer32 != null)
                                             {
                                                 // The empty name reads the key's default value,
@@ -122,14 +121,14 @@ namespace Nova.UninstallSoft
                                                     // ArrayListSoft must be set before the search; if it
                                                     // is null, the foreach throws and the catch skips
                                                     // that CLSID.
-                                                    foreach (string array in ArrayListSoft)
+                                                    foreach (string softFolder in ArrayListSoft)
                                                     {
-                                                        if (regContent.Contains(array))
+                                                        if (regContent.Contains(softFolder))
                                                         {
                                                             // Once one entry has matched, a second match tries
                                                             // to delete the key again and throws, and the catch
                                                             // skips the rest of this CLSID.
-                                                            regSubKeys.DeleteSubKeyTree("inprocserver32");
+                                                            clsidKey.DeleteSubKeyTree("inprocserver32");
                                                         }
                                                     }
                                                 }
@@ -185,14 +184,13 @@ namespace Nova.UninstallSoft
         /// <summary>
         /// 获取软件索要的位置
         /// </summary>
-        public static string GetRegisterSoftUninstallPath(string softName, RegistryKey registeryName, bool isWindows64Bit)
+        public static string GetRegisterSoftUninstallPath(string softName, RegistryKey rootKey, bool isWindows64Bit)
         {
             string softPath = null;
-            RegistryKey register = registeryName;
             string openRegisterKeyPath = ConfigValueRead.InstansSingle.Bit32;
             if (isWindows64Bit)
                 openRegisterKeyPath = ConfigValueRead.InstansSingle.Bit64;
-            RegistryKey regKey = register.OpenSubKey(openRegisterKeyPath, true);
+            RegistryKey regKey = rootKey.OpenSubKey(openRegisterKeyPath, true);
             // A missing uninstall root is not an error; the method then returns null.
             if (regKey != null)
             {
@@ -221,13 +219,12 @@ namespace Nova.UninstallSoft
         /// <summary>
         /// 获取特殊注册表项路径下的subkey的值
         /// </summary>
-        public static string GetRegisterPathSubKeyValue(RegistryKey registeryName, string registerPath, string subKeyName)
+        public static string GetRegisterPathSubKeyValue(RegistryKey rootKey, string registerPath, string subKeyName)
         {
             string softPath = null;
-            RegistryKey register = registeryName;
             // Nothing checks regKey for null, so a missing registerPath throws to the caller, and
             // a value that is not a string makes the cast throw.
-            RegistryKey regKey = register.OpenSubKey(registerPath, true);
+            RegistryKey regKey = rootKey.OpenSubKey(registerPath, true);
             object softPah = regKey.GetValue(subKeyName);
             if (softPah != null)
                 softPath = (string)softPah;
