@@ -38,10 +38,9 @@ namespace SelmeTroConfigChanger
             Trace.WriteLine("SelmeTroConfigChanger-param:" + param[0]);
             if (param != null && param.Length > 0)    //这里发现启动参数为多参数数组
             {
-                string d = param[0];
                 // The argument must look like "lang*exe", for example "zh*GallaRex.exe". Any
                 // other number of '*'-separated parts keeps the defaults.
-                string[] data = d.Split('*');
+                string[] data = param[0].Split('*');
                 if (data != null && data.Length == 2)
                 {
                     _lang = data[0];

@@ -179,8 +179,7 @@ namespace PPTToBitmap
             // control. The message box and caption fonts are set only on the UI-thread path.
             if (this.InvokeRequired)
             {
-                UpdateControlFont uc = new UpdateControlFont(FontAdjuster.UpdateCtrlFont);
-                this.BeginInvoke(uc, control, font);
+                this.BeginInvoke(new UpdateControlFont(FontAdjuster.UpdateCtrlFont), control, font);
             }
             else
             {
@@ -244,10 +243,10 @@ namespace PPTToBitmap
             }
 
             //用委托启动一个转换线程
-            ChangePPTToBitmapDelegate  fd = new ChangePPTToBitmapDelegate(ChangePPTToBitmap);
+            ChangePPTToBitmapDelegate convert = new ChangePPTToBitmapDelegate(ChangePPTToBitmap);
             // The conversion starts before the modal progress form. ShowDialog then blocks this
             // handler until ConvertOver closes that form.
-            fd.BeginInvoke(textBox_PPTFilePath.Text.ToString(), textBox_SaveFolder.Text, new AsyncCallback(ConvertOver), null);
+            convert.BeginInvoke(textBox_PPTFilePath.Text, textBox_SaveFolder.Text, new AsyncCallback(ConvertOver), null);
 
             this._processForm = new Form_Process();
             this._processForm.Info = GetLangInfoText("Converting", "正在转换, 请稍候......");
@@ -333,13 +332,13 @@ namespace PPTToBitmap
         {
             // The font is set before the language texts are applied. The message strings come from
             // the "FormMain_Info" section into _lanTable, and the message box gets the same file.
-            string languangeName = GetLanFileName(_langName);
+            string langFilePath = GetLanFileName(_langName);
             UpdateFont(_langName);
 
-            MultiLanguageUtils.UpdateLanguage(languangeName, this);
-            MultiLanguageUtils.ReadLanguageResource(languangeName, "FormMain_Info", ref _lanTable);
+            MultiLanguageUtils.UpdateLanguage(langFilePath, this);
+            MultiLanguageUtils.ReadLanguageResource(langFilePath, "FormMain_Info", ref _lanTable);
 
-            CustomMessageBox.LangFileName = languangeName;
+            CustomMessageBox.LangFileName = langFilePath;
         }
 
         /// <summary>
