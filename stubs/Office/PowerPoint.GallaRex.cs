@@ -1,4 +1,4 @@
-// Stand-in for the PowerPoint host, members GallaRex adds (new presentation, title slide, slide size, Visible, Quit); partial to branch p3's stubs/Office/PowerPoint.cs. PowerPoint itself is not run.
+// Stand-in for the PowerPoint host, members GallaRex adds (new presentation, title slide, slide size, Visible, Quit); partial to stubs/Office/PowerPoint.cs. PowerPoint itself is not run.
 using System.Collections.Generic;
 using Microsoft.Office.Core;
 

@@ -122,10 +122,10 @@ namespace Nova.ProcessInteraction
         public static PlayerPropertyArgs FromString(string text)
         {
             string[] p = MessageText.Split(text, 3);
-            bool a, b, c;
-            if (p == null || !bool.TryParse(p[0], out a) || !bool.TryParse(p[1], out b) || !bool.TryParse(p[2], out c))
+            bool preventVideoStuck, vsyncDrawEffect, normalRender;
+            if (p == null || !bool.TryParse(p[0], out preventVideoStuck) || !bool.TryParse(p[1], out vsyncDrawEffect) || !bool.TryParse(p[2], out normalRender))
                 return null;
-            return new PlayerPropertyArgs(a, b, c);
+            return new PlayerPropertyArgs(preventVideoStuck, vsyncDrawEffect, normalRender);
         }
     }
 
