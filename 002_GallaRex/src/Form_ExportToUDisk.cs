@@ -48,7 +48,7 @@ namespace GallaRex
         {
             // Read the old index before Clear, which drops the selection, so the same slot can be
             // picked again after a rescan.
-            int num = this.comboBox_UDiskList.SelectedIndex;
+            int previousIndex = this.comboBox_UDiskList.SelectedIndex;
             this.comboBox_UDiskList.Items.Clear();
             List<DriveInfo> list = null;
             Nova.Computer.ScanAllRemovableDisk(ref list);
@@ -61,15 +61,15 @@ namespace GallaRex
             // 1, and -1 becomes 0.
             if (this.comboBox_UDiskList.Items.Count > 0)
             {
-                if (num < 0)
+                if (previousIndex < 0)
                 {
-                    num = 0;
+                    previousIndex = 0;
                 }
-                if (num >= this.comboBox_UDiskList.Items.Count)
+                if (previousIndex >= this.comboBox_UDiskList.Items.Count)
                 {
-                    num = this.comboBox_UDiskList.Items.Count - 1;
+                    previousIndex = this.comboBox_UDiskList.Items.Count - 1;
                 }
-                this.comboBox_UDiskList.SelectedIndex = num;
+                this.comboBox_UDiskList.SelectedIndex = previousIndex;
             }
         }
         private void button_OK_Click(object sender, EventArgs e)

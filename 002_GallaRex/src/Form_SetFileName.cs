@@ -43,14 +43,13 @@ namespace GallaRex
 
         private void buttonOK_Click(object sender, EventArgs e)
         {
-            if ("" == this.textBox_FileName.Text.ToString())
+            if ("" == this.textBox_FileName.Text)
             {
                 CustomMessageBox.ShowCustomMessageBox(this, "请输入文件名称!");
                 return;
             }
 
-            string totalPath = FileFullName;
-            if (true == File.Exists(totalPath))
+            if (true == File.Exists(FileFullName))
             {
                 CustomMessageBox.ShowCustomMessageBox(this, "目录下已存在同名文件，请重新输入文件名称!");
                 return;

@@ -179,15 +179,15 @@ namespace GallaRex
         /// </summary>
         public void SetScreenList(List<ScreenInfo> screenList)
         {
-            int OldScreenCnt = 0;
+            int tabCountDelta = 0;
             if (screenList.Count > tabControl_DispScreen.TabCount)
             {
                 // 添加新的tab
-                OldScreenCnt = screenList.Count - tabControl_DispScreen.TabCount;
+                tabCountDelta = screenList.Count - tabControl_DispScreen.TabCount;
                 // count is read before each Add, so it is the index of the new tab. Example: 2
                 // tabs and 5 screens add tabs 2, 3 and 4, named from screenList[2] to
                 // screenList[4].
-                for (int i = 0; i < OldScreenCnt; i++)
+                for (int i = 0; i < tabCountDelta; i++)
                 {
                     int count = tabControl_DispScreen.TabCount;
                     string sScreenName = screenList[count].Name;
@@ -211,8 +211,8 @@ namespace GallaRex
             else if (screenList.Count < tabControl_DispScreen.TabCount)
             {
                 // 删除旧的tab
-                OldScreenCnt = tabControl_DispScreen.TabCount - screenList.Count;
-                for (int i = 0; i < OldScreenCnt; i++)
+                tabCountDelta = tabControl_DispScreen.TabCount - screenList.Count;
+                for (int i = 0; i < tabCountDelta; i++)
                 {
                     // Removing from the end keeps the remaining tabs aligned with
                     // _screenInfoUCList.

@@ -23,8 +23,7 @@ namespace GallaRex
 
         private void TipLockWindow_Load(object sender, EventArgs e)
         {
-            string langFilePath = FormMain.LangFilePath;
-            MultiLanguageUtils.UpdateLanguage(langFilePath, this);
+            MultiLanguageUtils.UpdateLanguage(FormMain.LangFilePath, this);
             // Runs after the language update, so the label takes the form's font name but keeps
             // its own size and style.
             this.label_OkInfo.Font = new Font(this.Font.Name, label_OkInfo.Font.Size, label_OkInfo.Font.Style);

@@ -85,7 +85,7 @@ namespace GallaRex
             }
             set
             {
-                numericUpDown_StartX.Value = (int)value;
+                numericUpDown_StartX.Value = value;
             }
 
         }
@@ -101,7 +101,7 @@ namespace GallaRex
             }
             set
             {
-                numericUpDown_StartY.Value = (int)value;
+                numericUpDown_StartY.Value = value;
             }
         }
 
