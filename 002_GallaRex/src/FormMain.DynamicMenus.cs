@@ -216,7 +216,7 @@ namespace GallaRex
                         logFile.AddPlaylogItem(logInf); 
                     }
                     //Write to log
-                    ((Nova.Xml.XmlFile)logFile).CloseXmlFile();
+                    logFile.CloseXmlFile();
                 }
                 #endregion
             }
@@ -465,7 +465,6 @@ namespace GallaRex
             try
             {
                 string executeName = (SysConfigData.PLUGTOOL_PATH + "\\" + _plugToolList[index].PlugToolExePath).Replace('\\', Path.DirectorySeparatorChar);
-                string passArug = executeName;
                 // The argument is the language, the plug-in tag and the form font name joined by
                 // '#', e.g. "zh-CN#T#SimSun".
                 Process proc = Process.Start(executeName, SysConfig.sysData.Lang + "#" + _plugToolList[index].PlugToolTag + "#" + _formFont.Name);
@@ -676,7 +675,7 @@ namespace GallaRex
                     {
                         return false;
                     }
-                    ((Nova.MediaItem.BasicMedia)bm).BackImagePath = desName;
+                    bm.BackImagePath = desName;
                 }
             }
 
@@ -684,27 +683,27 @@ namespace GallaRex
             Nova.MediaItem.FileMedia fm = media as Nova.MediaItem.FileMedia;
             if (fm != null)
             {
-                if (!System.IO.File.Exists(((Nova.MediaItem.FileMedia)fm).Path))
+                if (!System.IO.File.Exists(fm.Path))
                 {
-                    ShowErrorMessage(GetLangInfoText("CanNotFindMedia", "无法找到媒体文件:") + ((Nova.MediaItem.FileMedia)fm).Path);
+                    ShowErrorMessage(GetLangInfoText("CanNotFindMedia", "无法找到媒体文件:") + fm.Path);
                     return false; 
                 }
                 string desName; //是否有重复
-                if (!BackupFile(((Nova.MediaItem.FileMedia)fm).Path, backupFolder, prex, out desName))
+                if (!BackupFile(fm.Path, backupFolder, prex, out desName))
                 {
                     return false;
                 }
-                ((Nova.MediaItem.FileMedia)fm).Path = desName;
+                fm.Path = desName;
                 Nova.MediaItem.StaticFileMedia sfm = media as Nova.MediaItem.StaticFileMedia;
                 if (sfm != null)
                 {
-                    if (System.IO.File.Exists(((Nova.MediaItem.StaticFileMedia)sfm).MusicPath))
+                    if (System.IO.File.Exists(sfm.MusicPath))
                     {
-                        if (!BackupFile(((Nova.MediaItem.StaticFileMedia)sfm).MusicPath, backupFolder, prex, out desName))
+                        if (!BackupFile(sfm.MusicPath, backupFolder, prex, out desName))
                         {
                             return false;
                         }
-                        ((Nova.MediaItem.StaticFileMedia)sfm).MusicPath = desName;
+                        sfm.MusicPath = desName;
                     }       
                 }
             }
@@ -760,23 +759,23 @@ namespace GallaRex
                             //如果文件大小相同，且文件md5相同则判断为同一媒体，不复制, 只修改路径；否则更换文件名，复制
                             if (backupFileInfo.Length == desFileInfo.Length)
                             {
-                                Nova.Algorithms.CheckCodes.MD5Helper.FileMD5ErrorMode md51, md52;
-                                string strMd51,strMd52;
+                                Nova.Algorithms.CheckCodes.MD5Helper.FileMD5ErrorMode srcMd5Result, destMd5Result;
+                                string srcMd5,destMd5;
                                 // The MD5 helper is called in BackFront mode with 2 * 1024 * 1024
                                 // = 2,097,152 as its size argument. A hash failure on either file
                                 // ends the backup with false, and nothing is copied.
-                                md51 = Nova.Algorithms.CheckCodes.MD5Helper.CreateMD5(backupFile, Nova.Algorithms.CheckCodes.MD5Helper.CaculateMode.BackFront, 2 * 1024 * 1024, out strMd51);
-                                if (md51 != Nova.Algorithms.CheckCodes.MD5Helper.FileMD5ErrorMode.Success)
+                                srcMd5Result = Nova.Algorithms.CheckCodes.MD5Helper.CreateMD5(backupFile, Nova.Algorithms.CheckCodes.MD5Helper.CaculateMode.BackFront, 2 * 1024 * 1024, out srcMd5);
+                                if (srcMd5Result != Nova.Algorithms.CheckCodes.MD5Helper.FileMD5ErrorMode.Success)
                                 {
                                     return false;
                                 }
-                                md52 = Nova.Algorithms.CheckCodes.MD5Helper.CreateMD5(desFileFullName, Nova.Algorithms.CheckCodes.MD5Helper.CaculateMode.BackFront, 2 * 1024 * 1024, out strMd52);
-                                if (md52 != Nova.Algorithms.CheckCodes.MD5Helper.FileMD5ErrorMode.Success)
+                                destMd5Result = Nova.Algorithms.CheckCodes.MD5Helper.CreateMD5(desFileFullName, Nova.Algorithms.CheckCodes.MD5Helper.CaculateMode.BackFront, 2 * 1024 * 1024, out destMd5);
+                                if (destMd5Result != Nova.Algorithms.CheckCodes.MD5Helper.FileMD5ErrorMode.Success)
                                 {
                                     return false;
                                 }
                                 //MD5相同，不复制文件
-                                if (strMd51 == strMd52)
+                                if (srcMd5 == destMd5)
                                 {
                                     bNewCopy = false;
                                     break;
@@ -914,8 +913,7 @@ namespace GallaRex
             if (this.InvokeRequired)
             {
                 ShowMessageDelegate dele = new ShowMessageDelegate(ShowErrorMessage);
-                ShowMessageDelegate di = dele;
-                this.Invoke(di, info);
+                this.Invoke(dele, info);
             }
             else
             {

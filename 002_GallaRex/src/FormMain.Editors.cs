@@ -325,7 +325,7 @@ namespace GallaRex
         /// <param name="screenIndex">屏幕索引</param>
         private void UpdateScreenLocation(int screenIndex)
         {
-            DisplayForm uc = _dspScreenInfList[screenIndex].DisplayScreen;
+            DisplayForm displayForm = _dspScreenInfList[screenIndex].DisplayScreen;
 
             Screen mainScreen = Screen.PrimaryScreen;
             //重新初始化屏显示位置
@@ -334,21 +334,21 @@ namespace GallaRex
             // stored screen list, so the next save keeps the clamped value.
             if (srInfo.Width < DisplayForm.MIN_SCREEN_WIDTH)
             {
-                srInfo.Width = (int)DisplayForm.MIN_SCREEN_WIDTH;
-                SysConfig.sysData.ScreenList[screenIndex].Width = (int)DisplayForm.MIN_SCREEN_WIDTH;
+                srInfo.Width = DisplayForm.MIN_SCREEN_WIDTH;
+                SysConfig.sysData.ScreenList[screenIndex].Width = DisplayForm.MIN_SCREEN_WIDTH;
             }
 
             if (srInfo.Height < DisplayForm.MIN_SCREEN_HEIGHT)
             {
-                srInfo.Height = (int)DisplayForm.MIN_SCREEN_HEIGHT;
-                SysConfig.sysData.ScreenList[screenIndex].Height = (int)DisplayForm.MIN_SCREEN_HEIGHT;
+                srInfo.Height = DisplayForm.MIN_SCREEN_HEIGHT;
+                SysConfig.sysData.ScreenList[screenIndex].Height = DisplayForm.MIN_SCREEN_HEIGHT;
             }
 
             //起始位置为主屏的宽度用户设置的相对于主屏的偏移
-            uc.Left = SysConfig.sysData.IsBackupPlay ? mainScreen.Bounds.Width + srInfo.X : srInfo.X;
-            uc.Top = srInfo.Y;
-            uc.Width = srInfo.Width;
-            uc.Height = srInfo.Height;
+            displayForm.Left = SysConfig.sysData.IsBackupPlay ? mainScreen.Bounds.Width + srInfo.X : srInfo.X;
+            displayForm.Top = srInfo.Y;
+            displayForm.Width = srInfo.Width;
+            displayForm.Height = srInfo.Height;
         }
 
         /// <summary>

@@ -1285,20 +1285,14 @@ namespace GallaRex
                 }
             }
 
-            Form frm = null;
-            frm = _dspScreenInfList[index].DisplayScreen;
+            Form frm = _dspScreenInfList[index].DisplayScreen;
             // Desktop mode is entered first. The anti-cover work is then queued with BeginInvoke,
             // so this handler returns without waiting for it.
             _dspScreenInfList[index].DisplayScreen.EnterScreenMode(ScreenModeType.Desktop);
             if (frm != null)
             {
                 AvoidCoverDele obj = new AvoidCoverDele(DoSingleAvoidCover);
-                Form frm1 = frm as Form;
-                if (frm1 == null)
-                {
-                    return;
-                }
-                obj.BeginInvoke(frm1, null, null);
+                obj.BeginInvoke(frm, null, null);
             }
 
         }

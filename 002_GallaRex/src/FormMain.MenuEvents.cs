@@ -25,7 +25,7 @@ namespace GallaRex
         #region ----------------------事件----------------------
         private void toolStripMenuItem_About_Click(object sender, EventArgs e)
         {
-            Hashtable InfoTable = null;//文字
+            Hashtable aboutTable = null;//文字
             using (Nova.Windows.Forms.AboutDialog aboutDlg = new Nova.Windows.Forms.AboutDialog())
             {
                 aboutDlg.ShowInTaskbar = false;
@@ -53,10 +53,10 @@ namespace GallaRex
                 {
                     aboutDlg.Description = _startMode.ToString();
                 }
-                Nova.Resource.Language.MultiLanguageUtils.ReadLanguageResource(LangFilePath, "AboutBox", ref InfoTable);
+                Nova.Resource.Language.MultiLanguageUtils.ReadLanguageResource(LangFilePath, "AboutBox", ref aboutTable);
                 // The title falls back to "关于" when the language file has no entry.
-                aboutDlg.FormTextTitle = GetLangInfoText(InfoTable, "AboutBox", "关于") + " " + FormTitle;
-                aboutDlg.OkButtonText = GetLangInfoText(InfoTable, "okButton", "确定");
+                aboutDlg.FormTextTitle = GetLangInfoText(aboutTable, "AboutBox", "关于") + " " + FormTitle;
+                aboutDlg.OkButtonText = GetLangInfoText(aboutTable, "okButton", "确定");
                 aboutDlg.ProductName = FormTitle;
                 aboutDlg.UpdateFont(_formFont);
 
@@ -72,8 +72,7 @@ namespace GallaRex
             //定时重启功能
             if (SysConfig.sysData.IsRestartAtTime)
             {
-                DateTime softwareStarTime = DateTime.Now;
-                DateTime currentTime = softwareStarTime.Date;
+                DateTime currentTime = DateTime.Now.Date;
 
                 // Whole days from the start date to today, plus one. For example, on the start day
                 // Days is 1, and the next day it is 2. With RestartDayUnit 2 the first restart
@@ -135,7 +134,7 @@ namespace GallaRex
             }
 
             //删除过期日志
-            if (System.DateTime.Now.Subtract(_lastLogDetectTime).TotalSeconds > 600)//十分钟进行一次
+            if (System.DateTime.Now.Subtract(_lastLogDetectTime).TotalSeconds > LOGDETECT_INTERVAL)//十分钟进行一次
             {
                 DirectoryInfo playlogDir = new DirectoryInfo(PlayLogPath);
                 try
@@ -793,7 +792,6 @@ namespace GallaRex
             using (Form_OneDisplaySetting dlg = new Form_OneDisplaySetting(tmpScreenInfo))
             {
                 UpdateFontInLangEnvir(dlg);
-                int oldScreenCount = _dspScreenInfList.Count;
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {    
                     // The new screen goes right after the selected tab, or at the front when none
@@ -890,19 +888,18 @@ namespace GallaRex
         {
             // Set true as soon as one screen is visible. The menu then offers to hide all windows;
             // otherwise it offers to show them.
-            bool IsAllHide = false;
+            bool isAnyVisible = false;
             for (int index = 0; index < SysConfig.sysData.ScreenList.Count; index++)
             {
                 if (SysConfig.sysData.ScreenList[index].IsVisible)
                 {
-                    IsAllHide = true;
+                    isAnyVisible = true;
                     break;
                 }
             }
 
-            toolStripMenuItem_ShowHideDisplay.Text = IsAllHide ? GetLangInfoText("HideAllWindow", "隐藏全部窗口") : GetLangInfoText("ShowAllWindow", "显示全部窗口");
-            bool IsHasPlayProgramInPlay = this.IsHasPlayProgramInPlay();
-            toolStripMenuItem_ViewPlayInfo.Enabled = IsHasPlayProgramInPlay;
+            toolStripMenuItem_ShowHideDisplay.Text = isAnyVisible ? GetLangInfoText("HideAllWindow", "隐藏全部窗口") : GetLangInfoText("ShowAllWindow", "显示全部窗口");
+            toolStripMenuItem_ViewPlayInfo.Enabled = IsHasPlayProgramInPlay();
         }
 
         //查看播放内容事件

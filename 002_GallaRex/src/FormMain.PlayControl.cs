@@ -306,8 +306,8 @@ namespace GallaRex
         /// <returns>true or false</returns>
         private bool IsPlayProgramInPreview(int screenIndex)
         {
-            IPlayProgramEditor editName = _dspScreenInfList[screenIndex].PlayProgramEditUC;
-            return editName.IsPreviewing;
+            IPlayProgramEditor editor = _dspScreenInfList[screenIndex].PlayProgramEditUC;
+            return editor.IsPreviewing;
         }
 
         /// <summary>
@@ -321,10 +321,10 @@ namespace GallaRex
         {
             // Preview is handled before playback. If the user declines the later play prompt, the
             // preview has already been stopped.
-            DisplayScreenInfo tagFile = _dspScreenInfList[screenIndex];
-            IPlayProgramEditor tagFileName = tagFile.PlayProgramEditUC;
+            DisplayScreenInfo screenInfo = _dspScreenInfList[screenIndex];
+            IPlayProgramEditor editor = screenInfo.PlayProgramEditUC;
             string sMsg = "";
-            if (tagFileName.IsPreviewing == true)
+            if (editor.IsPreviewing == true)
             {
                 string previewMsg = "";
                 if (bRefresh)
@@ -341,14 +341,14 @@ namespace GallaRex
                 {
                     return false;
                 }
-                tagFileName.StopPreview();
+                editor.StopPreview();
             }
-            if (tagFile.PlayEditorType == PlayProgramEidtorType.LedProgramEdit)
+            if (screenInfo.PlayEditorType == PlayProgramEidtorType.LedProgramEdit)
             {
                 // Undispatch and ToPause are the two dispatcher states that still hold the screen,
                 // so either one needs a stop before leaving.
-                if (tagFile.PlayProgramDispatcher.DispatchType == DispatcherStatusType.Undispatch
-             || tagFile.PlayProgramDispatcher.DispatchType == DispatcherStatusType.ToPause)
+                if (screenInfo.PlayProgramDispatcher.DispatchType == DispatcherStatusType.Undispatch
+             || screenInfo.PlayProgramDispatcher.DispatchType == DispatcherStatusType.ToPause)
                 {
                     sMsg = SureToStopPlay(bRefresh);
                     if (bStopWithOutAsk == false && CustomMessageBox.ShowTopMostCustomMessageBox(this, sMsg, "", MessageBoxButtons.YesNo, MessageBoxIconType.Warning) == DialogResult.No)
@@ -358,9 +358,9 @@ namespace GallaRex
                     toolStripMenuItem_Stop_Click(null, null);
                 }
             }
-            else if (tagFile.PlayEditorType == PlayProgramEidtorType.SignProgramEdit)
+            else if (screenInfo.PlayEditorType == PlayProgramEidtorType.SignProgramEdit)
             {
-                UC_PlayList ctrl = tagFileName as UC_PlayList;
+                UC_PlayList ctrl = editor as UC_PlayList;
                 SignPlaylistPlayer player = ctrl.SignPlayListPlayer;
 
                 // Paused and Previewing count as active here too, matching the states where
@@ -559,7 +559,7 @@ namespace GallaRex
         {
             // Serialises concurrent placement runs, so two display windows cannot each move the
             // main window at the same time.
-            lock (obj)
+            lock (_avoidCoverLock)
             {
                 Size screenWorkAriaSize = Screen.PrimaryScreen.Bounds.Size;//主屏幕大小
                 List<Rectangle> dspForms = new List<Rectangle>();
@@ -579,7 +579,7 @@ namespace GallaRex
                 }
                 bool moveFlag = false;//是否可以移动
                 bool bHorInterval = false;//顺序换位左右移动时是否需要按窗体间隔移动
-                bool isfinded = true;//是否未找到合适的位置
+                bool keepSearching = true;//是否未找到合适的位置
                 Point shiftPoint = Point.Empty;//显示窗体移动到的新位置
                 Rectangle curWndRect = dspForms[0];
                 Rectangle newRct = new Rectangle();
@@ -608,7 +608,7 @@ namespace GallaRex
                 // Runs at most two passes. The first places the main window fully beside a
                 // display. The second, with bHorInterval set, allows overlapping offsets. If
                 // neither fits, the window is not moved.
-                while (isfinded)
+                while (keepSearching)
                 {
                     #region 寻找空白区域
                     // Candidates are tried per display in this order: right of it, below it, left
@@ -760,7 +760,7 @@ namespace GallaRex
                     if (moveFlag)
                     {
                         MoveMainBoard(shiftPoint);//重新位置主窗口位置
-                        isfinded = false;
+                        keepSearching = false;
                     }
                     else
                     {
@@ -772,7 +772,7 @@ namespace GallaRex
                         }
                         else
                         {
-                            isfinded = false;
+                            keepSearching = false;
                         }
                     }                    
                 }
@@ -1168,7 +1168,6 @@ namespace GallaRex
                 // The helper gets the executable name and the quoted full path. For C:\App\Foo.exe
                 // the arguments are: Foo "C:\App\Foo.exe".
                 string sArg = sExeName + " " + "\"" + sExePath + "\"";
-                Process proc = new Process();
                 ProcessStartInfo pInfo = new ProcessStartInfo();
                 pInfo.Arguments = sArg;
                 pInfo.FileName = SysConfigData.CHECKAUTORUN_EXE;

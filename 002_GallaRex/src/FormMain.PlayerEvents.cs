@@ -126,7 +126,7 @@ namespace GallaRex
             // back to this handler. It runs after the tag removal, so the item it gets has any
             // '**' already stripped.
             var handle = new SaveItemToPlayLogFileDelegate(SaveItemToPlayLogFile);
-            var async = handle.BeginInvoke(nIndex, bGlobalPage, e, null, null);
+            handle.BeginInvoke(nIndex, bGlobalPage, e, null, null);
         }
 
         /// <summary>
@@ -654,7 +654,7 @@ namespace GallaRex
                     switch ((int)m.WParam)
                     {
                         // 有设备到达
-                        case 0x8000:
+                        case DBT_DEVICEARRIVAL:
                             Trace.WriteLine(_debugTag + "设备到达！当前U盘即插播放状态:" + SysConfig.sysData.IsUDiskPlay);
                             //是否开启U盘即插播放
                             if (SysConfig.sysData.IsUDiskPlay)
@@ -677,7 +677,7 @@ namespace GallaRex
                             _lastLogicalDevices = Environment.GetLogicalDrives();
                             break;
                         // 有设备被移除
-                        case 0x8004:
+                        case DBT_DEVICEREMOVECOMPLETE:
                             Trace.WriteLine(_debugTag + "有U盘移除!");
                             UDiskRemoved();
                             _lastLogicalDevices = Environment.GetLogicalDrives();

@@ -139,11 +139,11 @@ namespace GallaRex
             }
             else
             {
-                ScreenCommandEventHandler a = OnTcpReceiver_StopPlayEvent;
+                ScreenCommandEventHandler handler = OnTcpReceiver_StopPlayEvent;
                 // Invoke blocks the receiver thread until the handler has run on the UI thread, so
                 // args.IsSuc is already set when the caller reads it back. The other command
                 // handlers follow the same pattern.
-                this.Invoke(a, new object[] { sender, args });
+                this.Invoke(handler, new object[] { sender, args });
             }
         }
 
@@ -213,8 +213,8 @@ namespace GallaRex
             }
             else
             {
-                PlayPlayProgramEventHander a = OnTcpReceiver_StartPlayProgarmEvent;
-                this.Invoke(a, new object[] { sender, args });
+                PlayPlayProgramEventHander handler = OnTcpReceiver_StartPlayProgarmEvent;
+                this.Invoke(handler, new object[] { sender, args });
             }
         }
 
@@ -306,8 +306,8 @@ namespace GallaRex
             }
             else
             {
-                ScreenCommandEventHandler a = OnTcpReceiver_StartPlayEvent;
-                this.Invoke(a, new object[] { sender, args });
+                ScreenCommandEventHandler handler = OnTcpReceiver_StartPlayEvent;
+                this.Invoke(handler, new object[] { sender, args });
             }
         }
 
@@ -322,8 +322,8 @@ namespace GallaRex
             }
             else
             {
-                ScreenCommandEventHandler a = OnTcpReceiver_PausePlayEvent;
-                this.Invoke(a, new object[] { sender, args });
+                ScreenCommandEventHandler handler = OnTcpReceiver_PausePlayEvent;
+                this.Invoke(handler, new object[] { sender, args });
             }
         }
 
@@ -455,8 +455,8 @@ namespace GallaRex
             }
             else
             {
-                EmergencyInsertEventHandler a = OnTcpReceiver_EmerInsertEvent;
-                this.Invoke(a, new object[] { sender, args });
+                EmergencyInsertEventHandler handler = OnTcpReceiver_EmerInsertEvent;
+                this.Invoke(handler, new object[] { sender, args });
             }
         }
         #endregion
@@ -528,8 +528,8 @@ namespace GallaRex
             }
             else
             {
-                SendNotifyEventHandler a = OnTcpReceiver_SendNotifyEvent;
-                this.Invoke(a, new object[] { sender, args });
+                SendNotifyEventHandler handler = OnTcpReceiver_SendNotifyEvent;
+                this.Invoke(handler, new object[] { sender, args });
             }
         }
         #endregion

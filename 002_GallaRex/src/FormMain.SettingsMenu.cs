@@ -430,17 +430,17 @@ namespace GallaRex {
         private void toolStripMenuItem_ShowDispWindow_Click(object sender, EventArgs e) {
             // Menu click handling is paused during the toggle and resumed at the end.
             _menuToolStripClicker.IsPauseDeal = true;
-            bool isAllInvisable = false;
+            bool isAnyVisible = false;
 
             // If any screen is visible, the flag is set and every screen is hidden. All screens
             // are shown only when none is visible.
             for (int iIndex = 0; iIndex < _dspScreenInfList.Count; iIndex++) {
                 if (_dspScreenInfList[iIndex].DisplayScreen.Visible) {
-                    isAllInvisable = true;
+                    isAnyVisible = true;
                     break;
                 }
             }
-            bool isNeedVisable = isAllInvisable?false:true;
+            bool isNeedVisable = !isAnyVisible;
             for (int iIndex = 0; iIndex < _dspScreenInfList.Count; iIndex++) {
                 _dspScreenInfList[iIndex].DisplayScreen.Visible = isNeedVisable;
                 // The config list is indexed in step with _dspScreenInfList, so it must have at
@@ -703,7 +703,7 @@ namespace GallaRex {
 
             if (UC_PlayProgram.SavePlayProgramAsFile(curPlayProgramUI.PlayProgramData, tmpRct, preFilePath, false) == false)     //保存播放方案失败
             {
-                CustomMessageBox.ShowTopMostCustomMessageBox(this, (String)GetLangInfoText("SavePlayProgramFailed", "保存播放方案失败!"));
+                CustomMessageBox.ShowTopMostCustomMessageBox(this, GetLangInfoText("SavePlayProgramFailed", "保存播放方案失败!"));
                 return;
             }
             Form_ShowProcess showProcessWindow = new Form_ShowProcess();
@@ -715,11 +715,11 @@ namespace GallaRex {
             showProcessWindow.ProcessInfo = GetLangInfoText("Dealing", "正在处理，请稍候......");
             if (showProcessWindow.ShowDialog() == DialogResult.OK)
             {
-                CustomMessageBox.ShowTopMostCustomMessageBox(this, (String)GetLangInfoText("BackSucceed", "操作成功!"));
+                CustomMessageBox.ShowTopMostCustomMessageBox(this, GetLangInfoText("BackSucceed", "操作成功!"));
             }
             else
             {
-                CustomMessageBox.ShowTopMostCustomMessageBox(this, (String)GetLangInfoText("BackFailed", "操作失败!"));
+                CustomMessageBox.ShowTopMostCustomMessageBox(this, GetLangInfoText("BackFailed", "操作失败!"));
             }
             showProcessWindow.Dispose();
         }

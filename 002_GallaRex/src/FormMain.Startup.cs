@@ -495,7 +495,7 @@ namespace GallaRex
             // returns false.
             _recordTag = args.Tag;
             _curRecordScreen = args.Screenindex;
-            bool isFinded = false;
+            bool leaveRefused = false;
             for (int i = 0; i < this._dspScreenInfList.Count; i++)
             {
                 if (this._dspScreenInfList[i].DisplayScreen.ScreenNo == args.Screenindex)
@@ -511,13 +511,13 @@ namespace GallaRex
                         // pause, the check is skipped.
                         if (!IsLeavePlayingAndContinue(this._playProgramTab.SelectedIndex, false, true))
                         {
-                            isFinded = true;
+                            leaveRefused = true;
                             //还原暂停标示
                             this._menuToolStripClicker.IsPauseDeal = false;
                         }
                     }
                     DisplayScreenInfo screenInfo = this._dspScreenInfList[i];
-                    if (!isFinded && screenInfo != null)
+                    if (!leaveRefused && screenInfo != null)
                     {
                         if (screenInfo.PlayProgramEditUC.PlayEditorType == PlayProgramEidtorType.General)
                         {
@@ -732,9 +732,9 @@ namespace GallaRex
                 // already gone, so the background sync ends quietly.
                 try
                 {
-                    SetAdjustTimeInfoDelegate DropPicDele = new SetAdjustTimeInfoDelegate(
+                    SetAdjustTimeInfoDelegate setAdjustTimeInfo = new SetAdjustTimeInfoDelegate(
                         SetAdjustTimeInfo);
-                    this.Invoke(DropPicDele, new object[]{
+                    this.Invoke(setAdjustTimeInfo, new object[]{
                                 info
                         });
                 }
@@ -761,10 +761,10 @@ namespace GallaRex
             if (Environment.TickCount - _lastTickCount > setTimePeroid)
             {
                 SetAdjustTimeInfo(GetLangInfoText("SettingTime", "正在获取Internet时间......"));
-                AdjustTimeDelegate ShowProcee = new AdjustTimeDelegate(AdjustTime);
+                AdjustTimeDelegate adjustTime = new AdjustTimeDelegate(AdjustTime);
                 // AdjustTime runs on a thread-pool thread so the network time query does not block
                 // the UI. This is why SetAdjustTimeInfo has to marshal back.
-                ShowProcee.BeginInvoke(null, null);
+                adjustTime.BeginInvoke(null, null);
                 // The interval is measured from when the request started, not from when it
                 // finished.
                 _lastTickCount = Environment.TickCount;
@@ -805,20 +805,20 @@ namespace GallaRex
         /// <param name="e">事件参数</param>
         private void ToolStripMenuItem_NovaTest_Click(object sender, EventArgs e)
         {
-            ProcessStartInfo TestOnOprater = new ProcessStartInfo();
-            TestOnOprater.FileName = SysConfigData.NOVATESTTOOL_EXE;
+            ProcessStartInfo testToolStartInfo = new ProcessStartInfo();
+            testToolStartInfo.FileName = SysConfigData.NOVATESTTOOL_EXE;
             // The test tool receives "es" for "es-es". Every other language code is passed
             // unchanged.
             if (SysConfig.sysData.Lang == "es-es")
             {
-                TestOnOprater.Arguments = "es";
+                testToolStartInfo.Arguments = "es";
             }
             else
             {
-                TestOnOprater.Arguments = SysConfig.sysData.Lang;
+                testToolStartInfo.Arguments = SysConfig.sysData.Lang;
             }
-            TestOnOprater.WindowStyle = ProcessWindowStyle.Normal;
-            Process.Start(TestOnOprater);
+            testToolStartInfo.WindowStyle = ProcessWindowStyle.Normal;
+            Process.Start(testToolStartInfo);
         }
 
         /// <summary>

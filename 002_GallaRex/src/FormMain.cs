@@ -216,8 +216,7 @@ namespace GallaRex
         {
             date = DateTime.Now;
             version = version.Replace(" ", "");
-            String sTemp = version;
-            String[] sTempList = sTemp.Split(new char[] { ',' });
+            String[] sTempList = version.Split(new char[] { ',' });
             if (sTempList.Length == 4)
             {
                 // Remove throws if a part has fewer than two characters, and nothing here catches
@@ -400,7 +399,7 @@ namespace GallaRex
         private List<Control> _notUpdateLangCtrlList = new List<Control>();
         private Object _monitorLock = new Object();
         private VirtualSenderHandshaker _virtualSenderHandshaker = new VirtualSenderHandshaker();
-        private Object obj = new Object();
+        private Object _avoidCoverLock = new Object();
         private Nova.Hook.KeyboardHook _mouseHook = new Nova.Hook.KeyboardHook();
         public IntPtr hOldCur = IntPtr.Zero;
         private Nova.Control.CustomGlobalToolTip _globalTooltip = new Nova.Control.CustomGlobalToolTip();
@@ -648,8 +647,7 @@ namespace GallaRex
             }
             if (_screenFormList.Count != 0)
             {
-                DisplayForm disForm = (_screenFormList[removeIndex] as DisplayForm);
-                disForm.Close();
+                _screenFormList[removeIndex].Close();
             }
             // 更新内存与显示屏相关的数据
             if (_dspScreenInfList.Count != 0)
