@@ -103,12 +103,18 @@ namespace Tests
                 SelmeTro.Net.SendNotifyEventArgs nowhere = new SelmeTro.Net.SendNotifyEventArgs(3, new Nova.MediaItem.BasicMedia(Nova.MediaItem.MediaType.Text, "Lost"), full);
                 Raise(Field<object>(main, "_tcpReceiver"), "SendNotifyEvent", onScreen);
                 Raise(Field<object>(main, "_tcpReceiver"), "SendNotifyEvent", nowhere);
+                // A band of 50 at the bottom of the screen.
+                SelmeTro.Net.NotificationProperty bottom = new SelmeTro.Net.NotificationProperty { PlayPosition = SelmeTro.Net.PlayPosition.HorBottom, WidthOrHeight = 50, PlayTimes = 1 };
+                Raise(Field<object>(main, "_tcpReceiver"), "SendNotifyEvent", new SelmeTro.Net.SendNotifyEventArgs(0, new Nova.MediaItem.BasicMedia(Nova.MediaItem.MediaType.Text, "Exit B closed"), bottom));
 
                 Assert.True(onScreen.IsSuc);
                 Assert.False(nowhere.IsSuc);
-                SelmeTro.Player.NotificationInfo playing = Field<GallaRex.Form_NotificationControl>(main, "_notifyCtrlFrm").NotificationControlUC.NotifyPlayerlist[0].PlayingNotifications.Single();
-                Assert.Equal("Fire drill at 3", ((Nova.MediaItem.BasicMedia)playing.Media).Name);
-                Assert.Equal(DisplayWindows(main)[0].ClientSize, playing.Region.Size);
+                IList<SelmeTro.Player.NotificationInfo> playing = Field<GallaRex.Form_NotificationControl>(main, "_notifyCtrlFrm").NotificationControlUC.NotifyPlayerlist[0].PlayingNotifications;
+                Assert.Equal(2, playing.Count);
+                Assert.Equal("Fire drill at 3", ((Nova.MediaItem.BasicMedia)playing[0].Media).Name);
+                Size screen = DisplayWindows(main)[0].ClientSize;
+                Assert.Equal(screen, playing[0].Region.Size);
+                Assert.Equal(new Rectangle(0, screen.Height - 50, screen.Width, 50), playing[1].Region);
             });
         }
 

@@ -496,10 +496,10 @@ namespace GallaRex
                             case PlayPosition.FullScreen:
                                 rectPlayPos = new System.Drawing.Rectangle(0, 0, dspForm.Width, dspForm.Height);
                                 break;
-                            case PlayPosition.HorBottom:
+                            case PlayPosition.HorTop:
                                 rectPlayPos = new System.Drawing.Rectangle(0, 0, dspForm.Width, Math.Min(dspForm.Height, notifyProp.WidthOrHeight));
                                 break;
-                            case PlayPosition.HorTop:
+                            case PlayPosition.HorBottom:
                                 rectPlayPos.Height = Math.Min(dspForm.Height, notifyProp.WidthOrHeight);
                                 rectPlayPos.X = 0;
                                 rectPlayPos.Width = dspForm.Width;
