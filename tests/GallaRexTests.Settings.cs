@@ -260,7 +260,8 @@ namespace Tests
                         // 立即对时 (adjust now): the result is shown in a message box.
                         Drive<Form>(() => Ctl<Button>(dlg, "button_SetTime").PerformClick(), box => { result = box.Controls.Find("label_Text", true)[0].Text; box.Close(); });
                     });
-                Assert.Equal(GallaRex.FormMain.GetLangInfoText("SetTimeSucceed", "对时完成!"), result);
+                // The time was got, but the clock is not set here (APISystem.SetLocalTime answers false): no success is told.
+                Assert.Equal(GallaRex.FormMain.GetLangInfoText("SetTimeFailed", "对时失败!"), result);
                 lock (requests) Assert.Contains("GET http://www.beijing-time.org/time.asp HTTP/1.1", requests);
             }
             finally

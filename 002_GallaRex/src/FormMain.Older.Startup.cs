@@ -261,10 +261,8 @@ namespace GallaRex
 		private void AdjustTime()
 		{
 			DateTime dtNet;
-			if (Form_GetTimeFromNet.GetNetStandardTime(out dtNet))
+			if (Form_GetTimeFromNet.GetNetStandardTime(out dtNet) && Form_GetTimeFromNet.AdjustLocalTime(dtNet))
 			{
-				Form_GetTimeFromNet.AdjustLocalTime(dtNet);
-
 				SetAdjustTimeInfo(this.GetLangInfoText("SetTimeSucceed", "对时成功!"));
 			}
 			else

@@ -700,9 +700,8 @@ namespace GallaRex
             #region 设置
             // This runs on a worker thread. Both outcomes report through SetAdjustTimeInfo, which
             // handles the thread switch.
-            if (Form_GetTimeFromNet.GetNetStandardTime(out dateTime))
+            if (Form_GetTimeFromNet.GetNetStandardTime(out dateTime) && Form_GetTimeFromNet.AdjustLocalTime(dateTime))
             {
-                Form_GetTimeFromNet.AdjustLocalTime(dateTime);
                 SetAdjustTimeInfo(GetLangInfoText("SetTimeSucceed", "对时成功!"));
             }
             else

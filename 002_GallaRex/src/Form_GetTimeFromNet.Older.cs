@@ -94,7 +94,7 @@ namespace GallaRex
             return false;
         }
         
-        public static void AdjustLocalTime(DateTime time)
+        public static bool AdjustLocalTime(DateTime time)
         {
             Nova.Runtime.InteropServices.APISystem.SystemTime st;
             st = new Nova.Runtime.InteropServices.APISystem.SystemTime();
@@ -104,7 +104,7 @@ namespace GallaRex
             st.wHour = (ushort)time.Hour;
             st.wMinute = (ushort)time.Minute;
             st.wSecond = (ushort)time.Second;
-            Nova.Runtime.InteropServices.APISystem.SetLocalTime(ref st);
+            return Nova.Runtime.InteropServices.APISystem.SetLocalTime(ref st);
         }
         
         private delegate void GetTimeFromNetDelegate(Form processFrm);
@@ -134,10 +134,8 @@ namespace GallaRex
             {
                 processFrm.DialogResult = DialogResult.OK;        // 关闭窗口
 
-                if (bRes)
+                if (bRes && AdjustLocalTime(_curTimeFromNet))
                 {
-                    AdjustLocalTime(_curTimeFromNet);
-
                     CustomMessageBox.ShowCustomMessageBox(this, FormMain.GetLangInfoText("SetTimeSucceed", "对时完成!"));
                 }
                 else

@@ -288,9 +288,9 @@ namespace GallaRex
         }
 
         /// <summary>
-        /// 设置本地计算机的时间
+        /// 设置本地计算机的时间，返回false：没有设置成功
         /// </summary> 
-        public static void AdjustLocalTime(DateTime time)
+        public static bool AdjustLocalTime(DateTime time)
         {
             APISystem.SystemTime st = new APISystem.SystemTime();
             st.wYear = (ushort)time.Year; // 年
@@ -299,7 +299,7 @@ namespace GallaRex
             st.wHour = (ushort)time.Hour; // 小时
             st.wMinute = (ushort)time.Minute; // 分钟
             st.wSecond = (ushort)time.Second; // 秒
-            APISystem.SetLocalTime(ref st); // 调用接口设置本地计算机时间
+            return APISystem.SetLocalTime(ref st); // 调用接口设置本地计算机时间
         }
         #endregion
 
@@ -329,9 +329,8 @@ namespace GallaRex
                 return;
             }
             processFrm.DialogResult = DialogResult.OK;
-            if (bRes)
+            if (bRes && AdjustLocalTime(_curTimeFromNet))
             {
-                AdjustLocalTime(_curTimeFromNet);
                 CustomMessageBox.ShowCustomMessageBox(this, FormMain.GetLangInfoText("SetTimeSucceed", "对时完成!"));
             }
             else
